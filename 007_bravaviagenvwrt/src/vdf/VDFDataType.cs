@@ -1,0 +1,27 @@
+using System;
+
+namespace bravavia.gen.vwrt.vdf
+{
+    /// <summary>
+    /// An enumeration of the possible attributes data types.
+    /// </summary>
+    public enum VDFDataType
+    {
+        /// <summary>
+        /// Each member's underlying value is the character code of a one-letter type tag; End is a
+        /// space and is the default for new entries.
+        /// </summary>
+        Char = 'C',
+        String = 'S',
+        Long = 'L',
+        Double = 'B',
+        Short = 'I',
+        Int = 'U',
+        Date = 'D',
+        Time = 'T',
+        Timestamp = 'Q',
+        Fixed = 'W',
+        Skip = 'K',
+        End = ' '
+    }
+}

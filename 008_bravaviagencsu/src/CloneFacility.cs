@@ -1,0 +1,102 @@
+using System;
+using System.Reflection;
+using System.Collections;
+
+namespace bravavia.gen.csu
+{
+	/// <summary>
+	/// Summary description for CloneFacility.
+	/// </summary>
+	public class CloneFacility
+	{
+		/// <summary>
+		/// The copy is made from the public fields only, and the type needs a public parameterless
+		/// constructor. Fields are paired with the target by position, which relies on both arrays
+		/// coming from the same type.
+		/// </summary>
+		public static System.Object Clone(Object o)
+		{
+			Object oc = System.Activator.CreateInstance(o.GetType());
+
+			FieldInfo[] target_FIA = oc.GetType().GetFields();
+			FieldInfo[] source_FIA = o.GetType().GetFields();
+
+			int i = 0;
+			foreach (FieldInfo fi in source_FIA)
+			{
+				Type isCloneable = fi.FieldType.GetInterface("ICloneable", true);
+
+				if (isCloneable != null)
+				{
+					// A null value in a cloneable field throws here, because Clone is called on it
+					// with no null check.
+					ICloneable coc = (ICloneable)fi.GetValue(o);
+					target_FIA[i].SetValue(oc, coc.Clone());
+				}
+				else
+				{
+					target_FIA[i].SetValue(oc, fi.GetValue(o));
+				}
+
+				Type isEnumerable = fi.FieldType.GetInterface("IEnumerable", true);
+
+				if (isEnumerable != null)
+				{
+					IEnumerable collection = (IEnumerable)fi.GetValue(o);
+
+			        // The target's list or dictionary is the same object as the source's unless
+			        // the field was cloned above. Elements are then replaced in that shared
+			        // collection.
+			        Type isIList = target_FIA[i].FieldType.GetInterface("IList", true);
+			        Type isIDictionary = target_FIA[i].FieldType.GetInterface("IDictionary", true);
+					
+					int j = 0;
+
+					if (isIList != null)
+					{
+						IList nl = (IList)target_FIA[i].GetValue(oc);
+
+						// Elements are written back by index, so the target list needs at least as
+						// many slots as the source has items.
+						foreach (Object _o in collection)
+						{
+							isCloneable = _o.GetType().GetInterface("ICloneable", true);
+
+							if (isCloneable != null)
+							{
+								ICloneable _oc = (ICloneable)_o;
+								nl[j] = _oc.Clone();
+							}
+							j++;
+						}
+					}
+					else
+					{
+						if (isIDictionary != null)
+						{
+							IDictionary nl = (IDictionary)target_FIA[i].GetValue(oc);
+
+							j = 0;
+							foreach (Object _o in collection)
+							{
+								DictionaryEntry _de = (DictionaryEntry)_o;
+								isCloneable = _de.Value.GetType().GetInterface("ICloneable", true);
+
+								if (isCloneable != null)
+								{
+									ICloneable _oc = (ICloneable)_de.Value;
+									nl[_de.Key] = _oc.Clone();
+								}
+								j++;
+							}
+						}
+					}
+				}
+
+				i++;
+			}
+
+			return oc;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace bravavia.gen.aspx.browser
+{
+    /// <summary>
+    /// Collects appended text into one string.
+    /// </summary>
+    public interface IPropertyWriter
+    {
+        void Append(string s);
+        string GetString();
+    }
+}

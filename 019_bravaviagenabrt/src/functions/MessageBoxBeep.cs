@@ -1,0 +1,74 @@
+using System;
+using System.Resources;
+using bravavia.gen.csu;
+using bravavia.gen.exits.operation;
+using bravavia.gen.exits.display;
+using bravavia.gen.exits.common;
+using bravavia.gen.exits.operation.sw;
+using bravavia.gen.exits.operation.que;
+using bravavia.gen.exits.operation.mf;
+using bravavia.gen.exits.operation.xe;
+using bravavia.gen.exits.operation.misc;
+using bravavia.gen.exits.operation.inmf;
+using bravavia.gen.exits.operation.svcsrv;
+using bravavia.gen.vwrt;
+using bravavia.gen.abrt;
+using bravavia.gen.abrt.dynamic;
+using bravavia.gen.abrt.functions;
+using bravavia.gen.abrt.user;
+
+namespace bravavia.gen.abrt.functions
+{
+    /// <summary>
+    /// Same as MessageBox, but asks the step context to beep when the box is shown.
+    /// </summary>
+    public class MessageBoxBeep 
+    {
+       /// <summary>
+       /// IMPLEMENTED FUNCTION MESSAGE-BOX-BEEP
+       /// </summary>
+       /// <param name="rp1">used internally for generated code</param>
+       /// <param name="rp2">used internally for generated code</param>
+       /// <param name="globdata">contains all global variables for runtime</param>
+       /// <param name="message">[IN]</param>
+       /// <param name="title">[IN]</param>
+       /// <param name="buttonStyle">[IN]</param>
+       /// <param name="defaultButton">[IN]</param>
+       /// <param name="iconStyle">[IN]</param>
+       /// <param name="modalityStyle">[IN]</param>
+       /// <param name="windowHandle">[IN]</param>
+       /// <returns>string</returns>
+       public static String Execute(Object rp1, IRuntimePStepContext rp2, GlobData globdata, String message, String title, String buttonStyle, int defaultButton, String iconStyle, String modalityStyle, int windowHandle)
+       {
+          globdata.GetErrorData().SetFunctionName("MessageBoxBeep");
+          globdata.GetErrorData().SetErrorMessage("");
+          globdata.GetErrorData().SetErrorMessageNumber(0);
+          // Only the message is mandatory; null or empty message returns an empty string with
+          // number 1000.
+          if ((Object)message == null || message.Length == 0)
+          {
+             globdata.GetErrorData().SetErrorMessageNumber(1000);
+             globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
+             return "";
+          }
+          // A null title is replaced by an empty one; the style strings are passed on unchecked.
+          if ((Object)title == null)
+             title = "";
+          // Without a step context nothing is shown, and this is reported as number 1000, like a
+          // missing message.
+          if (rp2 != null)
+             return rp2.MessageBox(message, title, buttonStyle, defaultButton, iconStyle, modalityStyle, windowHandle, true);
+          globdata.GetErrorData().SetErrorMessageNumber(1000);
+          globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
+          return "";
+       }
+       /// <summary>
+       /// The double overload truncates the default button and window handle to int before
+       /// delegating.
+       /// </summary>
+       public static String Execute(Object rp1, IRuntimePStepContext rp2, GlobData globdata, String message, String title, String buttonStyle, double defaultButton, String iconStyle, String modalityStyle, double windowHandle)
+       {
+          return Execute(rp1, rp2, globdata, message, title, buttonStyle, (int)defaultButton, iconStyle, modalityStyle, (int)windowHandle);
+       }
+    }
+}
