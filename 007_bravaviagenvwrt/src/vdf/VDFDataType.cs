@@ -22,6 +22,18 @@ namespace bravavia.gen.vwrt.vdf
         Timestamp = 'Q',
         Fixed = 'W',
         Skip = 'K',
-        End = ' '
+        End = ' ',
+        // Names the generated views use; the upper-case ones stand for the types above.
+        CHAR = Char,
+        STRING = String,
+        LONG = Long,
+        INT = Int,
+        INT_4 = Long,
+        MCHAR = 'M',
+        FP_STRING = 'F',
+        Packed = 'P',
+        PSTD3 = Packed,
+        DecimalLeading = 'N',
+        DecimalLeadingHidden = 'H'
     }
 }

@@ -19,6 +19,8 @@ namespace bravavia.gen.csu.trace {
         public const int MaskCfbserver = 8192;
         public const int MaskCfbview = 16384;
         public const int MaskAll = -1;
+        public const int COARSE = MaskCsu;
+        public const int PREP = MaskRuntime;
 
 
         /// <summary>

@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the day of the month of inDate into outDay. A zero date gives 0 with no error. An
 		/// invalid date, or a day outside 1..31, gives 0 and reports error 137.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.ShortAttr outDay) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.ShortAttr outDay) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDAY");
 			// Without an output attribute there is nowhere to write a result, so only the error

@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the day count of a yyyymmdd date, where 0001-01-01 is day 1. For example, inDate
 		/// 10101 gives month 10, year 0, then 306 + 1 + 1721119 - 1721425 = 1.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.IntAttr outDays) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.IntAttr outDays) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDAYS");
 			if (outDays == null) 

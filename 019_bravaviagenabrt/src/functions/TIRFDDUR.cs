@@ -17,7 +17,7 @@ namespace bravavia.gen.abrt.functions
 		/// flag zeroes it. When all three flags are 'N', the call fails with error 130. If
 		/// validation fails, outDate is left unchanged.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, char yearsMissing, int years, char monthsMissing, int months, char daysMissing, int days, bool skipValidation, bravavia.gen.vwrt.types.DateAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, char yearsMissing, int years, char monthsMissing, int months, char daysMissing, int days, bool skipValidation, bravavia.gen.vwrt.types.DateAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDDUR");
 			if (outDate == null) 

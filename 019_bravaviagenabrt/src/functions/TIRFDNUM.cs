@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Copies inDate unchanged, with no validation. This only sets the function name and
 		/// rejects a missing output.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.IntAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.IntAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDNUM");
 			if (outDate == null) 

@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the day-of-week text for inDate. An invalid date, or a null or empty name from
 		/// TIRDAT2, sets "" and error 137.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.StringAttr outDOW) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.StringAttr outDOW) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDOW");
 			if (outDOW == null) 

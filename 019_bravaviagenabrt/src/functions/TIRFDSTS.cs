@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the day count of the date part of a timestamp. A null input or output reports error
 		/// 130 and resets any output that exists.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.IntAttr outDays) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.IntAttr outDays) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDSTS");
 			if (outDays == null || inTS == null) 

@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Parses date text into outDate. On failure, outDate is set to 0, and the parser's nonzero
 		/// status becomes both the error number and the message key.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String inStr, bravavia.gen.vwrt.types.DateAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String inStr, bravavia.gen.vwrt.types.DateAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDTEC");
 			if (outDate == null || inStr == null) 

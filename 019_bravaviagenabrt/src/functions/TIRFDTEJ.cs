@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Converts inDate from format 48 to format 51. There is no validation and no error path,
 		/// so invalid input passes through whatever the conversion produces.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.IntAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.IntAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDTEJ");
 			if (outDate == null) 

@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the date that lies inDays days on, counting 0001-01-01 as day 1, the inverse of
 		/// TIRFDAYS. Values below 1 report error 136, and values above 3652059 report error 140.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDays, bravavia.gen.vwrt.types.DateAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDays, bravavia.gen.vwrt.types.DateAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDTEN");
 			if (outDate == null) 

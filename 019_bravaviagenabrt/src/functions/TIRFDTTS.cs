@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the date part of a timestamp. Null input reports error 130, and an invalid date
 		/// reports error 137. Either way, an existing output is set to 0.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.DateAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.DateAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDTTS");
 			if (outDate == null || inTS == null) 

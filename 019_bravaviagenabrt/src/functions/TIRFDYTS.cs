@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the day of the month from a timestamp. Unlike TIRFDAY, there is no separate 1..31
 		/// check, so any value from GetDateDayValue is stored once the date validates.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.ShortAttr outDay) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.ShortAttr outDay) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFDYTS");
 			if (outDay == null || inTS == null) 

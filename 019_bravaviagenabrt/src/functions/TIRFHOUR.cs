@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the hour of inTime. Invalid times, or hours outside 0..24, give 0 and error 141. An
 		/// hour of 24 is accepted.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inTime, bravavia.gen.vwrt.types.ShortAttr outHour) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inTime, bravavia.gen.vwrt.types.ShortAttr outHour) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFHOUR");
 			if (outHour == null) 

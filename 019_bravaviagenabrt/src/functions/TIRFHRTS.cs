@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the hour from a timestamp. Null input reports error 130, and an invalid time
 		/// reports error 141. No range check is made on the hour beyond ValidateTime.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.ShortAttr outHour) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String inTS, bravavia.gen.vwrt.types.ShortAttr outHour) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFHRTS");
 			if (outHour == null || inTS == null) 

@@ -15,7 +15,7 @@ namespace bravavia.gen.abrt.functions
 		/// <summary>
 		/// Same result as TIRFINDX.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String str1, String str2, bravavia.gen.vwrt.types.ShortAttr outIndex) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String str1, String str2, bravavia.gen.vwrt.types.ShortAttr outIndex) 
 		{
 			TIRFINDX.Execute(rp1, rp2, globdata, str1, str2, outIndex);
 			// Set after the call, so this name replaces the one TIRFINDX wrote, including on any

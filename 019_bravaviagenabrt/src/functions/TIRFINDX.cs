@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the 1-based position of str2 in str1, or 0 when it is not found. An empty str2
 		/// gives 0 with no error.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String str1, String str2, bravavia.gen.vwrt.types.ShortAttr outIndex) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String str1, String str2, bravavia.gen.vwrt.types.ShortAttr outIndex) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFINDX");
 			if (outIndex == null || str1 == null || str2 == null) 

@@ -15,7 +15,7 @@ namespace bravavia.gen.abrt.functions
 		/// <summary>
 		/// Converts a format-51 date to format 48. An invalid input gives 0 and error 139.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.DateAttr outDate) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, int inDate, bravavia.gen.vwrt.types.DateAttr outDate) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFJDTE");
 			if (outDate == null) 

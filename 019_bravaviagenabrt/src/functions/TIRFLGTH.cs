@@ -16,7 +16,7 @@ namespace bravavia.gen.abrt.functions
 		/// Sets the length of inStr in UTF-16 code units, so a character outside the Basic
 		/// Multilingual Plane counts as 2. A null input or output reports error 130.
 		/// </summary>
-		public static void Execute(Object rp1, bravavia.gen.vwrt.IRuntimePStepContext rp2, GlobData globdata, String inStr, bravavia.gen.vwrt.types.IntAttr length) 
+		public static void Execute(Object rp1, bravavia.gen.abrt.IRuntimePStepContext rp2, GlobData globdata, String inStr, bravavia.gen.vwrt.types.IntAttr length) 
 		{
 			globdata.GetErrorData().SetFunctionName("TIRFLGTH");
 			if (length == null || inStr == null) 

@@ -559,11 +559,11 @@ namespace bravavia.gen.abrt.functions
 								switch (((PVDescriptor) clause_1.data).GetPVType())
 								{
 									
-									case PVDescriptor.DATE: 
+									case PVDescriptor.PVTypeDate: 
 										pv_literal = DateAttr.GetInstance((System.Int32) pvValue);
 										break;
 									
-									case PVDescriptor.TIME: 
+									case PVDescriptor.PVTypeTime: 
 										pv_literal = TimeAttr.GetInstance((System.Int32) pvValue);
 										break;
 									
@@ -580,7 +580,7 @@ namespace bravavia.gen.abrt.functions
 								switch (((PVDescriptor) clause_1.data).GetPVType())
 								{
 									
-									case PVDescriptor.TIMESTAMP: 
+									case PVDescriptor.PVTypeTimestamp: 
 										pv_literal = TimestampAttr.GetInstance((System.String) pvValue);
 										break;
 									

@@ -97,7 +97,7 @@ namespace bravavia.gen.abrt.trace
 		}
 
 		public static PadView GetInstance(String newName, int newLength, int newPrecision, int newCardinality,
-			Int16 newLevel, char newViewtype, char newDomain, IView newParentView, String newPropertyName)
+			Int16 newLevel, char newViewtype, char newDomain, IView newParentView = null, String newPropertyName = null)
 		{
 			// As in PadText, the unlocked count is only a fast path and is checked again under the
 			// lock.

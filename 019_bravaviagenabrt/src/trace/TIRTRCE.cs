@@ -4,7 +4,7 @@ namespace bravavia.gen.abrt.trace
     using bravavia.gen.abrt.agent;
     using IntAttr = bravavia.gen.vwrt.types.IntAttr;
     using Trace = bravavia.gen.csu.trace.Trace;
-    using IRuntimePStepContext = bravavia.gen.abrt.agent.IRuntimePStepContext;
+    using IRuntimePStepContext = bravavia.gen.abrt.IRuntimePStepContext;
 
     public class TIRTRCE
 	{
