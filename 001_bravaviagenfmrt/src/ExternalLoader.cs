@@ -107,13 +107,13 @@ public class ExternalLoader : ActionBlockLoader {
     if ( inMsg.ExitStateMessage != null  &&  inMsg.ExitStateMessage.Length > 0 ) {
       globdata.GetStateData().ExitInfoMsg = inMsg.ExitStateMessage;
       switch (inMsg.ExitStateType) {
-        case ExitStateType.Explicit :
+        case ExitStateType.Error :
           globdata.GetStateData().ExitMsgType = 'E';
           break;
         case ExitStateType.Warning :
           globdata.GetStateData().ExitMsgType = 'W';
           break;
-        case ExitStateType.Normal :
+        case ExitStateType.Informational :
           globdata.GetStateData().ExitMsgType = 'I';
           break;
         default :

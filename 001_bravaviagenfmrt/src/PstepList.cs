@@ -84,7 +84,7 @@ namespace bravavia.gen.fmrt {
 				bravavia.gen.csu.IBuilder b2 = XmlBuilder.GetXmlBuilder();
 				// The resource is the full dotted name plus .xml, for example A.B.STEP.xml.
 				string resource = TranCodeToNameSpaceNames[key] + ".xml";
-				Object[] Parms = { "ALROREN.GalleVel.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
+				Object[] Parms = { "ALROREN.AllFusionGen.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
 				return (ProcedureStep) f.GetInstance(b2, resource, Parms, this.LoadModuleName);
 			}
 		}
@@ -109,7 +109,7 @@ namespace bravavia.gen.fmrt {
 				bravavia.gen.csu.Factory f = bravavia.gen.csu.Factory.GetFactory();
 				bravavia.gen.csu.IBuilder b = XmlBuilder.GetXmlBuilder();
 				string resource = psName + ".xml";
-				Object[] Parms = { "ALROREN.GalleVel.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
+				Object[] Parms = { "ALROREN.AllFusionGen.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
 				return (ProcedureStep) f.GetInstance(b, resource, Parms, this.LoadModuleName);
 			}
 		}
@@ -128,7 +128,7 @@ namespace bravavia.gen.fmrt {
 					bravavia.gen.csu.Factory f = bravavia.gen.csu.Factory.GetFactory();
 					bravavia.gen.csu.IBuilder b = XmlBuilder.GetXmlBuilder();
 					string resource = psName + ".xml";
-					Object[] Parms = { "ALROREN.GalleVel.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
+					Object[] Parms = { "ALROREN.AllFusionGen.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
 					return (ProcedureStep) f.GetInstance(b, resource, Parms, this._LoadModuleName);
 				}
 				return null;
@@ -157,7 +157,7 @@ namespace bravavia.gen.fmrt {
 				bravavia.gen.csu.Factory f = bravavia.gen.csu.Factory.GetFactory();
 				bravavia.gen.csu.IBuilder b = XmlBuilder.GetXmlBuilder();
 				string resource = fileName.ToString() + ".xml";
-				Object[] Parms = { "ALROREN.GalleVel.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
+				Object[] Parms = { "ALROREN.AllFusionGen.fmrt", "bravavia.gen.fmrt", "ProcedureStep", arrComs };
 				return (ProcedureStep) f.GetInstance(b, resource, Parms, this._LoadModuleName);
 			}
 		}

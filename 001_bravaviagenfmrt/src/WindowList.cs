@@ -88,7 +88,7 @@ namespace bravavia.gen.fmrt
 
 				// The definition file name is the full window name plus ".xml". The procedure step
 				// and pv travel in the argument list for the WindowData constructor.
-				WindowData windowData = (WindowData) Factory.GetFactory().GetInstance(XmlBuilder.GetXmlBuilder(),windowName+".xml",new Object[] {"CA.GalleVel.fmrt","bravavia.gen.fmrt","WindowData",alArgs},_LoadModuleName);
+				WindowData windowData = (WindowData) Factory.GetFactory().GetInstance(XmlBuilder.GetXmlBuilder(),windowName+".xml",new Object[] {"ALROREN.AllFusionGen.fmrt","bravavia.gen.fmrt","WindowData",alArgs},_LoadModuleName);
 				// Id is shared across all lists and threads, so the increment is locked to keep
 				// ids unique.
 				lock(Sentinal) {
@@ -108,7 +108,7 @@ namespace bravavia.gen.fmrt
 				alArgs.Add(procedureStep);
 				alArgs.Add(pv);
 
-				WindowData windowData = (WindowData) Factory.GetFactory().GetInstance(XmlBuilder.GetXmlBuilder(),WindowNamespaceNames[index]+".xml",new Object[] {"CA.GalleVel.fmrt","bravavia.gen.fmrt","WindowData",alArgs},_LoadModuleName);
+				WindowData windowData = (WindowData) Factory.GetFactory().GetInstance(XmlBuilder.GetXmlBuilder(),WindowNamespaceNames[index]+".xml",new Object[] {"ALROREN.AllFusionGen.fmrt","bravavia.gen.fmrt","WindowData",alArgs},_LoadModuleName);
 
 				lock(Sentinal) {
 					windowData.Id = Convert.ToString(Id++);

@@ -19,7 +19,6 @@ namespace bravavia.gen.amrt
     using ControlData = bravavia.gen.fmrt.ControlData;
     using LoadModule = bravavia.gen.fmrt.LoadModule;
     using PstepAndLm = bravavia.gen.fmrt.PstepAndLm;
-    using GenObject = bravavia.gen.csu.GenObject;
     using TranData = bravavia.gen.odc.TranData;
     using Alert = bravavia.gen.fmrt.Alert;
     using RuntimeException = bravavia.gen.fmrt.RuntimeException;
@@ -40,9 +39,6 @@ namespace bravavia.gen.amrt
     using WindowManager = bravavia.gen.wmrt.WindowManager;
     using Factory = bravavia.gen.csu.Factory;
     using IPoolable = bravavia.gen.csu.IPoolable;
-    using AccessModifier = bravavia.gen.csu.AccessModifier;
-    using ExternalAccess = bravavia.gen.csu.ExternalAccess;
-    using Description = bravavia.gen.csu.Description;
     using IApplicationObject = bravavia.gen.fmrt.IApplicationObject;
 
     [Serializable]
