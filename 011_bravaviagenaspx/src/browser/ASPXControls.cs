@@ -13,6 +13,7 @@ using System.IO;
 using System.ComponentModel.Design;
 using System.ComponentModel;
 using bravavia.gen.wmrt;
+using Control = System.Web.UI.Control;
 using bravavia.gen.aspx.tpsupport;
 
 namespace bravavia.gen.aspx.browser

@@ -2,6 +2,7 @@ using System;
 using System.Web.UI;
 using bravavia.gen.fmrt;
 using bravavia.gen.wmrt;
+using Control = System.Web.UI.Control;
 
 namespace bravavia.gen.aspx.browser
 {

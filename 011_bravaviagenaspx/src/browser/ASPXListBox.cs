@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using bravavia.gen.fmrt;
 using bravavia.gen.wmrt;
+using Control = System.Web.UI.Control;
 using bravavia.gen.vwrt;
 
 namespace bravavia.gen.aspx.browser

@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Drawing;
 using bravavia.gen.wmrt;
+using Control = System.Web.UI.Control;
 using bravavia.gen.fmrt;
 using bravavia.gen.aspx.browser;
 using System.Web.SessionState;
