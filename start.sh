@@ -1,0 +1,65 @@
+#!/bin/bash
+# Builds the program, lays out the web application in run/lorrevex and serves it under the virtual
+# directory /lorrevex with nginx and mono-fastcgi-server4 on 127.0.0.1, then prints the main menu's
+# URL. Settings: LORREVEX_PORT (nginx, default 8088), LORREVEX_FASTCGI_PORT (default 9088),
+# LORREVEX_RUN (the folder it runs in, default run/).
+# "./start.sh --no-build" skips the build; "./start.sh stop" stops a started program.
+set -e
+cd "$(dirname "$0")"
+PORT=${LORREVEX_PORT:-8088}
+FASTCGI_PORT=${LORREVEX_FASTCGI_PORT:-9088}
+RUN=${LORREVEX_RUN:-$PWD/run}
+APP=$RUN/lorrevex
+export MONO_IOMAP=all
+
+for pid in "$RUN"/*.pid; do
+  [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null || true
+  rm -f "$pid"
+done
+[ "$1" = stop ] && exit 0
+[ "$1" = --no-build ] || dotnet build bravavia.gen.sln -c Release -nologo -v q -clp:ErrorsOnly
+
+rm -rf "$APP" "$RUN/nginx"
+mkdir -p "$APP/bin" "$APP/log" "$RUN/nginx"
+for part in 0*_bravaviagen* lorrevex lorrevex.interfaces lorrevex.resources; do
+  cp "$part"/bin/Release/net48/*.dll "$APP/bin/"
+done
+cp -r 011_bravaviagenaspx/web/. "$APP/"
+cp lorrevex.web/web.config "$APP/"
+
+fastcgi-mono-server4 /applications=/lorrevex:"$APP" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
+  /logfile="$RUN/fastcgi.log" /printlog=false > "$RUN/fastcgi.out" 2>&1 &
+echo $! > "$RUN/fastcgi.pid"
+
+cat > "$RUN/nginx/nginx.conf" <<CONF
+$( [ "$(id -u)" = 0 ] && echo "user root;" )
+pid $RUN/nginx/nginx.pid;
+error_log $RUN/nginx/error.log;
+events {}
+http {
+  access_log off;
+  client_body_temp_path $RUN/nginx;
+  fastcgi_temp_path $RUN/nginx;
+  client_body_buffer_size 1m;
+  fastcgi_buffers 64 16k;
+  server {
+    listen 127.0.0.1:$PORT;
+    root $RUN;
+    location /lorrevex/ {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO "";
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+    }
+  }
+}
+CONF
+nginx -p "$RUN/nginx" -c "$RUN/nginx/nginx.conf"
+sleep 0.5
+cp "$RUN/nginx/nginx.pid" "$RUN/nginx-master.pid"
+
+for i in $(seq 1 60); do
+  (exec 3<>/dev/tcp/127.0.0.1/$FASTCGI_PORT) 2>/dev/null && break
+  sleep 0.5
+done
+echo "http://127.0.0.1:$PORT/lorrevex/MAIN_MENU.ashx"

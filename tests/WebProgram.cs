@@ -1,0 +1,112 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The web program as the README's start command starts it, on ports of its own, and a
+    /// browser's requests to it: an MSIE 7 user agent, the session cookie, redirects followed.
+    /// </summary>
+    public class WebProgram : IDisposable
+    {
+        public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(WebProgram).Assembly.Location), "../../../.."));
+        readonly string run = Path.Combine(Path.GetTempPath(), "lorrevex-" + Guid.NewGuid().ToString("N"));
+        public readonly string Url;
+        CookieContainer cookies = new CookieContainer();
+
+        public WebProgram()
+        {
+            Url = Start("--no-build").Trim();
+        }
+
+        string Start(string argument)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("bash", Path.Combine(Root, "start.sh") + " " + argument);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.EnvironmentVariables["LORREVEX_PORT"] = "18088";
+            info.EnvironmentVariables["LORREVEX_FASTCGI_PORT"] = "19088";
+            info.EnvironmentVariables["LORREVEX_RUN"] = run;
+            using (Process start = Process.Start(info))
+            {
+                string output = start.StandardOutput.ReadToEnd();
+                start.WaitForExit();
+                return output;
+            }
+        }
+
+        public void Dispose()
+        {
+            Start("stop");
+        }
+
+        /// <summary>
+        /// Starts the application at its trancode's address, as a new browser session does.
+        /// </summary>
+        public string Open(string trancode)
+        {
+            cookies = new CookieContainer();
+            return Request(Url.Replace("MAIN_MENU", trancode), null);
+        }
+
+        /// <summary>
+        /// Posts the page back as a click on the control does: __doPostBack(control, 'Click').
+        /// </summary>
+        public string Click(string page, string control)
+        {
+            string viewState = Regex.Match(page, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+            string action = Regex.Match(page, "<form method=\"post\" action=\"([^\"]*)\"").Groups[1].Value;
+            string form = "__EVENTTARGET=" + control + "&__EVENTARGUMENT=Click&__VIEWSTATE=" + Uri.EscapeDataString(viewState);
+            return Request(new Uri(new Uri(Url), WebUtility.HtmlDecode(action)).ToString(), form);
+        }
+
+        string Request(string url, string form)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            request.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1)";
+            request.CookieContainer = cookies;
+            request.Timeout = 120000;
+            if (form != null)
+            {
+                byte[] body = Encoding.ASCII.GetBytes(form);
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                using (Stream stream = request.GetRequestStream()) stream.Write(body, 0, body.Length);
+            }
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                return reader.ReadToEnd();
+        }
+    }
+
+    [CollectionDefinition("web program")]
+    public class WebProgramCollection : ICollectionFixture<WebProgram> { }
+
+    [Collection("web program")]
+    public class WebProgramTests
+    {
+        readonly WebProgram program;
+
+        public WebProgramTests(WebProgram program)
+        {
+            this.program = program;
+        }
+
+        [Fact]
+        public void StartShowsTheMainMenuWithItsButtons()
+        {
+            Assert.EndsWith("/lorrevex/MAIN_MENU.ashx", program.Url);
+            string page = program.Open("MAIN_MENU");
+            Assert.Contains("<form method=\"post\" action=\"IefIEApplication.aspx?ID=", page);
+            Assert.Contains("parent.document.title ='Main Menu'", page);
+            for (int n = 1; n <= 6; n++)
+                Assert.Contains("<input type=\"submit\" name=\"EXAMPLE_" + n + "\" value=\"Example " + n + "\"", page);
+            Assert.Contains("id=\"MESSAGE\"", page);
+        }
+    }
+}
