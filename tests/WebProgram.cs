@@ -108,5 +108,18 @@ namespace Tests
                 Assert.Contains("<input type=\"submit\" name=\"EXAMPLE_" + n + "\" value=\"Example " + n + "\"", page);
             Assert.Contains("id=\"MESSAGE\"", page);
         }
+
+        [Fact]
+        public void EachExampleButtonRunsItsStepAndTheMenuShowsItsMessage()
+        {
+            for (int n = 1; n <= 6; n++)
+            {
+                string menu = program.Open("MAIN_MENU");
+                Assert.DoesNotContain("value=\"PROCESSING OK\"", menu);
+                string answer = program.Click(menu, "EXAMPLE_" + n);
+                Assert.Contains("parent.document.title ='Main Menu'", answer);
+                Assert.Matches("<input type=\"text\" [^>]*value=\"PROCESSING OK\"[^>]*id=\"MESSAGE\"", answer);
+            }
+        }
     }
 }

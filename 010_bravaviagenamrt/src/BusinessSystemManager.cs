@@ -554,12 +554,13 @@ namespace bravavia.gen.amrt
         }
         /// <summary>
         /// The exit message is cleared after being read, so each message is alerted once. A null
-        /// window data still clears and alerts.
+        /// window data still clears and alerts. An empty message leaves the window's message as
+        /// an earlier event of the request stored it.
         /// </summary>
         public void StoreAlerts(WindowData wd)
         {
             string exitInfoMsg = GlobData.GetStateData().GetExitInfoMsg();
-            if (wd != null)
+            if (wd != null && exitInfoMsg.Length > 0)
                 wd.ExitInfoMsg = exitInfoMsg;
             GlobData.GetStateData().SetExitInfoMsg("");
             if (exitInfoMsg != null && exitInfoMsg.Length > 0)
