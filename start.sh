@@ -3,7 +3,9 @@
 # directory /lorrevex with nginx and mono-fastcgi-server4 on 127.0.0.1, then prints the main menu's
 # URL. Settings: LORREVEX_PORT (nginx, default 8088), LORREVEX_FASTCGI_PORT (default 9088),
 # LORREVEX_RUN (the folder it runs in, default run/).
-# "./start.sh --no-build" skips the build; "./start.sh stop" stops a started program.
+# "./start.sh --no-build" skips the build; "./start.sh --trace" also starts the stand-in trace
+# utility (stubs/TraceUtility) at the TracePort of web.config, with Tracing=true, printing to
+# run/trace.log; "./start.sh stop" stops a started program.
 set -e
 cd "$(dirname "$0")"
 PORT=${LORREVEX_PORT:-8088}
@@ -17,7 +19,7 @@ for pid in "$RUN"/*.pid; do
   rm -f "$pid"
 done
 [ "$1" = stop ] && exit 0
-[ "$1" = --no-build ] || dotnet build bravavia.gen.sln -c Release -nologo -v q -clp:ErrorsOnly
+[[ " $* " = *" --no-build "* ]] || dotnet build bravavia.gen.sln -c Release -nologo -v q -clp:ErrorsOnly
 
 rm -rf "$APP" "$RUN/nginx"
 mkdir -p "$APP/bin" "$APP/log" "$RUN/nginx"
@@ -26,6 +28,12 @@ for part in 0*_bravaviagen* lorrevex lorrevex.interfaces lorrevex.resources; do
 done
 cp -r 011_bravaviagenaspx/web/. "$APP/"
 cp lorrevex.web/web.config "$APP/"
+if [[ " $* " = *" --trace "* ]]; then
+  sed -i 's#<add key="Tracing" value="false" />#<add key="Tracing" value="true" />#' "$APP/web.config"
+  TRACE_PORT=$(grep -o 'key="TracePort" value="[0-9]*"' "$APP/web.config" | grep -o '[0-9]*')
+  mono stubs/TraceUtility/bin/Release/net48/TraceUtility.exe $TRACE_PORT > "$RUN/trace.log" 2>&1 &
+  echo $! > "$RUN/trace.pid"
+fi
 
 fastcgi-mono-server4 /applications=/lorrevex:"$APP" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
   /logfile="$RUN/fastcgi.log" /printlog=false > "$RUN/fastcgi.out" 2>&1 &

@@ -3,6 +3,8 @@ using System.IO;
 using System.Web;
 using System.Web.Hosting;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>

@@ -88,6 +88,9 @@ namespace Tests
         public void Example3UsesExample5OnItsLocalView()
         {
             RunStep("EXAMPLE_3", out ProcedureStep step);
+            // a step of another session has local views of its own
+            RunStep("EXAMPLE_3", out ProcedureStep other);
+            Assert.NotSame(LocalView<EXAMPLE3_LA>(other), LocalView<EXAMPLE3_LA>(step));
             EXAMPLE3_LA local = LocalView<EXAMPLE3_LA>(step);
             Assert.Equal("mod-FIXED", local.WrkDatatypesFixedtext.TrimEnd());
             Assert.Equal(250, local.WrkDatatypesFixedtext.Length);

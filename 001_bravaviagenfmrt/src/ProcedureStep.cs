@@ -756,7 +756,7 @@ namespace bravavia.gen.fmrt
 		private DialogFlowList _DialogFlowList;
 		private WindowCommandList _WindowCommandList;
 		private DialogFlowDefinition _DialogFlow;
-		static private Hashtable _LocalViews; // {View_Name, View}
+		private Hashtable _LocalViews; // {View_Name, View}
 		private IList _MarkedCommands;
 		private IList _DisabledCommands;
     private const byte STYPE_EXTERNAL = 1;
