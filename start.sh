@@ -1,8 +1,10 @@
 #!/bin/bash
 # Builds the program, lays out the web application in run/lorrevex and serves it under the virtual
 # directory /lorrevex with nginx and mono-fastcgi-server4 on 127.0.0.1, then prints the main menu's
-# URL. Settings: LORREVEX_PORT (nginx, default 8088), LORREVEX_FASTCGI_PORT (default 9088),
-# LORREVEX_RUN (the folder it runs in, default run/).
+# URL. It also starts the stand-in transaction server (stubs/TransactionServer) that answers the
+# server procedures at the port commcfg.txt names. Settings: LORREVEX_PORT (nginx, default 8088),
+# LORREVEX_FASTCGI_PORT (default 9088), LORREVEX_SERVER_PORT (default 9089), LORREVEX_RUN (the
+# folder it runs in, default run/).
 # "./start.sh --no-build" skips the build; "./start.sh --trace" also starts the stand-in trace
 # utility (stubs/TraceUtility) at the TracePort of web.config, with Tracing=true, printing to
 # run/trace.log; "./start.sh stop" stops a started program.
@@ -10,6 +12,7 @@ set -e
 cd "$(dirname "$0")"
 PORT=${LORREVEX_PORT:-8088}
 FASTCGI_PORT=${LORREVEX_FASTCGI_PORT:-9088}
+SERVER_PORT=${LORREVEX_SERVER_PORT:-9089}
 RUN=${LORREVEX_RUN:-$PWD/run}
 APP=$RUN/lorrevex
 export MONO_IOMAP=all
@@ -23,11 +26,15 @@ done
 
 rm -rf "$APP" "$RUN/nginx"
 mkdir -p "$APP/bin" "$APP/log" "$RUN/nginx"
-for part in 0*_bravaviagen* lorrevex lorrevex.interfaces lorrevex.resources; do
+for part in 0*_bravaviagen* odc.tcpip lorrevex lorrevex.interfaces lorrevex.resources; do
   cp "$part"/bin/Release/net48/*.dll "$APP/bin/"
 done
 cp -r 011_bravaviagenaspx/web/. "$APP/"
 cp lorrevex.web/web.config "$APP/"
+sed "s/ TCP localhost [0-9]*/ TCP localhost $SERVER_PORT/" lorrevex.web/commcfg.txt > "$APP/commcfg.txt"
+MONO_PATH="$APP/bin" mono stubs/TransactionServer/bin/Release/net48/TransactionServer.exe $SERVER_PORT \
+  > "$RUN/server.log" 2>&1 &
+echo $! > "$RUN/server.pid"
 if [[ " $* " = *" --trace "* ]]; then
   sed -i 's#<add key="Tracing" value="false" />#<add key="Tracing" value="true" />#' "$APP/web.config"
   TRACE_PORT=$(grep -o 'key="TracePort" value="[0-9]*"' "$APP/web.config" | grep -o '[0-9]*')

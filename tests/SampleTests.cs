@@ -36,11 +36,11 @@ namespace Tests
         {
             LoadModule lm = LoadModule.GetInstance("lorrevex");
             Assert.Equal("lorrevex", lm.ExtensionTable.NameSpace);
-            Assert.Equal(7, lm.PstepList.PstepNames.Count);
+            Assert.Equal(9, lm.PstepList.PstepNames.Count);
             Assert.Equal("INVALID_COMMAND", lm.ExitStateList[721123]);
             ProcedureStep menu = lm.PstepList["MAIN_MENU", true, "lorrevex"];
             Assert.Equal("lorrevex.P1", menu.ActionBlockName);
-            Assert.Equal(6, menu.DialogFlowList.DialogFlows.Count);
+            Assert.Equal(8, menu.DialogFlowList.DialogFlows.Count);
             WindowData window = menu.NewWindow(0, lm.PermittedValueTables);
             Assert.Equal("Main Menu", window.Title);
             Assert.Equal("EXAMPLE_3", window.ControlList["EXAMPLE_3"].Command.Value);

@@ -31,6 +31,7 @@ namespace Tests
             info.RedirectStandardOutput = true;
             info.EnvironmentVariables["LORREVEX_PORT"] = "18088";
             info.EnvironmentVariables["LORREVEX_FASTCGI_PORT"] = "19088";
+            info.EnvironmentVariables["LORREVEX_SERVER_PORT"] = "19090";
             info.EnvironmentVariables["LORREVEX_RUN"] = run;
             using (Process start = Process.Start(info))
             {

@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using bravavia.gen.abrt;
+using bravavia.gen.amrt;
+using bravavia.gen.csu;
+using bravavia.gen.fmrt;
+using bravavia.gen.wmrt;
+using Xunit;
+
+namespace Tests
+{
+    public class ServerTests
+    {
+        /// <summary>
+        /// Calls a server procedure as an external step does, through ExternalLoader and the TCP/IP
+        /// connector, with the stand-in transaction server answering at the port of commcfg.txt.
+        /// </summary>
+        static GlobData CallServer(BusinessSystemManager bsm, string procedure, string command)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 19089);
+            listener.Start();
+            Thread server = new Thread(delegate () { TransactionServer.TransactionServer.Serve(listener.AcceptTcpClient()); });
+            server.Start();
+            try
+            {
+                bsm.GlobData.GetStateData().SetCommand(command);
+                bsm.GlobData.GetStateData().SetExitState(5);
+                ExternalLoader.GetInstance().Execute(bsm, new ProcedureStepManager(bsm), procedure, "", bsm.GlobData, null, null, null);
+                Assert.True(server.Join(30000));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+            return bsm.GlobData;
+        }
+
+        static BusinessSystemManager NewBsm()
+        {
+            return new BusinessSystemManager(new WindowManager(null), new StartupInfo("lorrevex", "MAIN_MENU", "", false, null, null, null));
+        }
+
+        [Fact]
+        public void ServerProceduresAnswerThroughExternalLoader()
+        {
+            StateData example3 = CallServer(NewBsm(), "Example3", "EXAMPLE3").GetStateData();
+            Assert.Equal(65763, example3.GetExitState());
+            Assert.Equal("PROCESSING OK", example3.GetExitInfoMsg());
+            Assert.Equal('I', example3.GetExitMsgType());
+            Assert.Equal("EXAMPLE3", example3.GetCommand());
+
+            GlobData mainMenu = CallServer(NewBsm(), "MainMenu", "MAINMENU");
+            Assert.Equal(5, mainMenu.GetStateData().GetExitState());
+            Assert.Equal("MAINMENU", mainMenu.GetStateData().GetCommand());
+            Assert.False(mainMenu.GetErrorData().isRollbackNeeded());
+        }
+
+        [Fact]
+        public void ServerErrorReachesTheClientAsServerErrorStatus()
+        {
+            BusinessSystemManager bsm = NewBsm();
+            // a server procedure whose block has no handler without views, found through the
+            // TranData's own connector and service data
+            bsm.LoadModule = (LoadModule)XmlBuilder.Build(typeof(LoadModule), new MemoryStream(Encoding.UTF8.GetBytes(
+                "<LoadModule Id='2' Name='broken'><ExtensionTable><NameSpace>lorrevex</NameSpace><TranDataList>"
+                + "<TranData ProcedureName='Broken' ProcedureNameAlt='Example3' ProcedureSourceName='EXAMPLE5' TranCode='BROKEN' ProgramID='lorrevex'"
+                + " ProgramIDAlt='lorrevex' ModelName='' ModelShortName='' NETApplicationName='lorrevex' NETNamespace='lorrevex' NETAssemblyVersion=''"
+                + " JavaContext='' JavaPackage='' TranEntryAssembly='ALROREN.AllFusionGen.odc.tcpip' TranEntryClass='bravavia.gen.odc.TCPIPTranEntry'>"
+                + "<ServiceData><Data>localhost</Data><Data>19089</Data></ServiceData></TranData></TranDataList></ExtensionTable>"
+                + "<PstepList LoadModuleName='broken'/></LoadModule>")), null);
+            ErrorData error = CallServer(bsm, "Broken", "").GetErrorData();
+            Assert.Equal('Y', error.GetErrorEncountered());
+            Assert.Equal("SE", error.GetLastStatus());
+            Assert.Contains("TIRM157E: An unexpected exception occurred:\nThe action block lorrevex.EXAMPLE5 could not be run", error.GetErrorMessage());
+        }
+    }
+}
