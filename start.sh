@@ -30,7 +30,8 @@ for part in 0*_bravaviagen* odc.tcpip lorrevex lorrevex.interfaces lorrevex.reso
   cp "$part"/bin/Release/net48/*.dll "$APP/bin/"
 done
 cp -r 011_bravaviagenaspx/web/. "$APP/"
-cp lorrevex.web/web.config "$APP/"
+# the sample application's settings merged into the runtime's web.config, as installutil would
+mono stubs/WebconfigInstall/bin/Release/net48/WebconfigInstall.exe install "$APP" lorrevex.web/lorrevex.config
 sed "s/ TCP localhost [0-9]*/ TCP localhost $SERVER_PORT/" lorrevex.web/commcfg.txt > "$APP/commcfg.txt"
 MONO_PATH="$APP/bin" mono stubs/TransactionServer/bin/Release/net48/TransactionServer.exe $SERVER_PORT \
   > "$RUN/server.log" 2>&1 &
