@@ -6,7 +6,10 @@ export MONO_IOMAP=all
 dotnet build bravavia.gen.sln -c Release -nologo -v q -clp:ErrorsOnly
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f tests/results.xml
-mono "$runner" tests/bin/Release/net48/Tests.dll -noappdomain -xml tests/results.xml "$@" || true
+# Mono keeps the registry under $HOME/.mono, and reads HOME once at start: the tests get their own.
+home="$(mktemp -d)"
+HOME="$home" mono "$runner" tests/bin/Release/net48/Tests.dll -noappdomain -xml tests/results.xml "$@" || true
+rm -rf "$home"
 [ -f tests/results.xml ] || { echo "0 passed, 1 failed"; exit 1; }
 passed=$(grep -o '<assembly [^>]*' tests/results.xml | sed -E 's/.* passed="([0-9]+)".*/\1/')
 failed=$(grep -o '<assembly [^>]*' tests/results.xml | sed -E 's/.* failed="([0-9]+)".*/\1/')

@@ -7,12 +7,12 @@ namespace bravavia.gen.abrt.functions
 	public class ColorRefRGB
 	{
 		/// <summary>
-		/// Packs the channels into an opaque ARGB int; for example 255, 0, 0 gives the value of
-		/// 0xFFFF0000.
+		/// Packs the channels into an RGB int without the alpha byte, the range GetRed, GetGreen and
+		/// GetBlue accept; for example 255, 0, 0 gives the value of 0xFF0000.
 		/// </summary>
 		public static int  Execute(System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, int red, int green, int blue)
 		{
-			globdata.GetErrorData().SetFunctionName("ColorRefRBG");
+			globdata.GetErrorData().SetFunctionName("ColorRefRGB");
 			globdata.GetErrorData().SetErrorMessage(""); 
 			globdata.GetErrorData().SetErrorMessageNumber(0);
 			
@@ -25,7 +25,7 @@ namespace bravavia.gen.abrt.functions
 			}
 
 			Color color = Color.FromArgb(red, green, blue);
-			return color.ToArgb(); // returns int 
+			return color.ToArgb() & 0xFFFFFF; // returns int 
 		}
 	
 		// convenience function
