@@ -4,6 +4,8 @@ set -e
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build bravavia.gen.sln -c Release -nologo -v q -clp:ErrorsOnly
+# the browser tests drive Debian's Chromium with playwright-core
+[ -d tests/node_modules/playwright-core ] || npm ci --prefix tests --no-audit --no-fund --silent
 runner="$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f tests/results.xml
 # Mono keeps the registry under $HOME/.mono, and reads HOME once at start: the tests get their own.

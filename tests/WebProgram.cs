@@ -9,8 +9,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The web program as the README's start command starts it, on ports of its own, and a
-    /// browser's requests to it: an MSIE 7 user agent, the session cookie, redirects followed.
+    /// The web program as the README's start command starts it, on ports of its own, with the
+    /// test load module testapp installed beside the sample application, and a browser's requests
+    /// to it: an MSIE 7 user agent, the session cookie, redirects followed.
     /// </summary>
     public class WebProgram : IDisposable
     {
@@ -22,6 +23,24 @@ namespace Tests
         public WebProgram()
         {
             Url = Start("--no-build").Trim();
+            InstallTestModule();
+        }
+
+        /// <summary>
+        /// Installs testapp as an application's setup does, before the first request: its
+        /// assemblies in bin/, its settings merged into web.config, its help page in html/.
+        /// </summary>
+        void InstallTestModule()
+        {
+            string app = Path.Combine(run, "lorrevex");
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(WebProgram).Assembly.Location), "testapp*.dll"))
+                File.Copy(file, Path.Combine(app, "bin", Path.GetFileName(file)), true);
+            Directory.CreateDirectory(Path.Combine(app, "html"));
+            File.Copy(Path.Combine(Root, "tests/testapp/html/testapp_help.html"), Path.Combine(app, "html/testapp_help.html"));
+            ProcessStartInfo install = new ProcessStartInfo("mono", Path.Combine(Root, "stubs/WebconfigInstall/bin/Release/net48/WebconfigInstall.exe")
+                + " install " + app + " " + Path.Combine(Root, "tests/testapp/testapp.config"));
+            install.UseShellExecute = false;
+            Process.Start(install).WaitForExit();
         }
 
         string Start(string argument)
@@ -56,14 +75,30 @@ namespace Tests
         }
 
         /// <summary>
-        /// Posts the page back as a click on the control does: __doPostBack(control, 'Click').
+        /// Posts the page back as a click on the control does: __doPostBack(control, 'Click'),
+        /// with the page's other fields given as name=value pairs.
         /// </summary>
-        public string Click(string page, string control)
+        public string Click(string page, string control, string fields = "")
+        {
+            return Post(page, "__EVENTTARGET=" + control + "&__EVENTARGUMENT=Click&" + fields);
+        }
+
+        /// <summary>
+        /// Posts the page's form with its view state and the given fields, as its script does.
+        /// </summary>
+        public string Post(string page, string fields)
         {
             string viewState = Regex.Match(page, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
             string action = Regex.Match(page, "<form method=\"post\" action=\"([^\"]*)\"").Groups[1].Value;
-            string form = "__EVENTTARGET=" + control + "&__EVENTARGUMENT=Click&__VIEWSTATE=" + Uri.EscapeDataString(viewState);
-            return Request(new Uri(new Uri(Url), WebUtility.HtmlDecode(action)).ToString(), form);
+            return Request(new Uri(new Uri(Url), WebUtility.HtmlDecode(action)).ToString(), fields + "&__VIEWSTATE=" + Uri.EscapeDataString(viewState));
+        }
+
+        /// <summary>
+        /// Gets a page of the application by its path relative to the main menu's.
+        /// </summary>
+        public string Get(string path)
+        {
+            return Request(new Uri(new Uri(Url), path).ToString(), null);
         }
 
         string Request(string url, string form)

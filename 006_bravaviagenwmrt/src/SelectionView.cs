@@ -179,7 +179,8 @@ namespace bravavia.gen.wmrt
 
 		public DynamicAttr[] GetRowAttributes(Control self)
 		{
-			if (ExportViewATFieldName == null)
+			// A view without the indicator's attribute array has no row attributes.
+			if (ExportViewATFieldName == null || self.ParentExportView.GetType().GetProperty(ExportViewATFieldName) == null)
 			{
 				return new DynamicAttr[0];
 			}

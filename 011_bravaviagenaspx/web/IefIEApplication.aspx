@@ -4,7 +4,8 @@
 <%--
   The page that shows the application's current window. ASPAdapter starts the application and
   redirects here; the window's controls post back to this page, which hands the request to the
-  application and shows the window it has current afterwards.
+  application and shows the window it has current afterwards. A message box an action block asks
+  for is shown from here by Ief_MessageBox.aspx.
 --%>
 <script runat="server">
     bravavia.gen.aspx.Application app;
@@ -33,6 +34,8 @@
             Form1.Controls.Add(control);
         // the controls post back through __doPostBack
         ClientScript.GetPostBackEventReference(this, "");
+        // the answer to a message box an action block waits for goes back in this field
+        if (ASPXMessageBox.Get(Session.SessionID) != null) ClientScript.RegisterHiddenField("mbResult", "");
     }
 
     protected override void OnLoad(EventArgs e)
@@ -65,6 +68,11 @@
         System.Collections.IList onLoad = Session["WindowOnLoad"] as System.Collections.IList;
         script.Append("function windowOnLoad() {\n");
         if (onLoad != null) foreach (string statement in onLoad) script.Append(statement).Append('\n');
+        // A waiting message box: a modal dialog shows it until answered, then the form takes the
+        // answer to the block; where there is no modal dialog, the box posts the form itself.
+        ASPXMessageBox box = ASPXMessageBox.Get(Session.SessionID);
+        if (box != null) script.Append("mbClicked = false;\nif (window.showModalDialog) {\n").Append(box.WindowHandle)
+            .Append("\ndocument.forms[0].submit();\n} else window.open('Ief_MessageBox.aspx', 'MessageBox', 'width=420,height=200');\n");
         script.Append("}\n");
         Session.Remove("WindowOnLoad");
         System.Collections.IList alerts = Session["ASPXAlerts"] as System.Collections.IList;

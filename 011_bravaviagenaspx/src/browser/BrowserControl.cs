@@ -430,7 +430,8 @@ namespace bravavia.gen.aspx.browser
               if (cv != null)
               {
                 bravavia.gen.vwrt.IExportView export = _Control.ParentWindow.WindowData.ExportView;
-                DynamicAttr[] rows = (DynamicAttr[])cv.EV_Attr_FieldInfo.GetValue(export);
+                // A view without the column's attribute array leaves the rows' attributes unset.
+                DynamicAttr[] rows = cv.EV_Attr_FieldInfo == null ? new DynamicAttr[0] : (DynamicAttr[])cv.EV_Attr_FieldInfo.GetValue(export);
 
                 if (fixedTbl.DataTable != null)
                 {
@@ -442,7 +443,7 @@ namespace bravavia.gen.aspx.browser
                 int j = 0;
                 while ( j < rows_length)
                 {
-                    attr = rows[j];
+                    attr = j < rows.Length ? rows[j] : null;
 
                     // Missing attributes count as no highlight and intensity 2, which leaves
                     // colours unchanged.
@@ -614,7 +615,7 @@ namespace bravavia.gen.aspx.browser
             if (cv != null)
             {
               bravavia.gen.vwrt.IExportView export = _Control.ParentWindow.WindowData.ExportView;
-              DynamicAttr[] rows = (DynamicAttr[])cv.EV_Attr_FieldInfo.GetValue(export);
+              DynamicAttr[] rows = cv.EV_Attr_FieldInfo == null ? new DynamicAttr[0] : (DynamicAttr[])cv.EV_Attr_FieldInfo.GetValue(export);
 
               foreach (DynamicAttr attr in rows)
                 if (attr != null)

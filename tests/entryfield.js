@@ -1,0 +1,25 @@
+// Types into the entry field AMOUNT of the test step FIELDS in Debian's Chromium, as a user of the
+// web program does, and prints what the page does: the message an invalid value gets, how many
+// requests the click after it posts, the value edited for input, and the doubled amount.
+//   node entryfield.js <FIELDS.ashx URL>
+const { chromium } = require('playwright-core');
+(async () => {
+  const browser = await chromium.launch({ executablePath: '/usr/bin/chromium', args: ['--no-sandbox', '--disable-gpu',
+    '--disable-quic', '--no-first-run', '--disable-background-networking', '--disable-component-update', '--disable-sync'] });
+  const page = await browser.newPage({ userAgent: 'Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1)' });
+  page.on('dialog', dialog => { console.log('message: ' + dialog.message()); dialog.accept(); });
+  let posted = 0;
+  page.on('request', request => { if (request.method() == 'POST') posted++; });
+  await page.goto(process.argv[2]);
+  await page.fill('#AMOUNT', '12a4');
+  await page.press('#AMOUNT', 'Tab');
+  await page.click('#DOUBLE');
+  await page.waitForTimeout(1000);
+  console.log('posted: ' + posted);
+  await page.fill('#AMOUNT', '1234.5');
+  await page.press('#AMOUNT', 'Tab');
+  console.log('edited: ' + await page.inputValue('#AMOUNT'));
+  await Promise.all([page.waitForNavigation(), page.click('#DOUBLE')]);
+  console.log('total: ' + await page.inputValue('#TOTAL'));
+  await browser.close();
+})();

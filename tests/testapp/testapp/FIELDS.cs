@@ -1,0 +1,53 @@
+using System;
+using bravavia.gen.vwrt;
+using bravavia.gen.abrt;
+using bravavia.gen.abrt.functions;
+
+namespace testapp
+{
+	/// <summary>
+	/// The action block of the test step FIELDS. It fills the rows of the window's list box and,
+	/// on the window's commands, doubles the amount (DOUBLE), names the picked row (PICK), asks a
+	/// message box (ASK), or reads and sets a button's caption by dot notation (DOT).
+	/// </summary>
+	public class FIELDS : ABBase
+	{
+		private static readonly string[] Names = { "ALPHA", "BETA", "GAMMA" };
+
+		public void Execute(object in_runtime_parm1, IRuntimePStepContext in_runtime_parm2, GlobData in_globdata, FIELDS_IA import, FIELDS_OA export)
+		{
+			IefRuntimeParm1 = in_runtime_parm1;
+			IefRuntimeParm2 = in_runtime_parm2;
+			Globdata = in_globdata;
+
+			export.Expgrp_MA = Names.Length;
+			for (int i = 0; i < Names.Length; i++)
+				export.ExpName[i] = Names[i];
+
+			string command = Globdata.GetStateData().GetCommand().Trim();
+			if (command == "DOUBLE")
+			{
+				export.Total = import.Amount * 2;
+			}
+			else if (command == "PICK")
+			{
+				for (int i = 0; i < Names.Length; i++)
+					if (TIRGSEL.Execute(IefRuntimeParm1, IefRuntimeParm2, Globdata, import.ImpSel[i][0], TIRGSEL.CHECK_HIGHLIGHTED))
+						export.Result = Names[i];
+			}
+			else if (command == "ASK")
+			{
+				export.Result = MessageBox.Execute(IefRuntimeParm1, IefRuntimeParm2, Globdata,
+					"Keep the amount?", "Amount", "YesNo", 1, "Question", "Application", 0);
+			}
+			else if (command == "DOT")
+			{
+				object button = Invoker.InvokeMethod(IefRuntimeParm2.GetApplicationObject(), "GUIObject", Globdata,
+					new Type[] { typeof(string) }, new object[] { "FIELDS_WINDOW.DOUBLE" }, typeof(object), false, IefRuntimeParm1, IefRuntimeParm2);
+				string caption = (string)Invoker.GetProperty(button, "Caption", Globdata, null, typeof(string), false, IefRuntimeParm1, IefRuntimeParm2);
+				Invoker.SetProperty(button, "Caption", Globdata, caption + " again", null, IefRuntimeParm1, IefRuntimeParm2);
+				export.Result = caption;
+			}
+		}
+	}
+}
