@@ -114,12 +114,7 @@ namespace bravavia.gen.odc.coopflow.tcpip
 			{
 				throw new OdcCommException("Connection unexpectantly closed by server " + host + ":" + port + ": " + e.Message);
 			}
-			NameValueCollection values = new NameValueCollection();
-			foreach (string line in Encoding.UTF8.GetString(answer.ToArray()).Split('\n'))
-			{
-				int equals = line.IndexOf('=');
-				if (equals > 0) values[line.Substring(0, equals)] = Unescape(line.Substring(equals + 1));
-			}
+			NameValueCollection values = Parse(answer.ToArray());
 			if (values["STATUS"] == null)
 				throw new OdcCommException("Connection unexpectantly closed by server " + host + ":" + port + ".");
 			return values;
@@ -156,7 +151,21 @@ namespace bravavia.gen.odc.coopflow.tcpip
 			message.Append(name).Append('=').Append((value == null ? "" : value).Replace("\\", "\\\\").Replace("\n", "\\n")).Append('\n');
 		}
 
-		public static string Unescape(string value)
+		/// <summary>
+		/// The NAME=value lines of a request or an answer.
+		/// </summary>
+		public static NameValueCollection Parse(byte[] message)
+		{
+			NameValueCollection values = new NameValueCollection();
+			foreach (string line in Encoding.UTF8.GetString(message).Split('\n'))
+			{
+				int equals = line.IndexOf('=');
+				if (equals > 0) values[line.Substring(0, equals)] = Unescape(line.Substring(equals + 1));
+			}
+			return values;
+		}
+
+		static string Unescape(string value)
 		{
 			StringBuilder text = new StringBuilder();
 			for (int i = 0; i < value.Length; i++)

@@ -51,12 +51,7 @@ namespace TransactionServer
                 byte[] buffer = new byte[4096];
                 for (int read; (read = stream.Read(buffer, 0, buffer.Length)) > 0; )
                     request.Write(buffer, 0, read);
-                NameValueCollection values = new NameValueCollection();
-                foreach (string line in Encoding.UTF8.GetString(request.ToArray()).Split('\n'))
-                {
-                    int equals = line.IndexOf('=');
-                    if (equals > 0) values[line.Substring(0, equals)] = TCPIPDynamicCoopFlow.Unescape(line.Substring(equals + 1));
-                }
+                NameValueCollection values = TCPIPDynamicCoopFlow.Parse(request.ToArray());
                 byte[] answer = Encoding.UTF8.GetBytes(Run(values));
                 stream.Write(answer, 0, answer.Length);
                 Console.WriteLine(values["PROCEDURE"] + ": " + answer.Length + " bytes answered");
