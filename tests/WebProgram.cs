@@ -37,25 +37,31 @@ namespace Tests
                 File.Copy(file, Path.Combine(app, "bin", Path.GetFileName(file)), true);
             Directory.CreateDirectory(Path.Combine(app, "html"));
             File.Copy(Path.Combine(Root, "tests/testapp/html/testapp_help.html"), Path.Combine(app, "html/testapp_help.html"));
-            ProcessStartInfo install = new ProcessStartInfo("mono", Path.Combine(Root, "stubs/WebconfigInstall/bin/Release/net48/WebconfigInstall.exe")
-                + " install " + app + " " + Path.Combine(Root, "tests/testapp/testapp.config"));
-            install.UseShellExecute = false;
-            Process.Start(install).WaitForExit();
+            Run(new ProcessStartInfo("mono", Path.Combine(Root, "stubs/WebconfigInstall/bin/Release/net48/WebconfigInstall.exe")
+                + " install " + app + " " + Path.Combine(Root, "tests/testapp/testapp.config")));
         }
 
         string Start(string argument)
         {
             ProcessStartInfo info = new ProcessStartInfo("bash", Path.Combine(Root, "start.sh") + " " + argument);
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
             info.EnvironmentVariables["LORREVEX_PORT"] = "18088";
             info.EnvironmentVariables["LORREVEX_FASTCGI_PORT"] = "19088";
             info.EnvironmentVariables["LORREVEX_SERVER_PORT"] = "19090";
             info.EnvironmentVariables["LORREVEX_RUN"] = run;
-            using (Process start = Process.Start(info))
+            return Run(info);
+        }
+
+        /// <summary>
+        /// Runs a command to its end and returns what it printed.
+        /// </summary>
+        public static string Run(ProcessStartInfo info)
+        {
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (Process process = Process.Start(info))
             {
-                string output = start.StandardOutput.ReadToEnd();
-                start.WaitForExit();
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
                 return output;
             }
         }

@@ -30,14 +30,7 @@ namespace Tests
         {
             ProcessStartInfo info = new ProcessStartInfo("node", "entryfield.js " + program.Url.Replace("MAIN_MENU", "FIELDS"));
             info.WorkingDirectory = WebProgram.Root + "/tests";
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            string output;
-            using (Process browser = Process.Start(info))
-            {
-                output = browser.StandardOutput.ReadToEnd();
-                browser.WaitForExit();
-            }
+            string output = WebProgram.Run(info);
             Assert.Contains("message: The field must match pattern: ZZZ,ZZ9.99\nposted: 0\n", output);
             Assert.Contains("edited: 1,234.50\ntotal: 2,469.00\n", output);
         }
