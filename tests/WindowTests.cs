@@ -7,8 +7,8 @@ namespace Tests
 {
     /// <summary>
     /// The web client's windows beyond buttons, on the test load module testapp (tests/testapp):
-    /// its step FIELDS with an entry field, a list box and commands, and the step SECOND it
-    /// transfers to.
+    /// its step FIELDS with an entry field, a list box, a varying size table, commands and a tool bar,
+    /// and the step SECOND it transfers to.
     /// </summary>
     [Collection("web program")]
     public class WindowTests
@@ -25,14 +25,44 @@ namespace Tests
             return Regex.Match(page, "<input type=\"text\" (?:value=\"([^\"]*)\" )?[^>]*name=\"" + name + "\"").Groups[1].Value;
         }
 
+        /// <summary>
+        /// Runs tests/entryfield.js on the step FIELDS in Chromium for one job and returns what it
+        /// printed.
+        /// </summary>
+        string Browse(string job)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("node", "entryfield.js " + program.Url.Replace("MAIN_MENU", "FIELDS") + " " + job);
+            info.WorkingDirectory = WebProgram.Root + "/tests";
+            return WebProgram.Run(info);
+        }
+
         [Fact]
         public void EntryFieldRefusesAnInvalidValueAndTakesAValidOneEditedForInput()
         {
-            ProcessStartInfo info = new ProcessStartInfo("node", "entryfield.js " + program.Url.Replace("MAIN_MENU", "FIELDS"));
-            info.WorkingDirectory = WebProgram.Root + "/tests";
-            string output = WebProgram.Run(info);
+            string output = Browse("");
             Assert.Contains("message: The field must match pattern: ZZZ,ZZ9.99\nposted: 0\n", output);
             Assert.Contains("edited: 1,234.50\ntotal: 2,469.00\n", output);
+        }
+
+        [Fact]
+        public void VaryingSizeTableAfterAListBoxShowsAndPostsTheClickedRow()
+        {
+            Assert.EndsWith("result: GAMMA\n", Browse("table"));
+        }
+
+        [Fact]
+        public void ListBoxScrolledToTheBottomAndTheTopPostsItsScrollEvents()
+        {
+            Assert.EndsWith("result: BOTTOM\nresult: TOP\n", Browse("scroll"));
+        }
+
+        [Fact]
+        public void LinkButtonInAToolBarPostsItsCommand()
+        {
+            string page = program.Open("FIELDS");
+            string target = Regex.Match(page, "id=\"LINK\"[^>]*__doPostBack\\(&#39;([^&]*)&#39;,&#39;Click&#39;\\)").Groups[1].Value;
+            Assert.Equal("TOOLS$ctl00", target);
+            Assert.Equal("LINK", Field(program.Click(page, Uri.EscapeDataString(target)), "RESULT"));
         }
 
         [Fact]

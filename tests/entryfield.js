@@ -1,7 +1,10 @@
 // Types into the entry field AMOUNT of the test step FIELDS in Debian's Chromium, as a user of the
 // web program does, and prints what the page does: the message an invalid value gets, how many
 // requests the click after it posts, the value edited for input, and the doubled amount.
-//   node entryfield.js <FIELDS.ashx URL>
+// With "table" or "scroll" it has the rows shown (DOUBLE), then clicks a row of the varying size
+// table VARY, or scrolls the list box LIST to the bottom and back to the top, printing the step's
+// RESULT after each post.
+//   node entryfield.js <FIELDS.ashx URL> [table|scroll]
 const { chromium } = require('playwright-core');
 (async () => {
   const browser = await chromium.launch({ executablePath: '/usr/bin/chromium', args: ['--no-sandbox', '--disable-gpu',
@@ -11,6 +14,14 @@ const { chromium } = require('playwright-core');
   let posted = 0;
   page.on('request', request => { if (request.method() == 'POST') posted++; });
   await page.goto(process.argv[2]);
+  const post = async (action) => { await Promise.all([page.waitForNavigation(), action()]); console.log('result: ' + await page.inputValue('#RESULT')); };
+  if (process.argv[3]) await post(() => page.click('#DOUBLE'));
+  if (process.argv[3] == 'table') await post(() => page.click('#VARY_R2C0'));
+  if (process.argv[3] == 'scroll') {
+    await post(() => page.$eval('#LIST_TABLEPANEL', panel => panel.scrollTop = panel.scrollHeight));
+    await post(() => page.$eval('#LIST_TABLEPANEL', panel => panel.scrollTop = 0));
+  }
+  if (process.argv[3]) return await browser.close();
   await page.fill('#AMOUNT', '12a4');
   await page.press('#AMOUNT', 'Tab');
   await page.click('#DOUBLE');

@@ -67,5 +67,6 @@ function removeOldMenu() {
 
 window.onload = function () {
   IFrameDoc = document.body;
+  if (typeof genInitTables == 'function') genInitTables();
   if (typeof windowOnLoad == 'function') windowOnLoad();
 };

@@ -350,22 +350,28 @@ namespace bravavia.gen.aspx.browser
 		}
 
 		/// <summary>
-		/// scrollTable: keeps the titles over their columns and the positions in the hidden fields.
+		/// scrollTable: keeps the titles over their columns and the positions in the hidden fields,
+		/// and posts ScrollTop or ScrollBottom when the rows reach the top or the bottom and the
+		/// table has that event.
 		/// </summary>
 		public string EmitScrollingScript(string postBack)
 		{
 			return "\r\n<script language=javascript>\r\n"
 				+ "function scrollTable(){var e=window.event;var panel=e?(e.srcElement||e.target):null;if(panel==null)return;"
 				+ "var p=panel.id.substr(0,panel.id.indexOf('" + TABLE_PANEL_ID + "'));var titles=document.getElementById(p+'" + TITLES_PANEL_ID + "');"
-				+ "if(titles)titles.style.left=(-panel.scrollLeft)+'px';genTableField(p,'" + VerticalScrollPositionID + "').value=panel.scrollTop;"
-				+ "genTableField(p,'" + HorizontalScrollPositionID + "').value=panel.scrollLeft;}\r\n"
+				+ "var v=genTableField(p,'" + VerticalScrollPositionID + "');var was=parseInt(v.value)||0;var top=panel.scrollTop;"
+				+ "if(titles)titles.style.left=(-panel.scrollLeft)+'px';v.value=top;"
+				+ "genTableField(p,'" + HorizontalScrollPositionID + "').value=panel.scrollLeft;"
+				+ "var type=top==0&&was>0?'ScrollTop':top>was&&top+panel.clientHeight>=panel.scrollHeight-1?'ScrollBottom':null;"
+				+ "var table=panel.getDataTable();if(type&&!table.disabled&&table.getAttribute(type)!=null){genTableField(p,'" + EventTypeID + "').value=type;" + postBack + "}}\r\n"
 				+ "</script>";
 		}
 
 		/// <summary>
-		/// initTable runs for every table of the page once the form is loaded: it gives the panel
-		/// its getDataTable, shows the selection, restores the scroll positions and shows a varying
-		/// size table after moving the controls below it.
+		/// initTable runs for every table of the page once the page has loaded, with every table's
+		/// scripts on it (genInitTables, called from ief.js): it gives the panel its getDataTable,
+		/// shows the selection, restores the scroll positions and shows a varying size table after
+		/// moving the controls below it.
 		/// </summary>
 		public string EmitInitTableScript()
 		{
@@ -374,7 +380,7 @@ namespace bravavia.gen.aspx.browser
 				+ "panel.getDataTable=function(){return document.getElementById(p+'" + DATA_TABLE_ID + "');};genShowSelection(p);"
 				+ "panel.scrollTop=genTableField(p,'" + VerticalScrollPositionID + "').value;panel.scrollLeft=genTableField(p,'" + HorizontalScrollPositionID + "').value;"
 				+ "var move=window[p+'" + TABLE_PANEL_ID + "_MvCtrls'];if(move){panel.style.visibility='visible';move(p);}}\r\n"
-				+ "for(var i=0;i<genTables.length;i++)initTable(genTables[i]);loadingCompleted=true;\r\n"
+				+ "function genInitTables(){for(var i=0;i<genTables.length;i++)initTable(genTables[i]);loadingCompleted=true;}\r\n"
 				+ "</script>";
 		}
 

@@ -42,7 +42,7 @@ namespace bravavia.gen.aspx.browser {
 			Text = (string) GetValueForClient();
 
 			// A control with a parent gets only its HTML id attribute set, leaving the server ID
-			// unset; the postback target below is built from this.ID.
+			// unset; the postback target is built from this.UniqueID when it renders.
 			if (ParentControl != null)
 				Attributes["id"] = Ctrl.Name;
 			else
@@ -56,9 +56,6 @@ namespace bravavia.gen.aspx.browser {
 			TabIndex = (short) Ctrl.TabIndex;
 			if (Ctrl.Attributes.MnemonicKey != null)
 				AccessKey = Ctrl.Attributes.MnemonicKey;
-			// Help commands open the help window instead of posting back; otherwise the click
-			// posts back as a Click event for this control's ID.
-			Attributes["onclick"] = bc.IsHelpCommand? bc.HelpWindowAttribute() : bc.lastFocus + bc.noError + "javascript:return parent.__doPostBack('" + this.ID + "','Click')" + bc.noErrorElse;
 			Attributes["onfocus"] = bc.lastFocus;
 			Attributes["onblur"] = bc.lastFocusNull;
 
@@ -104,6 +101,9 @@ namespace bravavia.gen.aspx.browser {
 			// The command's disabled state is refreshed before Enabled is derived from it, so
 			// rendering reflects the current command.
 			bc.SetCommandIsDisabled();
+			// Help commands open the help window instead of posting back; otherwise the click
+			// posts back as a Click event for this control's UniqueID, which a tool bar gives it.
+			Attributes["onclick"] = bc.IsHelpCommand? bc.HelpWindowAttribute() : bc.lastFocus + bc.noError + "javascript:return parent.__doPostBack('" + this.UniqueID + "','Click')" + bc.noErrorElse;
 			Enabled = !Ctrl.CtrlData.Command.IsDisabled;
 			// Control can be disabled by RUOW while command is enabled 
 			if (Enabled)

@@ -5,7 +5,8 @@ namespace testapp
 {
 	/// <summary>
 	/// Import view of the test step FIELDS: the amount its entry field takes, and the selection
-	/// indicators the window manager writes for the rows of its list box.
+	/// indicators the window manager writes for the rows of its list box and of its varying size
+	/// table.
 	/// </summary>
 	[System.Serializable]
 	public class FIELDS_IA : ViewBase, IImportView
@@ -14,6 +15,7 @@ namespace testapp
 		private double _Amount;
 		private int _Impgrp_MA;
 		private string[] _ImpSel = new string[3];
+		private string[] _VarySel = new string[3];
 
 		public char Amount_AS
 		{
@@ -39,6 +41,12 @@ namespace testapp
 			set { _ImpSel = value; }
 		}
 
+		public string[] VarySel
+		{
+			get { return _VarySel; }
+			set { _VarySel = value; }
+		}
+
 		public FIELDS_IA()
 		{
 			Reset();
@@ -50,13 +58,14 @@ namespace testapp
 			Amount = 0.0;
 			Impgrp_MA = 0;
 			for (int i = 0; i < _ImpSel.Length; i++)
-				_ImpSel[i] = " ";
+				_ImpSel[i] = _VarySel[i] = " ";
 		}
 
 		public override object Clone()
 		{
 			FIELDS_IA copy = (FIELDS_IA)MemberwiseClone();
 			copy._ImpSel = (string[])_ImpSel.Clone();
+			copy._VarySel = (string[])_VarySel.Clone();
 			return copy;
 		}
 
@@ -67,6 +76,7 @@ namespace testapp
 			Amount = orig.Amount;
 			Impgrp_MA = orig.Impgrp_MA;
 			System.Array.Copy(orig._ImpSel, _ImpSel, _ImpSel.Length);
+			System.Array.Copy(orig._VarySel, _VarySel, _VarySel.Length);
 		}
 
 		// The step's views stay on the client: none goes to a server as a view descriptor.

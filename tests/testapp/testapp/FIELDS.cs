@@ -7,8 +7,10 @@ namespace testapp
 {
 	/// <summary>
 	/// The action block of the test step FIELDS. It fills the rows of the window's list box and,
-	/// on the window's commands, doubles the amount (DOUBLE), names the picked row (PICK), asks a
-	/// message box (ASK), or reads and sets a button's caption by dot notation (DOT).
+	/// on the window's commands, doubles the amount (DOUBLE), names the row picked in the list box
+	/// (PICK) or clicked in the varying size table (VARY), asks a message box (ASK), reads and sets
+	/// a button's caption by dot notation (DOT), or names the list box's scroll event (TOP, BOTTOM)
+	/// or the tool bar's link (LINK).
 	/// </summary>
 	public class FIELDS : ABBase
 	{
@@ -29,11 +31,15 @@ namespace testapp
 			{
 				export.Total = import.Amount * 2;
 			}
-			else if (command == "PICK")
+			else if (command == "PICK" || command == "VARY")
 			{
 				for (int i = 0; i < Names.Length; i++)
-					if (TIRGSEL.Execute(IefRuntimeParm1, IefRuntimeParm2, Globdata, import.ImpSel[i][0], TIRGSEL.CHECK_HIGHLIGHTED))
+					if (TIRGSEL.Execute(IefRuntimeParm1, IefRuntimeParm2, Globdata, (command == "PICK" ? import.ImpSel : import.VarySel)[i][0], TIRGSEL.CHECK_HIGHLIGHTED))
 						export.Result = Names[i];
+			}
+			else if (command == "TOP" || command == "BOTTOM" || command == "LINK")
+			{
+				export.Result = command;
 			}
 			else if (command == "ASK")
 			{
