@@ -8,6 +8,7 @@ using bravavia.gen.abrt;
 using bravavia.gen.amrt;
 using bravavia.gen.csu;
 using bravavia.gen.fmrt;
+using bravavia.gen.odc.coopflow.tcpip;
 using bravavia.gen.wmrt;
 using Xunit;
 
@@ -19,11 +20,11 @@ namespace Tests
         /// Calls a server procedure as an external step does, through ExternalLoader and the TCP/IP
         /// connector, with the stand-in transaction server answering at the port of commcfg.txt.
         /// </summary>
-        static GlobData CallServer(BusinessSystemManager bsm, string procedure, string command)
+        static GlobData CallServer(BusinessSystemManager bsm, string procedure, string command, Action<TcpClient> serve = null)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 19089);
             listener.Start();
-            Thread server = new Thread(delegate () { TransactionServer.TransactionServer.Serve(listener.AcceptTcpClient()); });
+            Thread server = new Thread(delegate () { (serve ?? TransactionServer.TransactionServer.Serve)(listener.AcceptTcpClient()); });
             server.Start();
             try
             {
@@ -76,6 +77,32 @@ namespace Tests
             Assert.Equal('Y', error.GetErrorEncountered());
             Assert.Equal("SE", error.GetLastStatus());
             Assert.Contains("TIRM157E: An unexpected exception occurred:\nThe action block lorrevex.EXAMPLE5 could not be run", error.GetErrorMessage());
+        }
+
+        [Fact]
+        public void ServerErrorAndAbortReportTheServersActionBlock()
+        {
+            foreach (string status in new string[] { "ERROR", "ABORT" })
+            {
+                StringBuilder answer = new StringBuilder();
+                string[] fields = { "STATUS", status, "MESSAGE", "failed", "MESSAGENUMBER", "0", "EXITSTATE", "0", "EXITSTATEMESSAGE", "failed",
+                    "EXITSTATETYPE", "E", "ABID", "0000131093", "ABNAME", "EXAMPLE_3", "DBSTATEMENT", "0", "STATEMENT", "0000000012" };
+                for (int i = 0; i < fields.Length; i += 2)
+                    TCPIPDynamicCoopFlow.Append(answer, fields[i], fields[i + 1]);
+                // a server that reads the request to its end and gives that answer
+                StateData state = CallServer(NewBsm(), "Example3", "EXAMPLE3", delegate (TcpClient client)
+                {
+                    using (client)
+                    {
+                        NetworkStream stream = client.GetStream();
+                        while (stream.Read(new byte[4096], 0, 4096) > 0) { }
+                        byte[] bytes = Encoding.UTF8.GetBytes(answer.ToString());
+                        stream.Write(bytes, 0, bytes.Length);
+                    }
+                }).GetStateData();
+                Assert.Equal("0000131093", state.GetCurrentABId());
+                Assert.Equal("EXAMPLE_3", state.GetCurrentABName());
+            }
         }
     }
 }

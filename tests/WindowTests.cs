@@ -91,10 +91,10 @@ namespace Tests
         }
 
         [Fact]
-        public void DotNotationReadsAndSetsAButtonCaption()
+        public void DotNotationReadsAndSetsAButtonCaptionAndTheApplicationFindsAControlByItsName()
         {
             string page = program.Click(program.Open("FIELDS"), "DOT");
-            Assert.Equal("Double", Field(page, "RESULT"));
+            Assert.Equal("Double at 10", Field(page, "RESULT"));
             Assert.Contains("<input type=\"submit\" name=\"DOUBLE\" value=\"Double again\"", page);
         }
 

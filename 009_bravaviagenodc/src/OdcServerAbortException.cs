@@ -77,7 +77,7 @@ namespace bravavia.gen.odc {
 			// Stores the exit values before TraceDump runs, so the trace entry shows them.
 			this.exitState = exitStateVal;
 			this.exitMsgType = exitMsgTypeVal;
-			this.abInfo = new OdcActionBlockInfo(currentABNameVal, currentABIdVal, lastDBStatementNumberVal, lastStatementNumberVal);
+			this.abInfo = new OdcActionBlockInfo(currentABIdVal, currentABNameVal, lastDBStatementNumberVal, lastStatementNumberVal);
 			TraceDump();
 		}
 		/// <summary>

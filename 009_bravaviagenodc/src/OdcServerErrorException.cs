@@ -123,7 +123,7 @@ namespace bravavia.gen.odc {
 			// Message number raised by the server. It is stored as a short, and the serialization
 			// code reads it back with GetInt16.
 			this.errorMessageNumber = errorMessageNumberVal;
-			this.abInfo = new OdcActionBlockInfo(currentABNameVal, currentABIdVal, lastDBStatementNumberVal, lastStatementNumberVal);
+			this.abInfo = new OdcActionBlockInfo(currentABIdVal, currentABNameVal, lastDBStatementNumberVal, lastStatementNumberVal);
 			TraceDump();
 		}
 		/// <summary>

@@ -64,7 +64,7 @@ namespace bravavia.gen.amrt
 			if( controlName != null )
 			{
 				int Start = controlName.IndexOf('.')+1;
-				int End = controlName.IndexOf('(') - 1;
+				int End = controlName.IndexOf('(');
 				
 				if( Start > 0 && End > Start )
 					controlName = controlName.Substring(Start,End-Start);

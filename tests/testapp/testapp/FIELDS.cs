@@ -9,8 +9,8 @@ namespace testapp
 	/// The action block of the test step FIELDS. It fills the rows of the window's list box and,
 	/// on the window's commands, doubles the amount (DOUBLE), names the row picked in the list box
 	/// (PICK) or clicked in the varying size table (VARY), asks a message box (ASK), reads and sets
-	/// a button's caption by dot notation (DOT), or names the list box's scroll event (TOP, BOTTOM)
-	/// or the tool bar's link (LINK).
+	/// a button's caption and reads a field's left by dot notation (DOT), or names the list box's
+	/// scroll event (TOP, BOTTOM) or the tool bar's link (LINK).
 	/// </summary>
 	public class FIELDS : ABBase
 	{
@@ -52,7 +52,9 @@ namespace testapp
 					new Type[] { typeof(string) }, new object[] { "FIELDS_WINDOW.DOUBLE" }, typeof(object), false, IefRuntimeParm1, IefRuntimeParm2);
 				string caption = (string)Invoker.GetProperty(button, "Caption", Globdata, null, typeof(string), false, IefRuntimeParm1, IefRuntimeParm2);
 				Invoker.SetProperty(button, "Caption", Globdata, caption + " again", null, IefRuntimeParm1, IefRuntimeParm2);
-				export.Result = caption;
+				int left = (int)Invoker.InvokeMethod(IefRuntimeParm2.GetApplicationObject(), "GetLeft", Globdata,
+					new Type[] { typeof(string) }, new object[] { "FIELDS_WINDOW.RESULT()" }, typeof(int), false, IefRuntimeParm1, IefRuntimeParm2);
+				export.Result = caption + " at " + left;
 			}
 		}
 	}
