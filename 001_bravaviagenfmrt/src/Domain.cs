@@ -354,7 +354,7 @@ namespace bravavia.gen.fmrt
 		/// </summary>
 		private void CreateNumericEpattern(UserExit userExit)
 		{
-			if (_EditPattern.Length > 0)
+			if (_EditPattern != null && _EditPattern.Length > 0)
 			{
 				Epattern = _EditPattern;
 			}
@@ -754,18 +754,20 @@ namespace bravavia.gen.fmrt
 		protected void GetMonth()
 		{
 			monthInEdit = true;
+			int letters = (iEpd + 1 < epd.Length && epd[iEpd + 1] == EditOutput.EM) ? 2 : 1;
 
 			if (input[iInp] != ' ')
 			{
 				data[4] = input[iInp++];
-				data[5] = input[iInp++];
+				if (letters == 2)
+					data[5] = input[iInp++];
 			}
 			else
 			{
 				data[4] = ' ';
 			}
 
-			iEpd += 2;
+			iEpd += letters;
 		}
 
 		protected void GetDay()
@@ -1016,7 +1018,7 @@ namespace bravavia.gen.fmrt
 							if (i + 1 < epd.Length)
 							{
 								if (epd[i + 1] == EditOutput.EI) i = SetMinute(i);
-								else if (epd[i + 1] == EditOutput.EM) i = SetMonth(i);
+								else i = SetMonth(i);
 							}
 
 							break;
@@ -1062,7 +1064,7 @@ namespace bravavia.gen.fmrt
 							{
 								if ((epd[i + 1] == EditOutput.EI))
 									i = SetMinute(i);
-								else if ((epd[i + 1] == EditOutput.EM))
+								else
 									i = SetMonth(i);
 							}
 
@@ -2026,7 +2028,7 @@ namespace bravavia.gen.fmrt
 									{
 										GetMinute();
 									}
-									else if (epd[iEpd + 1] == EditOutput.EM)
+									else
 									{
 										GetMonth();
 									}
