@@ -352,7 +352,7 @@ namespace bravavia.gen.fmrt
                 }
             }
 
-            if (start < i)
+            if (start < i && start < message.Length)
             {
                 FormatAbortMsgSegment(message.Substring(start, i - start));
             }
