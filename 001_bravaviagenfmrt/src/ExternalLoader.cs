@@ -63,9 +63,10 @@ public class ExternalLoader : ActionBlockLoader {
        CoopFlow.PerformFlow( te, iawrap, oawrap);
        Complete(oa, oawrap, globdata);
      } catch (GenException e) {
-       // Results are copied back before the error is handled, so any command, exit state or export
-       // data the wrapper holds still reaches global data.
-       Complete(oa, oawrap, globdata);
+       // When the server replied, results are copied back before the error is handled, so any
+       // command, exit state or export data the wrapper holds still reaches global data.
+       if (e is OdcServerException)
+         Complete(oa, oawrap, globdata);
        returnStatus = ServerErrorExit(e, oawrap, globdata);
      }
      if (Trace.IsTracing(256))
