@@ -7,7 +7,7 @@ namespace bravavia.gen.fmrt
   /// </summary>
   public class OCXCommandBuilder
   {
-    private ArrayList _CommandList;
+    private ArrayList _CommandList = new ArrayList();
     private IEnumerator _It;
     /// <summary>
     /// Adds nothing; the command list is never filled by this method.
