@@ -9,8 +9,8 @@ namespace bravavia.gen.fmrt {
 		private Hashtable _TranData = new Hashtable();
 
 		/// <summary>
-		/// These arrays are declared outside the loop, so a TranData element lacking one of the
-		/// children reuses the values of the previous element.
+		/// These arrays are reset for each TranData element, so one lacking one of the
+		/// children passes null for it.
 		/// </summary>
 		public TranDataList(string lmName, XmlNode node) {
 			string [] returnOnExitStates = null;
@@ -22,6 +22,9 @@ namespace bravavia.gen.fmrt {
 			int count = xn.Count;
 			for (int j = 0; j < count; j++) {
 				c = xn[j];
+				returnOnExitStates = null;
+				returnOnExitCommands = null;
+				serviceData = null;
 				for (int i = 0; i < c.ChildNodes.Count; i++) {
 					XmlNode child = c.ChildNodes[i];
 					if (child.Name == "ReturnOnExitStates") {
