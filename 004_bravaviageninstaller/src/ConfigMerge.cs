@@ -468,9 +468,9 @@ namespace bravavia.gen.installer
 
 			srcNode = GetConfigurationNode(destDoc);
 
-			// The file is deleted when the root is empty, or when neither Trancodes nor a remoting
-			// application is left. In that case any other remaining content is deleted too.
-			if (srcNode.HasChildNodes == false || (destDoc.SelectNodes("/configuration/Trancodes").Count == 0 && destDoc.SelectNodes("/configuration/system.runtime.remoting/application").Count == 0))
+			// The file is deleted only when the root is empty. Any other remaining content is
+			// saved back.
+			if (srcNode.HasChildNodes == false)
 			{
 				File.Delete(destConfigFile);
 			}
