@@ -414,9 +414,9 @@ namespace bravavia.gen.wmrt
                     {
                         if (!(IsListbox) && !("ListBoxColumn".Equals(ControlType)))
                         {
-                            // The export field name and type are paired with the import length.
+                            // The export field name and type are paired with the export length.
                             // The value is cast with "as", so non-string values arrive as null.
-                            SetViewValue(ParentExportView, _ExportViewFieldName, _ExportViewFieldType, _ImportViewFieldLength, value as String);
+                            SetViewValue(ParentExportView, _ExportViewFieldName, _ExportViewFieldType, _ExportViewFieldLength, value as String);
                         }
                     }
                 }
@@ -859,7 +859,7 @@ namespace bravavia.gen.wmrt
         {
             get
             {
-                return _ControlData.Attributes.HorizontalScroll;
+                return _ControlData.Attributes.VerticalScroll;
             }
         }
 
