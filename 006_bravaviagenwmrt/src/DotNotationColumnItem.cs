@@ -274,7 +274,7 @@ namespace bravavia.gen.wmrt
 			get
 			{
 				if (_Control == null) FindControl();
-				string type = "";
+				string type = null;
 				if (_Control.Prompt != null)
 				{
 					type = _Control.Prompt.Presentation.FontSize;
@@ -299,7 +299,7 @@ namespace bravavia.gen.wmrt
 			get
 			{
 				if (_Control == null) FindControl();
-				string type = "";
+				string type = null;
 				if (_Control.Prompt != null)
 				{
 					type = _Control.Prompt.Presentation.BackgroundColor;
@@ -326,7 +326,7 @@ namespace bravavia.gen.wmrt
 			get
 			{
 				if (_Control == null) FindControl();
-				string type = "";
+				string type = null;
 				if (_Control.Prompt != null)
 				{
 					type = _Control.Prompt.Presentation.ForegroundColor;
