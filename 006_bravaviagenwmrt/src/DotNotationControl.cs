@@ -724,12 +724,12 @@ namespace bravavia.gen.wmrt
       get
       {
         if (_Control == null) this.FindControl();
-        String promptSize = "";
+        String promptSize = null;
         if (_Control.Prompt != null)
         {
           promptSize = _Control.Prompt.Presentation.FontSize;
           // The fallback to the window's presentation works as for the font type. With no prompt
-          // the result is 0, because "" is neither null nor parsed.
+          // the result is 0, because the size stays null and is not parsed.
           if (promptSize == null) promptSize = _Control.ParentWindow.WindowData.WindowProperties.Presentation.FontSize;
         }
         if (promptSize != null)
@@ -751,14 +751,14 @@ namespace bravavia.gen.wmrt
       get
       {
         if (_Control == null) this.FindControl();
-        String background = "";
+        String background = null;
         if (_Control.Prompt != null)
         {
           background = _Control.Prompt.Presentation.BackgroundColor;
           if (background == null) background = _Control.ParentWindow.WindowData.WindowProperties.Presentation.BackgroundColor;
         }
         // A missing colour on both prompt and window becomes 0 before ConvertColor. With no
-        // prompt, the empty string reaches Convert.ToInt32.
+        // prompt, the colour stays null and also becomes 0.
         return _Control.ParentWindow.DotNotationWindow.ConvertColor(background != null ? Convert.ToInt32(background, 16) : 0);
       }
       set
@@ -776,7 +776,7 @@ namespace bravavia.gen.wmrt
       get
       {
         if (_Control == null) this.FindControl();
-        String foreground = "";
+        String foreground = null;
         if (_Control.Prompt != null)
         {
           foreground = _Control.Prompt.Presentation.ForegroundColor;
@@ -829,7 +829,8 @@ namespace bravavia.gen.wmrt
         {
           String bitmap = _Control.CtrlData.Bitmap.BitmapName;
           // The returned name is everything before ".jpg". For example, "logo.jpg" gives "logo".
-          return bitmap.Substring(0, bitmap.IndexOf(".jpg"));
+          int end = bitmap.IndexOf(".jpg");
+          return end < 0 ? bitmap : bitmap.Substring(0, end);
         }
         else
           return "";
