@@ -52,8 +52,10 @@ namespace bravavia.gen.wmrt
 		//This version is better for when you just want one column out of a list by index.
 		public object ListColumnItem(int index)
 		{
-			// Uses _Control directly without the re-lookup done in ListColumnItems, and an index
+			// Looks up _Control again as ListColumnItems does, and an index
 			// past the last column returns null rather than throwing.
+			if(_Control == null)
+				_Control = FindControl(_ControlId);
 			if (index < _Control.CtrlData.Children.Count)
 			{
 				Control childColumn = FindControl(Convert.ToInt32((_Control.CtrlData.Children[index] as bravavia.gen.fmrt.ControlData).Id));
