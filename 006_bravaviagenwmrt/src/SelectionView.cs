@@ -149,7 +149,7 @@ namespace bravavia.gen.wmrt
                     self.ParentWindow.SelectionIndicator.Remove(self.Id);	
 			}
 			
-			if (clickedRow != null)
+			if (clickedRow != null && !clickedRow.Equals("-1"))
 			{
 				int clickedRowIdx = Convert.ToInt32(clickedRow);
 				// The clicked row becomes "+" when it is also selected and "-" when it is not;
