@@ -239,8 +239,8 @@ namespace bravavia.gen.vwrt.types
         // Base attributes do not provide method implementations
         public virtual void SetNativeShort( Int16 newValue )
         {
-            // Numeric setters widen step by step: short goes to int, int to long, long to float,
-            // float to double, and double to decimal. A subclass only needs to override the first
+            // Numeric setters widen step by step: short goes to int, int to long, long to the first
+            // overridden of float, double or decimal, float to double, and double to decimal. A subclass only needs to override the first
             // setter in the chain that it can store. Every setter further down then reaches it.
             SetNativeInt( newValue );
         }
@@ -315,9 +315,19 @@ namespace bravavia.gen.vwrt.types
         // Base attributes do not provide method implementations
         public virtual void SetNativeLong( Int64 newValue )
         {
-            // Long to float keeps only about 7 significant digits. For example, 16777217 arrives
-            // as 16777216. Values above 2^24 can change before they reach the subclass.
-            SetNativeFloat( newValue );
+            // Long goes to the first of float, double or decimal that the subclass overrides, so a
+            // double or decimal subclass does not receive a value rounded to float precision.
+            if (OverridesSetter("SetNativeFloat", typeof(float)))
+                SetNativeFloat( newValue );
+            else if (OverridesSetter("SetNativeDouble", typeof(double)))
+                SetNativeDouble( newValue );
+            else
+                SetDecimal( newValue );
+        }
+
+        private bool OverridesSetter( String name, Type paramType )
+        {
+            return GetType().GetMethod(name, new Type[] { paramType }).DeclaringType != typeof(BaseAttr);
         }
 
         // Base attributes do not provide method implementations
@@ -530,8 +540,7 @@ namespace bravavia.gen.vwrt.types
         /// <summary>
         /// Resets a single attribute or a whole table of them, with one to three dimensions. Null
         /// is ignored, and arrays of rank four or more are left untouched. A non-array object is
-        /// only accepted when its direct base type is BaseAttr. A class two levels below BaseAttr
-        /// is rejected with an exception even though it is an attribute.
+        /// only accepted when it is a BaseAttr, at any depth of derivation.
         /// </summary>
         public static void Reset(Object obj)
         {
@@ -554,7 +563,7 @@ namespace bravavia.gen.vwrt.types
                         break;
                     }
                 } else {
-                    if (objType.BaseType != typeof (BaseAttr))
+                    if (!(obj is BaseAttr))
                       throw new ApplicationException("Invalid parameter type");
                     Reset((BaseAttr)obj);
                 }
