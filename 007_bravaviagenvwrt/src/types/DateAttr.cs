@@ -822,9 +822,19 @@ namespace bravavia.gen.vwrt.types
 				throw new System.ApplicationException("DateAttr.ValueOf(string) null parameter");
 			}
 			// Recognize dates in some other formats
+			string[] parts=newValue.Split('/', '-');
+			if(parts.Length>1)
+			{
+				for(int i=1; i<parts.Length; i++)
+				{
+					if(parts[i].Length==1)
+						parts[i]="0"+parts[i];
+				}
+				newValue=String.Join("/", parts);
+			}
 			int find=newValue.IndexOf('/');
-			// Every '/' is removed, then every '-', so "12/31" becomes "1231" and "19-5" becomes
-			// "195".
+			// A single digit after a separator gets a leading zero, then every '/' is removed,
+			// then every '-', so "12/31" becomes "1231" and "19-5" becomes "1905".
 			while(find!=-1)
 			{
 				newValue=newValue.Remove(find,1);
