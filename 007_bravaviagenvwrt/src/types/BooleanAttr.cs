@@ -346,11 +346,10 @@ namespace bravavia.gen.vwrt.types
             if (original == null) {
                 return null;
             } else {
-                // Null cells stay null in the copy, because GetInstance(BooleanAttr) is given each
-                // cell as is.
+                // Null cells stay null in the copy.
                 BooleanAttr[] rvar = new BooleanAttr[original.GetLength(0)];
                 for (int i = original.GetLength(0) - 1; !(i < 0); i--) {
-                    rvar[i] = GetInstance(original[i]);
+                    rvar[i] = original[i] == null ? null : GetInstance(original[i]);
                 }
                 return rvar;
             }
@@ -363,7 +362,7 @@ namespace bravavia.gen.vwrt.types
                 BooleanAttr[,] rvar = new BooleanAttr[original.GetLength(0),original.GetLength(1)];
                 for (int i = original.GetLength(0) - 1; !(i < 0); i--) {
                     for (int j = original.GetLength(1) - 1; !(j < 0); j--) {
-                        rvar[i, j] = GetInstance(original[i, j]);
+                        rvar[i, j] = original[i, j] == null ? null : GetInstance(original[i, j]);
                     }
                 }
                 return rvar;
@@ -378,7 +377,7 @@ namespace bravavia.gen.vwrt.types
                 for (int i = original.GetLength(0) - 1; !(i < 0); i--) {
                     for (int j = original.GetLength(1) - 1; !(j < 0); j--) {
                         for (int k = original.GetLength(2) - 1; !(k < 0); k--) {
-                            rvar[i, j, k] = GetInstance(original[i, j, k]);
+                            rvar[i, j, k] = original[i, j, k] == null ? null : GetInstance(original[i, j, k]);
                         }
                     }
                 }

@@ -355,9 +355,8 @@ namespace bravavia.gen.vwrt.types
 				for(int i=original.GetLength(0)-1; i>=0; i--)
 				{
 					// Each element gets its own pooled instance, so the copy shares no instances
-					// with the original; a null element becomes a new instance holding the value
-					// of the null passed on.
-					returnValue[i]=GetInstance(original[i]);
+					// with the original; a null element stays null.
+					returnValue[i]=original[i] == null ? null : GetInstance(original[i]);
 				}
 				return returnValue;
 			}
@@ -380,7 +379,7 @@ namespace bravavia.gen.vwrt.types
 				{
 					for(int j=original.GetLength(1)-1; j>=0; j--)
 					{ 
-						returnValue[i,j]=GetInstance(original[i,j]);
+						returnValue[i,j]=original[i,j] == null ? null : GetInstance(original[i,j]);
 					}
 				}
 				return returnValue;
@@ -406,7 +405,7 @@ namespace bravavia.gen.vwrt.types
 					{ 
 						for(int k=original.GetLength(2)-1; k>=0; k--)
 						{		
-							returnValue[i,j,k]=GetInstance(original[i,j,k]);
+							returnValue[i,j,k]=original[i,j,k] == null ? null : GetInstance(original[i,j,k]);
 						}
 					}
 				}

@@ -358,9 +358,8 @@ namespace bravavia.gen.vwrt.types
 
 				for(int i=original.GetLength(0)-1; i>=0; i--)
 				{
-					// A null element becomes a new instance holding the value of the null passed
-					// on; each element is a separate pooled copy.
-					returnValue[i]=GetInstance(original[i]);
+					// A null element stays null; each element is a separate pooled copy.
+					returnValue[i]=original[i] == null ? null : GetInstance(original[i]);
 				}
 				return returnValue;
 			}
@@ -383,7 +382,7 @@ namespace bravavia.gen.vwrt.types
 				{
 					for(int j=original.GetLength(1)-1; j>=0; j--)
 					{ 
-						returnValue[i,j]=GetInstance(original[i,j]);
+						returnValue[i,j]=original[i,j] == null ? null : GetInstance(original[i,j]);
 					}
 				}
 				return returnValue;
@@ -409,7 +408,7 @@ namespace bravavia.gen.vwrt.types
 					{ 
 						for(int k=original.GetLength(2)-1; k>=0; k--)
 						{		
-							returnValue[i,j,k]=GetInstance(original[i,j,k]);
+							returnValue[i,j,k]=original[i,j,k] == null ? null : GetInstance(original[i,j,k]);
 						}
 					}
 				}

@@ -348,7 +348,7 @@ namespace bravavia.gen.vwrt.types
                 {
                     // Passing through the object overload returns null for a null element, so null
                     // slots stay null in the copy.
-                    t[i] = (DecimalAttr)DecimalAttr.GetInstance(original[i]);
+                    t[i] = (DecimalAttr)DecimalAttr.GetInstance((object)original[i]);
                 }
                 return t;
             }
@@ -368,7 +368,7 @@ namespace bravavia.gen.vwrt.types
                 DecimalAttr[,] t = new DecimalAttr[original.GetLength(0), original.GetLength(1)];
                 for (int i = original.GetLength(0) - 1; i >= 0; i--)
                     for (int j = original.GetLength(1) - 1; j >= 0; j--)
-                        t[i, j] = (DecimalAttr)DecimalAttr.GetInstance(original[i, j]);
+                        t[i, j] = (DecimalAttr)DecimalAttr.GetInstance((object)original[i, j]);
                 return t;
             }
         } //GetInstance
@@ -388,7 +388,7 @@ namespace bravavia.gen.vwrt.types
                 for (int i = original.GetLength(0) - 1; i >= 0; i--)
                     for (int j = original.GetLength(1) - 1; j >= 0; j--)
                         for (int k = original.GetLength(2) - 1; k >= 0; k--)
-                            t[i, j, k] = (DecimalAttr)DecimalAttr.GetInstance(original[i, j, k]);
+                            t[i, j, k] = (DecimalAttr)DecimalAttr.GetInstance((object)original[i, j, k]);
                 return t;
             }
         } //GetInstance

@@ -347,7 +347,7 @@ namespace bravavia.gen.vwrt.types
                 DoubleAttr[,] t = new DoubleAttr[original.GetLength(0), original.GetLength(1)];
                 for (int i = original.GetLength(0) - 1; i >= 0; i--)
                     for (int j = original.GetLength(1) - 1; j >= 0; j--)
-                        t[i, j] = (DoubleAttr)DoubleAttr.GetInstance(original[i, j]);
+                        t[i, j] = (DoubleAttr)DoubleAttr.GetInstance((object)original[i, j]);
                 return t;
             }
         } //GetInstance
@@ -367,7 +367,7 @@ namespace bravavia.gen.vwrt.types
                 for (int i = original.GetLength(0) - 1; i >= 0; i--)
                     for (int j = original.GetLength(1) - 1; j >= 0; j--)
                         for (int k = original.GetLength(2) - 1; k >= 0; k--)
-                            t[i, j, k] = (DoubleAttr)DoubleAttr.GetInstance(original[i, j, k]);
+                            t[i, j, k] = (DoubleAttr)DoubleAttr.GetInstance((object)original[i, j, k]);
                 return t;
             }
         } //GetInstance

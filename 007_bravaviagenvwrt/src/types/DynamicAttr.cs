@@ -537,9 +537,9 @@ namespace bravavia.gen.vwrt.types {
       } else {
         DynamicAttr[] result = new DynamicAttr[original.GetLength(0)];
         // Each element is copied through GetInstance(DynamicAttr), which calls Set. A null element
-        // therefore throws ApplicationException.
+        // stays null.
         for (int i = original.GetLength(0) - 1; i >= 0; --i) {
-          result[i] = GetInstance(original[i]);
+          result[i] = original[i] == null ? null : GetInstance(original[i]);
         }
         return result;
       }
@@ -559,7 +559,7 @@ namespace bravavia.gen.vwrt.types {
         DynamicAttr[,] result = new DynamicAttr[original.GetLength(0), original.GetLength(1)];
         for (int i = original.GetLength(0) - 1; i >= 0; --i) {
           for (int j = original.GetLength(1) - 1; j >= 0; --j) {
-            result[i, j] = GetInstance(original[i, j]);
+            result[i, j] = original[i, j] == null ? null : GetInstance(original[i, j]);
           }
         }
         return result;
@@ -581,7 +581,7 @@ namespace bravavia.gen.vwrt.types {
         for (int i = original.GetLength(0) - 1; i >= 0; --i) {
           for (int j = original.GetLength(1) - 1; j >= 0; --j) {
             for (int k = original.GetLength(2) - 1; k >= 0; --k) {
-              result[i, j, k] = GetInstance(original[i, j, k]);
+              result[i, j, k] = original[i, j, k] == null ? null : GetInstance(original[i, j, k]);
             }
           }
         }

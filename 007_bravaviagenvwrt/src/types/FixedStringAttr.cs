@@ -374,8 +374,8 @@ namespace bravavia.gen.vwrt.types {
       } else {
         FixedStringAttr[] result = new FixedStringAttr[original.GetLength(0)];
         for (int i = original.GetLength(0) - 1; i >= 0; --i) {
-          // A null element makes GetInstance(FixedStringAttr) fail when it reads length.
-          result[i] = GetInstance(original[i]);
+          // A null element stays null.
+          result[i] = original[i] == null ? null : GetInstance(original[i]);
         }
         return result;
       }
@@ -395,7 +395,7 @@ namespace bravavia.gen.vwrt.types {
         FixedStringAttr[,] result = new FixedStringAttr[original.GetLength(0), original.GetLength(1)];
         for (int i = original.GetLength(0) - 1; i >= 0; --i) {
           for (int j = original.GetLength(1) - 1; j >= 0; --j) {
-            result[i, j] = GetInstance(original[i, j]);
+            result[i, j] = original[i, j] == null ? null : GetInstance(original[i, j]);
           }
         }
         return result;
@@ -416,7 +416,7 @@ namespace bravavia.gen.vwrt.types {
         for (int i = original.GetLength(0) - 1; i >= 0; --i) {
           for (int j = original.GetLength(1) - 1; j >= 0; --j) {
             for (int k = original.GetLength(2) - 1; k >= 0; --k) {
-              result[i, j, k] = GetInstance(original[i, j, k]);
+              result[i, j, k] = original[i, j, k] == null ? null : GetInstance(original[i, j, k]);
             }
           }
         }

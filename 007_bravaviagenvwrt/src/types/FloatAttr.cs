@@ -347,9 +347,8 @@ namespace bravavia.gen.vwrt.types
             // objects with the original; the loop runs from the end.
             for (int i = original.GetLength(0) - 1; i >= 0; i--)
             {
-                // A null element in the source is passed to GetInstance(FloatAttr), which hands it
-                // to SetFloatAttr.
-                local[i] = FloatAttr.GetInstance(original[i]);
+                // A null element in the source stays null.
+                local[i] = original[i] == null ? null : FloatAttr.GetInstance(original[i]);
             }
             return local;
         }
@@ -370,7 +369,7 @@ namespace bravavia.gen.vwrt.types
             {
                 for (int j = original.GetLength(1) - 1; j >= 0; j--)
                 {
-                    local[i, j] = FloatAttr.GetInstance(original[i, j]);
+                    local[i, j] = original[i, j] == null ? null : FloatAttr.GetInstance(original[i, j]);
                 }
             }
             return local;
@@ -394,7 +393,7 @@ namespace bravavia.gen.vwrt.types
                 {
                     for (int k = original.GetLength(2) - 1; k >= 0; k--)
                     {
-                        local[i, j, k] = FloatAttr.GetInstance(original[i, j, k]);
+                        local[i, j, k] = original[i, j, k] == null ? null : FloatAttr.GetInstance(original[i, j, k]);
                     }
                 }
             }

@@ -338,7 +338,7 @@ namespace bravavia.gen.vwrt.types {
             // objects with the original; the loop runs from the end.
             for (int i = original.GetLength(0) - 1; i >= 0; i--)
             {
-                local[i] = IntAttr.GetInstance(original[i]);
+                local[i] = original[i] == null ? null : IntAttr.GetInstance(original[i]);
             }
             return local;
         }
@@ -359,7 +359,7 @@ namespace bravavia.gen.vwrt.types {
             {
                 for (int j = original.GetLength(1) - 1; j >= 0; j--)
                 {
-                    local[i, j] = IntAttr.GetInstance(original[i, j]);
+                    local[i, j] = original[i, j] == null ? null : IntAttr.GetInstance(original[i, j]);
                 }
             }
             return local;
@@ -383,7 +383,7 @@ namespace bravavia.gen.vwrt.types {
                 {
                     for (int k = original.GetLength(2) - 1; k >= 0; k--)
                     {
-                        local[i, j, k] = IntAttr.GetInstance(original[i, j, k]);
+                        local[i, j, k] = original[i, j, k] == null ? null : IntAttr.GetInstance(original[i, j, k]);
                     }
                 }
             }

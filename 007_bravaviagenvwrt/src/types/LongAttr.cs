@@ -265,11 +265,10 @@ namespace bravavia.gen.vwrt.types
 			if (original == null)
 				return null;
 			LongAttr[] returnValue = new LongAttr[original.GetLength(0)];
-			// Each element is copied by value. A null element stays null, because
-			// GetInstance(object) returns null for it.
+			// Each element is copied by value. A null element stays null.
 			for (int index = original.GetLength(0) - 1; index >= 0; index--)
 			{
-				returnValue[index] = GetInstance(original[index]);
+				returnValue[index] = original[index] == null ? null : GetInstance(original[index]);
 			}
 			return returnValue;
 		}
@@ -283,7 +282,7 @@ namespace bravavia.gen.vwrt.types
 			{
 				for (int index2 = original.GetLength(1) - 1; index2 >= 0; index2--)
 				{
-					returnValue[index1, index2] = GetInstance(original[index1, index2]);
+					returnValue[index1, index2] = original[index1, index2] == null ? null : GetInstance(original[index1, index2]);
 				}
 			}
 			return returnValue;
@@ -300,7 +299,7 @@ namespace bravavia.gen.vwrt.types
 				{
 					for (int index3 = original.GetLength(2) - 1; index3 >= 0; index3--)
 					{
-						returnValue[index1, index2, index3] = GetInstance(original[index1, index2, index3]);
+						returnValue[index1, index2, index3] = original[index1, index2, index3] == null ? null : GetInstance(original[index1, index2, index3]);
 					}
 				}
 			}

@@ -258,7 +258,7 @@ namespace bravavia.gen.vwrt.types
 			// Each element is copied by value. A null element stays null.
 			for (int index = original.GetLength(0) - 1; index >= 0; index--)
 			{
-				returnValue[index] = GetInstance(original[index]);
+				returnValue[index] = original[index] == null ? null : GetInstance(original[index]);
 			}
 			return returnValue;
 		}
@@ -272,7 +272,7 @@ namespace bravavia.gen.vwrt.types
 			{
 				for (int index2 = original.GetLength(1) - 1; index2 >= 0; index2--)
 				{
-					returnValue[index1, index2] = GetInstance(original[index1, index2]);
+					returnValue[index1, index2] = original[index1, index2] == null ? null : GetInstance(original[index1, index2]);
 				}
 			}
 			return returnValue;
@@ -289,7 +289,7 @@ namespace bravavia.gen.vwrt.types
 				{
 					for (int index3 = original.GetLength(2) - 1; index3 >= 0; index3--)
 					{
-						returnValue[index1, index2, index3] = GetInstance(original[index1, index2, index3]);
+						returnValue[index1, index2, index3] = original[index1, index2, index3] == null ? null : GetInstance(original[index1, index2, index3]);
 					}
 				}
 			}

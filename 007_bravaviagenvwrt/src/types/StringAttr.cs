@@ -345,9 +345,9 @@ namespace bravavia.gen.vwrt.types {
 			StringAttr[] newInstance = new StringAttr[original.GetLength(0)];
 
 			// Each element is copied through GetInstance(StringAttr), so the copies come from the
-			// pool and carry no truncation length. A null element is passed on to that overload.
+			// pool and carry no truncation length. A null element stays null.
 			for (int i = original.GetLength(0)-1; i >= 0; i--) {
-				newInstance[i] = GetInstance(original[i]);
+				newInstance[i] = original[i] == null ? null : GetInstance(original[i]);
 			}
 			return newInstance;
 		}
@@ -365,7 +365,7 @@ namespace bravavia.gen.vwrt.types {
 
 			for (int i = original.GetLength(0)-1; i >= 0; i--) {
 				for (int j = original.GetLength(1)-1; j >= 0; j--) {
-					newInstance[i,j] = GetInstance(original[i,j]);
+					newInstance[i,j] = original[i,j] == null ? null : GetInstance(original[i,j]);
 				}
 			}
 			return newInstance;
@@ -385,7 +385,7 @@ namespace bravavia.gen.vwrt.types {
 			for (int i = original.GetLength(0)-1; i >= 0; i--) {
 				for (int j = original.GetLength(1)-1; j >= 0; j--) {
 					for (int k = original.GetLength(2)-1; k >= 0; k--) {
-						newInstance[i,j,k] = GetInstance(original[i,j,k]);
+						newInstance[i,j,k] = original[i,j,k] == null ? null : GetInstance(original[i,j,k]);
 					}
 				}
 			}

@@ -307,7 +307,7 @@ namespace bravavia.gen.vwrt.types {
 			TimeAttr[] newInstance = new TimeAttr[original.GetLength(0)];
 
 			for (int i = original.GetLength(0)-1; i >= 0; i--) {
-				newInstance[i] = GetInstance(original[i]);
+				newInstance[i] = original[i] == null ? null : GetInstance(original[i]);
 			}
 			return newInstance;
 		}
@@ -325,7 +325,7 @@ namespace bravavia.gen.vwrt.types {
 
 			for (int i = original.GetLength(0)-1; i >= 0; i--) {
 				for (int j = original.GetLength(1)-1; j >= 0; j--) {
-					newInstance[i,j] = GetInstance(original[i,j]);
+					newInstance[i,j] = original[i,j] == null ? null : GetInstance(original[i,j]);
 				}
 			}
 			return newInstance;
@@ -345,7 +345,7 @@ namespace bravavia.gen.vwrt.types {
 			for (int i = original.GetLength(0)-1; i >= 0; i--) {
 				for (int j = original.GetLength(1)-1; j >= 0; j--) {
 					for (int k = original.GetLength(2)-1; k >= 0; k--) {
-						newInstance[i,j,k] = GetInstance(original[i,j,k]);
+						newInstance[i,j,k] = original[i,j,k] == null ? null : GetInstance(original[i,j,k]);
 					}
 				}
 			}

@@ -224,11 +224,10 @@ namespace bravavia.gen.vwrt.types
 				return null;
 			}
 			TimestampAttr[] newArray = new TimestampAttr[original.GetLength(0)];
-			// Each element is copied through GetInstance, so a null element would hit
-			// SetTimestampAttr and throw.
+			// Each element is copied through GetInstance; a null element stays null.
 			for( int i = original.GetLength(0) - 1 ; i >= 0 ; i-- ) 
 			{
-				newArray[i] = GetInstance(original[i]);
+				newArray[i] = original[i] == null ? null : GetInstance(original[i]);
 			}
 			return newArray;
 		}
@@ -243,7 +242,7 @@ namespace bravavia.gen.vwrt.types
 			{
 				for( int j = original.GetLength(1) - 1 ; j >= 0 ; j-- ) 
 				{
-					newArray[i,j] = GetInstance(original[i,j]);
+					newArray[i,j] = original[i,j] == null ? null : GetInstance(original[i,j]);
 				}
 			}
 			return newArray;
@@ -261,7 +260,7 @@ namespace bravavia.gen.vwrt.types
 				{
 					for( int k = original.GetLength(2) - 1 ; k >= 0 ; k-- ) 
 					{
-						newArray[i,j,k] = GetInstance(original[i,j,k]);
+						newArray[i,j,k] = original[i,j,k] == null ? null : GetInstance(original[i,j,k]);
 					}
 				}
 			}
