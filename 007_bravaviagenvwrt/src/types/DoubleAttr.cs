@@ -209,8 +209,8 @@ namespace bravavia.gen.vwrt.types
         /// </summary>
         public override int GetHashCode()
         {
-            // Not based on the value, so equal attributes may hash differently.
-            return base.GetHashCode();
+            // Based on the value, so equal attributes hash alike.
+            return Get().GetHashCode();
         }
 
         /// <summary>
@@ -327,7 +327,7 @@ namespace bravavia.gen.vwrt.types
                 DoubleAttr[] t = new DoubleAttr[original.GetLength(0)];
                 for (int i = original.GetLength(0) - 1; i >= 0; i--)
                 {
-                    t[i] = (DoubleAttr)DoubleAttr.GetInstance(original[i]);
+                    t[i] = (DoubleAttr)DoubleAttr.GetInstance((object)original[i]);
                 }
                 return t;
             }
