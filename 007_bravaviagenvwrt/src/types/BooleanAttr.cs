@@ -208,8 +208,8 @@ namespace bravavia.gen.vwrt.types
         }
         
         public override int GetHashCode() {
-            // The hash is based on identity, not on the stored value.
-            return base.GetHashCode();
+            // The hash is based on the stored value, as Equals is.
+            return value.GetHashCode();
         }
         
         /// <summary>

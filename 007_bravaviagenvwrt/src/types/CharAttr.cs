@@ -223,8 +223,8 @@ namespace bravavia.gen.vwrt.types
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Equals compares values, but the hash code comes from the base class.
-			return base.GetHashCode();
+			// Equals compares values, and so does the hash code.
+			return value.GetHashCode();
 		}
 
 

@@ -232,8 +232,8 @@ namespace bravavia.gen.vwrt.types
 		/// </summary>
 		public override int GetHashCode()
 		{
-			// Equals compares date values, but the hash code comes from the base class.
-			return base.GetHashCode();
+			// Equals compares date values, and so does the hash code.
+			return value.GetHashCode();
 		}
 
 

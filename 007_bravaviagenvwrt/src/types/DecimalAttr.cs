@@ -219,10 +219,9 @@ namespace bravavia.gen.vwrt.types
         /// </summary>
         public override int GetHashCode()
         {
-            // The hash comes from the base class and is not derived from the value, so two
-            // attributes that are Equal can still give different hash codes when used as
-            // dictionary keys.
-            return base.GetHashCode();
+            // The hash comes from the value, so two attributes that are Equal give the same hash
+            // code when used as dictionary keys.
+            return value.GetHashCode();
         }
 
         /// <summary>

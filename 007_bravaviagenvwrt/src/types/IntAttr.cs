@@ -197,9 +197,8 @@ namespace bravavia.gen.vwrt.types {
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash comes from the base class and not from the value, so two instances that
-            // Equals calls equal may hash differently in hashed collections.
-            return base.GetHashCode();
+            // The hash comes from the value, so two instances that Equals calls equal hash alike.
+            return value.GetHashCode();
         }
         
         /// <summary>  Method to return the internal encapsulated value held by the object.</summary>

@@ -160,12 +160,12 @@ namespace bravavia.gen.vwrt.types
 		}
 		
 		/// <summary>
-		/// This keeps the base hash even though Equals compares values. Two equal attributes may
-		/// therefore hash differently, which matters if they are used as dictionary keys.
+		/// The hash follows the held value, as Equals does, so two equal attributes hash alike
+		/// when they are used as dictionary keys.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return value.GetHashCode();
 		}
 		
 		public long Get()

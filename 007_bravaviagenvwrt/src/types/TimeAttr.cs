@@ -176,14 +176,13 @@ namespace bravavia.gen.vwrt.types {
 		}
 
 		/// <summary>
-		/// Overridden C# GetHashCode method when Equals is overridden, simply calls
-		/// the object GetHashCode method, should not be used as part of the logic
+		/// Overridden C# GetHashCode method when Equals is overridden, returns the hash
+		/// of the time value, should not be used as part of the logic
 		/// of equality
 		/// </summary>
 		public override int GetHashCode() {
-			// The hash is identity based while Equals compares values, so equal times can hash
-			// differently.
-			return base.GetHashCode();
+			// The hash is taken from the value, so equal times hash alike.
+			return value.GetHashCode();
 		}
 
 		/// <summary>

@@ -133,9 +133,8 @@ namespace bravavia.gen.vwrt.types
 		}
 		public override int GetHashCode() 
 		{
-			// Hash is the base object hash, so two equal timestamps need not hash alike; avoid
-			// using them as dictionary keys by value.
-			return base.GetHashCode();
+			// Hash is taken from the value, so two equal timestamps hash alike.
+			return Get().GetHashCode();
 		}
 		public String Get() {
 			return ToString(value);
