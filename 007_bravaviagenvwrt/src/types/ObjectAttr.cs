@@ -250,7 +250,7 @@ namespace bravavia.gen.vwrt.types
 			{
 				// Each element is cloned by reference to its contained object. A null element
 				// stays null.
-				returnValue[index] = GetInstance(original[index]);
+				returnValue[index] = original[index] == null ? null : GetInstance(original[index]);
 			}
 			return returnValue;
 		}
@@ -264,7 +264,7 @@ namespace bravavia.gen.vwrt.types
 			{
 				for (int index2 = original.GetLength(1) - 1; index2 >= 0; index2--)
 				{
-					returnValue[index1, index2] = GetInstance(original[index1, index2]);
+					returnValue[index1, index2] = original[index1, index2] == null ? null : GetInstance(original[index1, index2]);
 				}
 			}
 			return returnValue;
@@ -281,7 +281,7 @@ namespace bravavia.gen.vwrt.types
 				{
 					for (int index3 = original.GetLength(2) - 1; index3 >= 0; index3--)
 					{
-						returnValue[index1, index2, index3] = GetInstance(original[index1, index2, index3]);
+						returnValue[index1, index2, index3] = original[index1, index2, index3] == null ? null : GetInstance(original[index1, index2, index3]);
 					}
 				}
 			}
