@@ -154,12 +154,11 @@ namespace bravavia.gen.vwrt.types
 		}
 		
 		/// <summary>
-		/// This keeps the base hash even though Equals compares values, so equal attributes may
-		/// hash differently.
+		/// The hash follows the held value, so attributes that Equals treats as equal hash the same.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return value.GetHashCode();
 		}
 		
 		public short Get()
