@@ -228,14 +228,14 @@ namespace bravavia.gen.vwrt.types {
 		}
 
 		/// <summary>
-		/// Overridden C# GetHashCode method when Equals is overridden, simply calls
-		/// the object GetHashCode method, should not be used as part of the logic
+		/// Overridden C# GetHashCode method when Equals is overridden, returns the hash
+		/// of the string value, should not be used as part of the logic
 		/// of equality
 		/// </summary>
 		public override int GetHashCode() {
-			// The hash is identity based while Equals compares values, so two equal instances can
-			// hash differently; these objects give inconsistent results as dictionary keys.
-			return base.GetHashCode();
+			// The hash is taken from the string value without its trailing blanks, which Equals
+			// ignores, so instances holding the same value hash alike.
+			return Get().TrimEnd(' ').GetHashCode();
 		}
 
 		/// <summary>
