@@ -28,10 +28,9 @@ namespace bravavia.gen.csu
 
 				if (isCloneable != null)
 				{
-					// A null value in a cloneable field throws here, because Clone is called on it
-					// with no null check.
+					// A null value in a cloneable field is copied as null.
 					ICloneable coc = (ICloneable)fi.GetValue(o);
-					target_FIA[i].SetValue(oc, coc.Clone());
+					target_FIA[i].SetValue(oc, coc == null ? null : coc.Clone());
 				}
 				else
 				{
@@ -40,13 +39,13 @@ namespace bravavia.gen.csu
 
 				Type isEnumerable = fi.FieldType.GetInterface("IEnumerable", true);
 
-				if (isEnumerable != null)
+				if (isEnumerable != null && fi.GetValue(o) != null)
 				{
 					IEnumerable collection = (IEnumerable)fi.GetValue(o);
 
 			        // The target's list or dictionary is the same object as the source's unless
-			        // the field was cloned above. Elements are then replaced in that shared
-			        // collection.
+			        // the field was cloned above; a shared one is first replaced by a copy.
+			        // Elements are then replaced in the target's collection.
 			        Type isIList = target_FIA[i].FieldType.GetInterface("IList", true);
 			        Type isIDictionary = target_FIA[i].FieldType.GetInterface("IDictionary", true);
 					
@@ -64,6 +63,13 @@ namespace bravavia.gen.csu
 
 							if (isCloneable != null)
 							{
+								if (Object.ReferenceEquals(nl, collection))
+								{
+									nl = (IList)System.Activator.CreateInstance(nl.GetType());
+									foreach (Object _e in collection)
+										nl.Add(_e);
+									target_FIA[i].SetValue(oc, nl);
+								}
 								ICloneable _oc = (ICloneable)_o;
 								nl[j] = _oc.Clone();
 							}
@@ -77,13 +83,20 @@ namespace bravavia.gen.csu
 							IDictionary nl = (IDictionary)target_FIA[i].GetValue(oc);
 
 							j = 0;
-							foreach (Object _o in collection)
+							foreach (Object _o in (IDictionary)collection)
 							{
 								DictionaryEntry _de = (DictionaryEntry)_o;
 								isCloneable = _de.Value.GetType().GetInterface("ICloneable", true);
 
 								if (isCloneable != null)
 								{
+									if (Object.ReferenceEquals(nl, collection))
+									{
+										nl = (IDictionary)System.Activator.CreateInstance(nl.GetType());
+										foreach (DictionaryEntry _e in (IDictionary)collection)
+											nl.Add(_e.Key, _e.Value);
+										target_FIA[i].SetValue(oc, nl);
+									}
 									ICloneable _oc = (ICloneable)_de.Value;
 									nl[_de.Key] = _oc.Clone();
 								}
