@@ -99,10 +99,16 @@ namespace bravavia.gen.csu
 
 			result = null;
 
-			// The cache is read again between the check and the Pop. If the entry is evicted in
-			// between, the cast or the Pop can fail.
-			if ((HttpRuntime.Cache[typeName] != null) && (((Stack)HttpRuntime.Cache[typeName]).Count > 0))
-				result = ((Stack)HttpRuntime.Cache[typeName]).Pop();
+			// The cache is read once, and the check and the Pop are done under the stack's lock.
+			Stack poolStack = (Stack)HttpRuntime.Cache[typeName];
+			if (poolStack != null)
+			{
+				lock (poolStack.SyncRoot)
+				{
+					if (poolStack.Count > 0)
+						result = poolStack.Pop();
+				}
+			}
 
 
 			if (trace.Trace.IsTracing(trace.Trace.COARSE) == true)
