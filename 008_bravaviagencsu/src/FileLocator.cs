@@ -114,7 +114,7 @@ namespace bravavia.gen.csu
 				// CodeBase is a URI, so "#" in a path ends up in the fragment. Adding the fragment
 				// back restores a file name that contains "#".
 				Uri adu = new Uri(assembly.CodeBase);
-				string adbin = new FileInfo(adu.AbsolutePath + adu.Fragment).DirectoryName;
+				string adbin = new FileInfo(adu.LocalPath + Uri.UnescapeDataString(adu.Fragment)).DirectoryName;
 
 				fi = FindFileIn(adbin, filename);
 				if (fi != null)
