@@ -730,8 +730,8 @@ namespace bravavia.gen.odc {
                 "ProcedureSourceName: " + ProcedureSourceName + Environment.NewLine +
                 "ModelName: " + ModelName + Environment.NewLine +
                 "ModelShortName: " + ModelShortName + Environment.NewLine +
-                "ReturnOnExitStates: " + ReturnOnExitStates.ToString() + Environment.NewLine +
-                "ReturnOnExitCommands: " + ReturnOnExitCommands.ToString() + Environment.NewLine +
+                "ReturnOnExitStates: " + (ReturnOnExitStates == null ? "" : string.Join(", ", ReturnOnExitStates)) + Environment.NewLine +
+                "ReturnOnExitCommands: " + (ReturnOnExitCommands == null ? "" : string.Join(", ", ReturnOnExitCommands)) + Environment.NewLine +
                 "NETApplicationName: " + NETApplicationName + Environment.NewLine +
                 "NETNamespace: " + NETNamespace + Environment.NewLine +
                 "NETAssemblyVersion: " + NETAssemblyVersion + Environment.NewLine +

@@ -379,8 +379,8 @@ namespace bravavia.gen.odc {
 				+ "ProcedureSourceName: " + this.ProcedureSourceName + Environment.NewLine
 				+ "ModelName: " + this.ModelName + Environment.NewLine
 				+ "ModelShortName: " + this.ModelShortName + Environment.NewLine
-				+ "ReturnOnExitStates: " + this.ReturnOnExitStates.ToString() + Environment.NewLine
-				+ "ReturnOnExitCommands: " + this.ReturnOnExitCommands.ToString() + Environment.NewLine
+				+ "ReturnOnExitStates: " + (this.ReturnOnExitStates == null ? "" : string.Join(", ", this.ReturnOnExitStates)) + Environment.NewLine
+				+ "ReturnOnExitCommands: " + (this.ReturnOnExitCommands == null ? "" : string.Join(", ", this.ReturnOnExitCommands)) + Environment.NewLine
 				+ "NETApplicationName: " + this.NETApplicationName + Environment.NewLine
 				+ "NETNamespace: " + this.NETNamespace + Environment.NewLine
 				+ "NETAssemblyVersion: " + this.NETAssemblyVersion + Environment.NewLine
