@@ -141,15 +141,17 @@ namespace bravavia.gen.amrt
             if (indices != null && indices.Length > 0)
             {
                 // set property
+                Object[] args = new Object[indices.Length + 1];
+                indices.CopyTo(args, 0);
+                args[indices.Length] = value;
                 try
                 {
-                    // With indices, the indices array is passed as the whole argument list; the
-                    // value argument is not added to it.
-                    obj.GetType().InvokeMember(propertyName, BindingFlags.SetProperty, null, obj, indices);
+                    // With indices, the argument list is the indices followed by the value.
+                    obj.GetType().InvokeMember(propertyName, BindingFlags.SetProperty, null, obj, args);
                 }
                 catch (Exception)
                 {
-                    obj.GetType().InvokeMember(propertyName, BindingFlags.SetField, null, obj, indices);
+                    obj.GetType().InvokeMember(propertyName, BindingFlags.SetField, null, obj, args);
                 }
 
             }
@@ -324,7 +326,7 @@ namespace bravavia.gen.amrt
                             j++;
                         }
                         System.Reflection.MethodInfo methodInfo = obj.GetType().GetMethod(methodName, types2);
-                        if (methodInfo != null)
+                        if (methodInfo != null && !(e is TargetInvocationException))
                             retObject = methodInfo.Invoke(obj, new_parmObjects);
                     }
                     catch (Exception)
