@@ -20,7 +20,7 @@ namespace bravavia.gen.aspx
         /// Backslash is escaped before quote; the other order would double the backslash added for
         /// each quote.
         /// </summary>
-        protected string[][] specialChars = new string[][]{new string []{"\\","\\\\"},new string[]{"'","\\'"}};
+        protected string[][] specialChars = new string[][]{new string []{"\\","\\\\"},new string[]{"'","\\'"},new string[]{"\r","\\r"},new string[]{"\n","\\n"}};
 
         private const string REPLACE_COMMAND = "window.parent.location.replace"; 
 

@@ -79,7 +79,7 @@
         if (alerts != null) foreach (string alert in alerts) script.Append(alert).Append('\n');
         Session.Remove("ASPXAlerts");
         string error = Session["TIRError"] as string;
-        if (error != null) script.Append("alert('" + error.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\n", "\\n") + "');\n");
+        if (error != null) script.Append("alert('" + error.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n") + "');\n");
         Session.Remove("TIRError");
         return script.ToString();
     }
