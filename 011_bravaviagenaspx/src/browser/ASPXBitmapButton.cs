@@ -41,9 +41,6 @@ public class ASPXBitmapButton : ImageButton, IASPXFormControl {
            AccessKey = Ctrl.Attributes.MnemonicKey;
        ImageAlign = System.Web.UI.WebControls.ImageAlign.Middle;
         AlternateText = Ctrl.CtrlData.Attributes.Caption;
-        // Help commands open the help window; otherwise the click records focus and posts back
-        // through the parent frame with the argument "Click".
-        Attributes["onclick"] =  bc.IsHelpCommand ? bc.HelpWindowAttribute() : bc.lastFocus + bc.noError + "javascript:return parent.__doPostBack('" + this.ID + "','Click');";
         Attributes["onfocus"] = bc.lastFocus;
         Attributes["onblur"] = bc.lastFocusNull;
         Click += new ImageClickEventHandler(ClickHandler);
@@ -102,6 +99,10 @@ public class ASPXBitmapButton : ImageButton, IASPXFormControl {
        // The command's disabled flag wins; the control's own Enabled only applies when the command
        // is enabled.
        bc.SetCommandIsDisabled();
+        // Help commands open the help window; otherwise the click records focus and posts back
+        // through the parent frame with the argument "Click" for this control's UniqueID, which a
+        // parent control gives it.
+        Attributes["onclick"] =  bc.IsHelpCommand ? bc.HelpWindowAttribute() : bc.lastFocus + bc.noError + "javascript:return parent.__doPostBack('" + this.UniqueID + "','Click');";
        Enabled = !Ctrl.CtrlData.Command.IsDisabled;
        if (Enabled)
 		   Enabled = Ctrl.Enabled;

@@ -41,10 +41,6 @@ public class ASPXButton : Button, IASPXFormControl {
         TabIndex = (short)Ctrl.TabIndex;
         if (Ctrl.Attributes.MnemonicKey != null)
             AccessKey = Ctrl.Attributes.MnemonicKey;
-        // Unlike the image button, the post-back call is wrapped with noError and noErrorElse
-        // around it.
-        Attributes["onclick"] =  bc.IsHelpCommand ? bc.HelpWindowAttribute() : bc.lastFocus + bc.noError + "javascript:return parent.__doPostBack('" + this.ID + "','" +
-	                                          "Click')" + bc.noErrorElse;
         Attributes["onfocus"] = bc.lastFocus;
         Attributes["onblur"] = bc.lastFocusNull;
         Click += new EventHandler(ClickHandler);
@@ -79,6 +75,10 @@ public class ASPXButton : Button, IASPXFormControl {
     protected override void OnPreRender (EventArgs e) {
 		// Command disabled state takes precedence over the control's Enabled flag.
 		bc.SetCommandIsDisabled();
+        // Unlike the image button, the post-back call is wrapped with noError and noErrorElse
+        // around it. It posts this control's UniqueID, which a parent control gives it.
+        Attributes["onclick"] =  bc.IsHelpCommand ? bc.HelpWindowAttribute() : bc.lastFocus + bc.noError + "javascript:return parent.__doPostBack('" + this.UniqueID + "','" +
+	                                          "Click')" + bc.noErrorElse;
 		Enabled = !Ctrl.CtrlData.Command.IsDisabled;
 		if (Enabled)
 			   Enabled = Ctrl.Enabled;
