@@ -192,9 +192,8 @@ public class ASPXDropDownNoEntry : DropDownList, INamingContainer, IPostBackData
                     empty = new ListItem("", "");
                     Items.Add(empty);
                 }
-            // values.Length counts every element of the array, which equals the row count only
-            // when the array has one column.
-            for (int i = 0; i < values.Length; i++) {
+            // GetLength(0) gives the row count whatever the number of columns.
+            for (int i = 0; i < values.GetLength(0); i++) {
                 string value = values[i,0];
                 empty = new ListItem(values[i,0]);
                 if (selectedRows == i) 
@@ -209,7 +208,8 @@ public class ASPXDropDownNoEntry : DropDownList, INamingContainer, IPostBackData
     public Object ListItem(int itemNumber) {
         string [,] values = GetValueForClient() as string[,];
         if (values != null) {
-            ListItem item = new ListItem(values[itemNumber,0]);
+            // Dot notation numbers items from 1, as IsSelectedItem does.
+            ListItem item = new ListItem(values[itemNumber - 1,0]);
         	item.Selected = IsSelectedItem(itemNumber);
         	return item;
         } else 
@@ -220,7 +220,7 @@ public class ASPXDropDownNoEntry : DropDownList, INamingContainer, IPostBackData
         Items.Clear();
         string [,] values = GetValueForClient() as string[,];
         if (values != null) {
-            for (int i = 0; i < values.Length; i++) {
+            for (int i = 0; i < values.GetLength(0); i++) {
                 ListItem item = new ListItem(values[i,0]);
             	// IsSelectedItem takes a 1-based number, so i+1 checks row i.
             	item.Selected = IsSelectedItem(i+1);
@@ -235,7 +235,7 @@ public class ASPXDropDownNoEntry : DropDownList, INamingContainer, IPostBackData
         get { 
             string [,] values = GetValueForClient() as string[,];
             if (values != null)
-                return values.Length; 
+                return values.GetLength(0); 
             else                     
                 return 0;                    
         }
@@ -244,11 +244,12 @@ public class ASPXDropDownNoEntry : DropDownList, INamingContainer, IPostBackData
 
     private bool IsSelectedItem(int itemNumber) {
         string selectedRows = SelectedRow;
-        // Expects a bracketed list such as "[0,2]"; shorter strings, including the plain number
-        // stored by Update, match no row.
-        if (selectedRows != null && selectedRows.Length >= 3) {
+        // Accepts a bracketed list such as "[0,2]" or the plain row number stored by Update.
+        if (selectedRows != null && selectedRows.StartsWith("[") && selectedRows.Length >= 2) {
             selectedRows = selectedRows.Remove(0, 1);
             selectedRows = selectedRows.Remove(selectedRows.Length - 1, 1);
+        }
+        if (selectedRows != null && selectedRows.Length > 0) {
             string[] rows = selectedRows.Split(new char[] { ',' });
             for (int i = 0; i < rows.Length; i++) {
                 if (Convert.ToInt32(rows[i], 10) == itemNumber - 1) { // start from 0
