@@ -1143,7 +1143,7 @@ parent.LoadMu();
 
             BrowserEvent.Load(
                 this.Context,
-                ((MenuArgs)args).Type,
+                fgEvent,
                 Convert.ToInt32(obj.ToString()),
                 Convert.ToInt32(((ControlData)this.Ctrl.ParentWindow.WindowData).Id),
                 this.Ctrl.ParentWindow);
