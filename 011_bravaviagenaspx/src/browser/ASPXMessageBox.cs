@@ -352,7 +352,7 @@ namespace bravavia.gen.aspx.browser
 		}
 
 		//Keep MessageBoxes
-		private static Hashtable MessageBoxes = new Hashtable();
+		private static Hashtable MessageBoxes = Hashtable.Synchronized(new Hashtable());
 
 		/// <summary>
 		/// Get the MessageBox
