@@ -196,21 +196,20 @@ namespace bravavia.gen.aspx.browser
 		public object ListItem(int itemNumber)
 		{
 			System.Collections.IList list = Ctrl.CtrlData.ValueList;
-			DotNotationPermValue dnpv = new DotNotationPermValue(Ctrl.DotNotationControl, list[itemNumber] as fmrt.PermValue);
-			// The value list is read at itemNumber but the items at itemNumber-1, so the two
-			// indexes differ by one.
-			dnpv.Selected = this.Items[itemNumber-1].Selected.ToString();
+			DotNotationPermValue dnpv = new DotNotationPermValue(Ctrl.DotNotationControl, list[itemNumber - 1] as fmrt.PermValue);
+			// Dot notation numbers items from 1. The items are read past any leading blank item,
+			// so both indexes name the same value.
+			dnpv.Selected = this.Items[itemNumber - 1 + (this.Items.Count - list.Count)].Selected.ToString();
 			return dnpv;
 		}
 		public object ListItems()
 		{
 			System.Collections.ArrayList dnpvs = new System.Collections.ArrayList();
-			int itemNumber = 0;
+			int itemNumber = this.Items.Count - Ctrl.CtrlData.ValueList.Count;
 			foreach (fmrt.PermValue pv in Ctrl.CtrlData.ValueList)
 			{
 				DotNotationPermValue dnpv = new DotNotationPermValue(Ctrl.DotNotationControl, pv);
-				// Assumes Items matches the value list one to one; a leading blank item would
-				// shift every Selected flag by one.
+				// Starts past any leading blank item, so Items matches the value list one to one.
 				dnpv.Selected = this.Items[itemNumber].Selected.ToString();
 				dnpvs.Add(dnpv);
 				itemNumber++;
