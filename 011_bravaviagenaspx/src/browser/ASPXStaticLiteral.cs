@@ -142,6 +142,7 @@ namespace bravavia.gen.aspx.browser
 			if (CenterVertically)
 			{
 				Table outTable = new Table();
+				outTable.ID = ClientID;
 				TableRow localizedStaticLiteralRow = new TableRow();
 				TableCell localizedStaticLiteralCell = new TableCell();
 				localizedStaticLiteralCell.Text = Text;
