@@ -556,7 +556,7 @@ document.onkeydown = enterKey;
 function enterKey(evt)
 {
   var eventTarget = evt ? evt.target : window.event.srcElement;
-  var keyCode = window.event.keyCode;
+  var keyCode = evt ? evt.keyCode : window.event.keyCode;
   var isButton = ( eventTarget.type == 'submit' || eventTarget.type == 'image' );  
   if (keyCode == 13) {
      if (isButton && genGetElementById(eventTarget.name).disabled)
@@ -1640,7 +1640,7 @@ function create_defepat(domain) {
     }
 }
 function isDigit(digit) {
-    switch(digit) {
+    switch(parseInt(digit, 10)) {
     case 0:
     case 1:
     case 2:
@@ -2112,7 +2112,7 @@ function editToDate(domain, strData) {
     }
     // if year was not ever set, use current year
     if (year == 0)
-        year=CalendarDate.getYear();
+        year=CalendarDate.getFullYear();
     // if month was not ever set, use current month
     if (month == -1)
         month = CalendarDate.getMonth();
@@ -2444,7 +2444,7 @@ function get_YYYYMMDD(cldr) {
     month = month + 1;
     var ret='';
     var buf = '';
-    buf = buf + cldr.getYear() ;
+    buf = buf + cldr.getFullYear() ;
     buf = buf + month;
     buf = buf + cldr.getDate();
     ret= buf.toString();
@@ -2639,7 +2639,7 @@ function editToTimestamp(domain, strData) {
             break;
         case YEAR_Y:
             // get original year
-            d_yyyy=CalendarDate.getYear();
+            d_yyyy=CalendarDate.getFullYear();
             if(indata.length<1) {
                 return false;
             } else {
@@ -2796,7 +2796,7 @@ function editToTimestamp(domain, strData) {
     }//for loop
     // if year was not ever set, use current year
     if (year == 0)
-        year=CalendarDate.getYear();
+        year=CalendarDate.getFullYear();
     // if month was not ever set, use current month
     if (month == -1)
         month = CalendarDate.getMonth();
