@@ -9,12 +9,14 @@ namespace bravavia.gen.aspx.browser
 	public class MenuStringBuilder	
 	{
 		/// <summary>
-		/// Only '&lt;' and '&gt;' are replaced; '&amp;' and '"' pass through unchanged, so a
-		/// caption holding a double quote still ends the quoted value it is written into.
+		/// '&amp;', '&lt;', '&gt;' and '"' are replaced; '&amp;' comes first so the entities
+		/// written by later pairs are not escaped again.
 		/// </summary>
 		protected String[][] specialChars = {
+								new String[2] {"&", "&amp;"},
 								new String[2] {"<", "&lt;"},
-								new String[2] {">", "&gt;"} };
+								new String[2] {">", "&gt;"},
+								new String[2] {"\"", "&quot;"} };
 
 
 		/// <summary>
