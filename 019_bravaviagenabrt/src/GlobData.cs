@@ -104,9 +104,9 @@ namespace bravavia.gen.abrt
         public virtual void GetObjectData(SerializationInfo info, 
             StreamingContext context)
         {
-            // Only StateData is written. If it was never created, _StateData is null here, so
-            // GetStateData should have been called first.
-            _StateData.GetObjectData(info, context);
+            // Only StateData is written. If it was never created, GetStateData supplies a
+            // default one.
+            GetStateData().GetObjectData(info, context);
         }
         #endregion
 
