@@ -26,6 +26,12 @@ namespace bravavia.gen.abrt.functions
 			
 			fromFilename = fromFilename.Trim();
 			toFilename = toFilename.Trim();
+			if (fromFilename.Length == 0 || toFilename.Length == 0)
+			{
+				globdata.GetErrorData().SetErrorMessageNumber(301); 
+				globdata.GetErrorData().SetErrorMessage(MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
+				return - 1;
+			}
 			
 			System.IO.FileInfo fromFile = new System.IO.FileInfo(fromFilename);
 			if (fromFile == null)
