@@ -23,7 +23,10 @@ namespace bravavia.gen.abrt.functions
 			globdata.GetErrorData().SetErrorMessage("");
 			globdata.GetErrorData().SetErrorMessageNumber(0);
 			// The result is in the range 0 inclusive to 1 exclusive.
-			return random.NextDouble();
+			lock (random)
+			{
+				return random.NextDouble();
+			}
 		}
 	}
 }
