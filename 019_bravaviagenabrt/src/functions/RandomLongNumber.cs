@@ -23,7 +23,10 @@ namespace bravavia.gen.abrt.functions
 			globdata.GetErrorData().SetErrorMessage("");
 			globdata.GetErrorData().SetErrorMessageNumber(0);
             // Returns a value from 0 up to int.MaxValue - 1; never negative.
-            return random.Next();
+            lock (random)
+            {
+                return random.Next();
+            }
 		}
 	}
 }
