@@ -24,8 +24,12 @@ namespace bravavia.gen.abrt.functions
 				// removed as well.
 				current = (string)RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+"Current"];
 				RegCreateKey.hashtable.Remove(System.Threading.Thread.CurrentThread.Name+"Current");
-				if (current != null)
+				if (current != null) {
+					System.IDisposable key = RegCreateKey.hashtable[current] as System.IDisposable;
 					RegCreateKey.hashtable.Remove(current);
+					if (key != null)
+						key.Dispose();
+				}
 			}
 		}
 
