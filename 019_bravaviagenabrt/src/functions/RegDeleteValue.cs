@@ -76,8 +76,8 @@ namespace bravavia.gen.abrt.functions
 			}
 
 			parentKey.DeleteValue(valueName);
-			// The key is closed after use, even when it came from the table.
-			parentKey.Close();
+			// The key is closed after use, unless it came from the table.
+			if ((object)parentKey != RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+parentKey.Name]) parentKey.Close();
 
 			return valueName;
 		}
