@@ -75,8 +75,8 @@ namespace bravavia.gen.abrt.functions
 			}
 
 			string[] subKeys = parentKey.GetSubKeyNames();
-			// The key is closed after listing, even when it came from the table.
-			parentKey.Close();
+			// The key is closed after listing, unless it came from the table.
+			if ((object)RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+parentKey.Name] != parentKey) parentKey.Close();
 			if (index > 0 && index <= subKeys.Length) return subKeys[index - 1];
 			return "";
 		}

@@ -111,7 +111,8 @@ namespace bravavia.gen.abrt.functions
 					RegCreateKey.hashtable.Add(Thread.CurrentThread.Name + openKey.Name, openKey);
 				}
 			}
-			if(!parentKey.Equals(Registry.ClassesRoot) || !parentKey.Equals(Registry.CurrentUser) || !parentKey.Equals(Registry.LocalMachine) || !parentKey.Equals(Registry.Users))
+			if(!parentKey.Equals(Registry.ClassesRoot) && !parentKey.Equals(Registry.CurrentUser) && !parentKey.Equals(Registry.LocalMachine) && !parentKey.Equals(Registry.Users)
+				&& RegCreateKey.hashtable[Thread.CurrentThread.Name + parentKey.Name] == null)
 				parentKey.Close();
 			// On failure an empty string is returned, and the error number tells the caller why.
 			return subKeyStr;
