@@ -54,7 +54,7 @@ namespace bravavia.gen.abrt.functions
 					}
 					if (Key.Length == 2)
 					{
-						key = rootKey.OpenSubKey(Key[1], true);
+						key = rootKey.OpenSubKey(Key[1], false);
 						if (key == null)
 						{
 							globdata.GetErrorData().SetErrorMessageNumber(602);
@@ -70,9 +70,10 @@ namespace bravavia.gen.abrt.functions
 			// the cast throw.
 			String lpData = (String)key.GetValue(valueName, "");
 
-			// The key is closed here even when it came from the shared table, so that entry can no
-			// longer be used afterwards.
-			key.Close();
+			// A key taken from the shared table is left open so that entry stays usable; any other
+			// key is closed here.
+			if ((object)RegCreateKey.hashtable[Thread.CurrentThread.Name + key.Name] != key)
+				key.Close();
 			return lpData;
 		}
 
