@@ -69,8 +69,9 @@ namespace bravavia.gen.abrt.functions
 			}
 			// SetValue creates the value if it is absent and otherwise overwrites it.
 			key.SetValue(valueName, data);
-			// Closing also closes a handle taken from the shared table.
-			key.Close();
+			// A handle taken from the shared table stays open for later functions.
+			if ((object)RegCreateKey.hashtable[Thread.CurrentThread.Name + key.Name] != key)
+				key.Close();
 			return data;
 		}
 	}
