@@ -15,7 +15,7 @@ namespace bravavia.gen.abrt.functions
 			globdata.GetErrorData().SetErrorMessage(""); 
 			globdata.GetErrorData().SetErrorMessageNumber(0);
 	
-			if (filename == null || filename.Length == 0)
+			if (filename == null || filename.Trim().Length == 0)
 			{
 				globdata.GetErrorData().SetErrorMessageNumber(301); 
 				globdata.GetErrorData().SetErrorMessage(MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));

@@ -41,7 +41,7 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetFunctionName("OpenTextFile");
           globdata.GetErrorData().SetErrorMessage("");
           globdata.GetErrorData().SetErrorMessageNumber(0);
-          if ((Object)filename == null || filename.Length == 0)
+          if ((Object)filename == null || filename.Trim().Length == 0)
           {
              // An empty file name uses number 301 here, not the 1000 that the other functions use
              // for a missing parameter.

@@ -20,10 +20,10 @@ namespace bravavia.gen.abrt.functions
 			globdata.GetErrorData().SetErrorMessage("");
 			globdata.GetErrorData().SetErrorMessageNumber(0);
 
-			// Both names are checked before trimming, so a name made only of blanks passes this
-			// check.
-			if ((toFilename == null) || (toFilename.Length == 0)
-				|| (fromFilename == null) || (fromFilename.Length == 0))
+			// Both names are checked as they will be after trimming, so a name made only of blanks
+			// fails this check.
+			if ((toFilename == null) || (toFilename.Trim().Length == 0)
+				|| (fromFilename == null) || (fromFilename.Trim().Length == 0))
 			{
 				globdata.GetErrorData().SetErrorMessageNumber(301);
 				globdata.GetErrorData().SetErrorMessage(MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
