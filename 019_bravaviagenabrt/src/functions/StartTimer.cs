@@ -26,11 +26,11 @@ namespace bravavia.gen.abrt.functions
 			{	
 				lastId++;
 				id = lastId;
-			}
 			
-			// Stores the start time in milliseconds since 1970-01-01; 621355968000000000 is that
-			// moment in ticks.
-			hashtable.Add(Convert.ToString(id) , (DateTime.Now.Ticks - 621355968000000000L) / 10000);
+				// Stores the start time in milliseconds since 1970-01-01; 621355968000000000 is that
+				// moment in ticks.
+				hashtable.Add(Convert.ToString(id) , (DateTime.Now.Ticks - 621355968000000000L) / 10000);
+			}
 			return id;
 		}
 	}

@@ -23,19 +23,22 @@ namespace bravavia.gen.abrt.functions
 				}
 			}
 			String idObject = Convert.ToString(timerId);
-			if (StartTimer.hashtable.Contains(idObject))
+			lock (StartTimer.hashtable)
 			{
-				long startTime = (long) StartTimer.hashtable[idObject];
-				
-				// Each timer can be stopped once, because its entry is removed here.
-				StartTimer.hashtable.Remove(idObject);
-				// Elapsed milliseconds; the int cast wraps after about 24.8 days.
-				return ((int)((DateTime.Now.Ticks - 621355968000000000L) / 10000 - startTime));
-			}
-			else
-			{
-				// -1 marks an unknown or already stopped timer.
-				return -1;
+				if (StartTimer.hashtable.Contains(idObject))
+				{
+					long startTime = (long) StartTimer.hashtable[idObject];
+					
+					// Each timer can be stopped once, because its entry is removed here.
+					StartTimer.hashtable.Remove(idObject);
+					// Elapsed milliseconds; the int cast wraps after about 24.8 days.
+					return ((int)((DateTime.Now.Ticks - 621355968000000000L) / 10000 - startTime));
+				}
+				else
+				{
+					// -1 marks an unknown or already stopped timer.
+					return -1;
+				}
 			}
 		}
 
