@@ -66,8 +66,11 @@ namespace bravavia.gen.abrt.functions
 			}
 
 			// Remove before Add, because Hashtable.Add throws when the key already exists.
-			hashtable.Remove(threadName);
-			hashtable.Add(threadName, remainingSource);
+			lock (hashtable)
+			{
+				hashtable.Remove(threadName);
+				hashtable.Add(threadName, remainingSource);
+			}
 			return token;
 		}
 
