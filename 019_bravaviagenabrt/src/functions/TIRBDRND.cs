@@ -39,10 +39,9 @@ namespace bravavia.gen.abrt.functions {
 		///</singleparam>
     	private static int LeftDigits(decimal operand)
     	{
-        	// The count is taken from the ToString text, so it follows the current culture; with a
-        	// comma separator no period is found and every digit counts as left.
+        	// The count is taken from invariant-formatted text, so the separator is always a period.
         	int number_of_left_digits = 0;
-        	string stringImage = operand.ToString();
+        	string stringImage = operand.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
 	        for (int i = 0; i < stringImage.Length; i++)
 	        {
@@ -71,7 +70,7 @@ namespace bravavia.gen.abrt.functions {
     	private static int RightDigits(decimal operand)
     	{
         	int number_of_right_digits = 0;
-        	string stringImage = operand.ToString();
+        	string stringImage = operand.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         	// Starts at the separator, which is not a digit; if there is no period the loop never
         	// runs and the result is 0.

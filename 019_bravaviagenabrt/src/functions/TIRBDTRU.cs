@@ -40,8 +40,8 @@ namespace bravavia.gen.abrt.functions {
     	private static int leftDigits(decimal operand)
     	{
         	int count = 0;
-        	// Digits are counted from culture-formatted text; a minus sign is ignored.
-        	string stringImage = operand.ToString();
+        	// Digits are counted from invariant-formatted text; a minus sign is ignored.
+        	string stringImage = operand.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         	for (int i = 0; i < stringImage.Length; i++)
         	{
@@ -69,7 +69,7 @@ namespace bravavia.gen.abrt.functions {
     	private static int rightDigits(decimal operand)
     	{
         	int count = 0;
-        	string stringImage = operand.ToString();
+        	string stringImage = operand.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
         	// Returns 0 when the text has no period, for example for whole numbers.
         	for (int i = stringImage.IndexOf('.'); i != -1 && i < stringImage.Length; i++)
