@@ -85,7 +85,7 @@ namespace bravavia.gen.abrt.functions
 			{
 				// Keeps the last three digits as the ordinal day, e.g. 2024060 gives 60.
 				day = (short)(date.Get() - date.Get() / 1000 * 1000);
-				if (IsLeapYear(year))
+				if (year != 0 && IsLeapYear(year))
 					maxDay = 366;
 				else
 					maxDay = 365;
@@ -114,7 +114,7 @@ namespace bravavia.gen.abrt.functions
 				maxDay = 31;
 				if (month == 2)
 				{
-					if (IsLeapYear(year))
+					if (year != 0 && IsLeapYear(year))
 						maxDay = 29;
 					else
 						maxDay = 28;
@@ -370,8 +370,11 @@ namespace bravavia.gen.abrt.functions
 			if (date == null)
 				return "";
 
-			// dateFormat is not used here; the raw value goes straight to DateAttr.
-			DateAttr dateTime = DateAttr.GetInstance(date.Get());
+			// The date is converted to CCYYMMDD in a temporary copy before it goes to DateAttr.
+			IntAttr temp = IntAttr.GetInstance(date);
+			ConvertDateFormat(temp, dateFormat, DF_YYYYMMDD);
+			DateAttr dateTime = DateAttr.GetInstance(temp.Get());
+			temp.FreeInstance();
 			DayOfWeek dayOfWeek = dateTime.GetDateTime().DayOfWeek;
 			dateTime.FreeInstance();
 
@@ -518,9 +521,9 @@ namespace bravavia.gen.abrt.functions
 			switch (timeFormat)
 			{
 				case TIRDAT2.TF_HHMMSSTH:		/* hhmmssSSS */
-					// Keeps SSTH, e.g. 1250 gives 12 after dividing by 100.
-					transitionData = time.Get() - ((time.Get() / 10000) * 10000);
-					return (short)(transitionData / 100);
+					// Keeps SSTH, e.g. 01250 gives 1 after dividing by 1000.
+					transitionData = time.Get() - ((time.Get() / 100000) * 100000);
+					return (short)(transitionData / 1000);
 				case TIRDAT2.TF_HHMMSST:			/* hhmmssS */
 					transitionData = time.Get() - ((time.Get() / 1000) * 1000);
 					return (short)(transitionData / 10);
@@ -540,9 +543,8 @@ namespace bravavia.gen.abrt.functions
 			switch (timeFormat)
 			{
 				case TIRDAT2.TF_HHMMSSTH:		/* hhmmssSSS */
-					// Note this keeps only the last two digits, e.g. 250 gives 50 rather than the
-					// full 250 thousandths.
-					return (time.Get() - ((time.Get() / 100) * 100));
+					// Keeps the last three digits, e.g. 250 gives the full 250 thousandths.
+					return (time.Get() - ((time.Get() / 1000) * 1000));
 				case TIRDAT2.TF_HHMMSST:			/* hhmmssS */
 					return (time.Get() - ((time.Get() / 10) * 10));
 				case TIRDAT2.TF_HHMMSS:		/* hhmmss */
@@ -937,8 +939,10 @@ namespace bravavia.gen.abrt.functions
 				{
 					case ' ':
 					case ':':
-					// Every separator moves to the next part, so two spaces in a row skip a slot.
+					// A run of separators moves to the next part only once, so spaces around a separator are soaked up.
 					case '.':		/* values are seperated by the LOCale character */
+						if (i > 0 && (timeString[i - 1] == ' ' || timeString[i - 1] == ':' || timeString[i - 1] == '.'))
+							break;
 						parseAttempt++;
 						break;
 					case 'P':
@@ -961,6 +965,8 @@ namespace bravavia.gen.abrt.functions
 						{
 							return 141;
 						}
+						if (parseAttempt >= values.Length)
+							return 141;
 						values[parseAttempt] = (values[parseAttempt] * 10) + (int)Char.GetNumericValue(currentChar);
 						break;
 				}				
@@ -1017,6 +1023,7 @@ namespace bravavia.gen.abrt.functions
 
 			int[] values = new int[7];
 			int parseAttempt = 0;
+			int fractionDigits = 0;
 
 			/* first, get the date from the string */
 			for (int i = 0; i < timestampString.Length; i++)
@@ -1040,6 +1047,8 @@ namespace bravavia.gen.abrt.functions
 							timestamp.Set("00000000000000000000");
 							return 137;
 						}
+						if (parseAttempt == 6)
+							fractionDigits++;
 						values[parseAttempt] = (values[parseAttempt] * 10) + (int)Char.GetNumericValue(currentChar);
 						break;
 				}				
@@ -1077,8 +1086,10 @@ namespace bravavia.gen.abrt.functions
 					String dateString = Convert.ToString(values[6]);
 					// Builds right to left: six microsecond digits, then HHMMSS, then CCYYMMDD,
 					// padding each stage to width 6, 12 and 20.
-					while (dateString.Length < 6)
+					while (dateString.Length < fractionDigits)
 						dateString = '0' + dateString;
+					while (dateString.Length < 6)
+						dateString = dateString + '0';
 
 					dateString = Convert.ToString(transitionTime.Get()) + dateString;
 					while (dateString.Length < 12)
