@@ -64,7 +64,7 @@ namespace Tests
         {
             StringAttr result = StringAttr.GetInstance();
             TIRFCCAT.Execute(null, null, globdata, "AB ", "CD", result);
-            Assert.Equal("AB CD", result.Get());
+            Assert.Equal("ABCD", result.Get());
             TIRFSSTR.Execute(null, null, globdata, "ABCDEF", 'Y', 2, 'Y', 3, result);
             Assert.Equal("BCD", result.Get());
             TIRFTRIM.Execute(null, null, globdata, "AB  ", result);

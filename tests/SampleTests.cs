@@ -117,8 +117,8 @@ namespace Tests
             EXAMPLE6_LA local = LocalView<EXAMPLE6_LA>(step);
             Assert.Equal("SUB 3", globdata.GetStateData().GetCommand());
             Assert.Equal(10, local.Grp_MA);
-            Assert.Equal("SUB 3  - 000000000000001", local.WrkDatatypesFixedtext[0].TrimEnd());
-            Assert.Equal("SUB 3  - 000000000000010", local.WrkDatatypesFixedtext[9].TrimEnd());
+            Assert.Equal("SUB 3  -000000000000001", local.WrkDatatypesFixedtext[0].TrimEnd());
+            Assert.Equal("SUB 3  -000000000000010", local.WrkDatatypesFixedtext[9].TrimEnd());
         }
 
         [Fact]

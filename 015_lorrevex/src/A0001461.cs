@@ -226,7 +226,7 @@ namespace lorrevex {
 						} //end if   
 						 
 						// The text is stored as a 250-character fixed string. Row 3, for example,
-						// gets "SUB 3  - " joined to the text form of 3.
+						// gets "SUB 3  -" joined to the text form of 3.
 						WOa.ExpwrkDatatypesFixedtext[Expgrp_PS_002 - 1]  = FixedStringAttr.ValueOf(Workarea001Oa_output_string_FP_001.Get(), 250);
 						// Runs after the write, so an out-of-range export subscript is reported
 						// through the view overflow flag.

@@ -262,7 +262,7 @@ namespace lorrevex
                         }
 
                         // Stores the label in the export row selected by the export subscript,
-                        // padded or cut to 250 characters. For row 3 this would hold "SUB 1  - "
+                        // padded or cut to 250 characters. For row 3 this would hold "SUB 1  -"
                         // followed by the text form of 3.
                         this.WOa.ExpwrkDatatypesFixedtext[this.Expgrp_PS_002-1] = FixedStringAttr.ValueOf(this.Workarea001Oa_output_string_FP_001.Get(), 250);
                         // Checks the export subscript only after the row has been written, so an

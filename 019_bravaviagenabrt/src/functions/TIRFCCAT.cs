@@ -32,8 +32,8 @@ namespace bravavia.gen.abrt.functions
 				return;
 			}
 
-			// The strings are joined as they are; no trailing blanks are removed here.
-			outStr.Set(str1 + str2);
+			// Trailing blanks of the first string are removed before the strings are joined.
+			outStr.Set(str1.TrimEnd(' ') + str2);
 		}
 	}
 }
