@@ -83,7 +83,7 @@ namespace bravavia.gen.abrt.functions {
 		globdata.GetErrorData().SetFunctionName("DeleteFile");
 		globdata.GetErrorData().SetErrorMessage("");
 		globdata.GetErrorData().SetErrorMessageNumber(0);
-		if(filename == null || filename.Length == 0)
+		if(filename == null || filename.Trim().Length == 0)
 		{
 			globdata.GetErrorData().SetErrorMessageNumber(301);
 			globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
@@ -109,7 +109,7 @@ namespace bravavia.gen.abrt.functions {
 					// A file that is currently in the open-handle list is refused with 305 rather
 					// than deleted. The check holds the list lock so that handles cannot be added
 					// or removed while it is scanned.
-					if(file.Equals(((FileHandle)FileHandle.handleList[i]).fileInfo))
+					if(file.FullName.Equals(((FileHandle)FileHandle.handleList[i]).fileInfo.FullName))
 					{
 						globdata.GetErrorData().SetErrorMessageNumber(305);
 						globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "FileAlreadyOpen", null, globdata.GetStateData().Culture));
@@ -228,7 +228,7 @@ namespace bravavia.gen.abrt.functions {
 		globdata.GetErrorData().SetErrorMessage("");
 		globdata.GetErrorData().SetErrorMessageNumber(0);
 
-		if(filename == null || filename.Length == 0){
+		if(filename == null || filename.Trim().Length == 0){
 			globdata.GetErrorData().SetErrorMessageNumber(301);
 			globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
 	       return -1;
@@ -249,7 +249,7 @@ namespace bravavia.gen.abrt.functions {
 				// error.
 				lock(FileHandle.handleList){
 					for(int i = 0; i < FileHandle.handleList.Count; i++){
-						if(file.Equals(((FileHandle)FileHandle.handleList[i]).fileInfo)){
+						if(file.FullName.Equals(((FileHandle)FileHandle.handleList[i]).fileInfo.FullName)){
 							return 1;
 						}
 					}
@@ -326,7 +326,7 @@ namespace bravavia.gen.abrt.functions {
 		globdata.GetErrorData().SetErrorMessage("");
 		globdata.GetErrorData().SetErrorMessageNumber(0);
 
-		if(filename == null || filename.Length == 0)
+		if(filename == null || filename.Trim().Length == 0)
 		{
 			globdata.GetErrorData().SetErrorMessageNumber(301);
 			globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
@@ -944,6 +944,7 @@ public class Invoker
 				try
 				{
 					field = obj.GetType().GetField(propertyName);
+					if (field == null) throw new System.MissingFieldException(propertyName);
 				}
 				catch (System.Exception)
 				{
@@ -956,10 +957,10 @@ public class Invoker
 
 				returnValue = field.GetValue(obj);
 
-				// When indices are given or the field holds an array, the element at those indices
+				// When indices are given, the element at those indices
 				// is returned instead of the whole value. The number of indices must equal the
 				// array rank. For example, int[2,3] needs two indices.
-				if ((indices != null && indices.Length > 0) || returnValue.GetType().IsArray)
+				if (indices != null && indices.Length > 0)
 				{
 					if (((System.Array) returnValue).Rank != indices.Length)
 					{
@@ -1045,6 +1046,7 @@ public class Invoker
 				try
 				{
 					field = obj.GetType().GetField(propertyName);
+					if (field == null) throw new System.MissingFieldException(propertyName);
 				}
 				catch (System.Exception)
 				{
@@ -1057,7 +1059,7 @@ public class Invoker
 
 				// For an array field with indices, the element is written in place and the field
 				// itself keeps the same array. Otherwise the whole field is replaced.
-				if ((indices != null && indices.Length > 0) || retValue.GetType().IsArray)
+				if (indices != null && indices.Length > 0)
 				{
 					if (((System.Array) retValue).Rank != indices.Length)
 					{
