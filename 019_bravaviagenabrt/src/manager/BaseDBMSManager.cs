@@ -325,6 +325,10 @@ namespace bravavia.gen.abrt.manager {
 			{
 				return Decimal.ToInt32((Decimal) value);
 			}
+			if(value is Int16)
+			{
+				return Convert.ToInt32((Int16) value);
+			}
 			if(value is Int64)
 			{
 				return Convert.ToInt32((Int64) value);
@@ -359,6 +363,10 @@ namespace bravavia.gen.abrt.manager {
 			if(value is DBNull)
 			{
 				return 0.0F;
+			}
+			if(value is Int16)
+			{
+				return Convert.ToSingle((Int16) value);
 			}
 			if(value is Int32)
 			{
