@@ -66,10 +66,9 @@ namespace bravavia.gen.abrt.manager {
 		        {
         	        Trace.Dump(Trace.PREP,"Caught Exception trying to commit: ",e.Message);
         	        Trace.Record(Trace.PREP,"Assuming rollback");
-        	        // SetAbort is called only when PREP tracing is on; with tracing off, a failed
-        	        // commit throws without voting to abort.
-        	        ContextUtil.SetAbort();
 		        }
+		        // A failed commit votes to abort before throwing.
+		        ContextUtil.SetAbort();
 	            throw new ComPlusTxMException("Caught Exception trying to commit: "
 	                                +" Exception: "+e.Message);
 	                                
@@ -132,6 +131,7 @@ namespace bravavia.gen.abrt.manager {
 		{
 			// Delist runs inside this loop but only changes an inner table, so the outer
 			// enumeration stays valid.
+			ComPlusTxMException closeError = null;
 			IDictionaryEnumerator connectionListEnum = connectionLists.GetEnumerator();
 			while (connectionListEnum.MoveNext())
 			{
@@ -162,10 +162,11 @@ namespace bravavia.gen.abrt.manager {
 								{
 									Trace.Dump(Trace.PREP,"Caught Exception trying to close: " + key,e.Message);
 								}
-								// If a disconnect fails, that entry is not delisted and the loop
-								// stops, so the remaining connections stay open and enlisted.
-								throw new ComPlusTxMException("Caught Exception trying to close: "
-								                    +key + " Exception: " + e.Message);
+								// If a disconnect fails, the entry is still delisted and the loop
+								// goes on; the first failure is thrown once all are closed.
+								if (closeError == null)
+									closeError = new ComPlusTxMException("Caught Exception trying to close: "
+									                    +key + " Exception: " + e.Message);
 							} 
 							Delist(connectionType, key);
 						}
@@ -181,6 +182,8 @@ namespace bravavia.gen.abrt.manager {
 						throw new ComPlusTxMException("Do not know how to close connections of type: " + connectionType);
 				}
 			}
+			if (closeError != null)
+				throw closeError;
 		}
 	}
 }
