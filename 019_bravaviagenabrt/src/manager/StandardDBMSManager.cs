@@ -228,6 +228,7 @@ namespace bravavia.gen.abrt.manager
 							// if true, retry after we fix some data
 							if (Trace.IsTracing(TraceMask))
 								Trace.Record(TraceMask, "Exception occurred: " + e.Message);
+							conn = null;
 							// Every failure in the attempt, including missing configuration,
 							// reaches this hook; true loops for another attempt and false ends the
 							// connect with an exception.
