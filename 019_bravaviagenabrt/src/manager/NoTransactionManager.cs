@@ -14,8 +14,7 @@ namespace bravavia.gen.abrt.manager {
 	public class NoTransactionManager : BaseTransactionManager, ITransactionManager
 	{
 		/// <summary>
-		/// This is set only by Begin and never cleared, because Commit and Rollback do not reset
-		/// it.
+		/// This is set by Begin and cleared by Commit and Rollback.
 		/// </summary>
 		private bool transactionBegun = false;
 		
@@ -31,12 +30,12 @@ namespace bravavia.gen.abrt.manager {
 
 		public void Commit()
 		{
-			// does nothing
+			transactionBegun = false;
 		}
 
 		public void Rollback()
 		{
-			// does nothing
+			transactionBegun = false;
 		}
 		
 		public bool WithinTransaction()

@@ -25,8 +25,7 @@ namespace bravavia.gen.abrt.manager
 		/// </summary>
 		public void Begin()
 		{
-			// Nothing clears this flag here, so WithinTransaction stays true after Commit or
-			// Rollback.
+			// Commit and Rollback clear this flag when the unit of work ends.
 			transactionBegun = true;
 		}
 
@@ -96,6 +95,7 @@ namespace bravavia.gen.abrt.manager
 						throw new ABException("Do not know how to commit connections of type: " + connectionType);
 				}
 			}
+			transactionBegun = false;
 			if (Trace.IsTracing(TraceMask))
 				Trace.Record(TraceMask, "Committed all connections");
 		}
@@ -107,6 +107,8 @@ namespace bravavia.gen.abrt.manager
 		{
 			if (Trace.IsTracing(TraceMask))
 				Trace.Record(TraceMask, "Attempting to rollback all connections");
+			transactionBegun = false;
+			string failure = null;
 
 			IDictionaryEnumerator connections = connectionLists.GetEnumerator();
 			while (connections.MoveNext())
@@ -128,8 +130,8 @@ namespace bravavia.gen.abrt.manager
 							// roll back the data on each open connection
 							try
 							{
-								// A rollback or close failure throws and leaves this and the later
-								// connections enlisted.
+								// A rollback or close failure is recorded and reported after every
+								// connection has been handled.
 								connInfo.Connection.Rollback();	// created with default isolation level, no special processing
 								if (Trace.IsTracing(TraceMask))
 									Trace.Record(TraceMask, "Rolledback ADO.NET connection: " + logicalName);
@@ -138,7 +140,8 @@ namespace bravavia.gen.abrt.manager
 							{
 								if (Trace.IsTracing(TraceMask))
 									Trace.Dump(TraceMask, "Caught Exception trying to rollback: " + logicalName, e.Message);
-								throw new ABException("Caught Exception trying to rollback: " + logicalName + " Exception: " + e.Message);
+								if (failure == null)
+									failure = "Caught Exception trying to rollback: " + logicalName + " Exception: " + e.Message;
 							}
 							// close the data source connection
 							try
@@ -151,7 +154,8 @@ namespace bravavia.gen.abrt.manager
 							{
 								if (Trace.IsTracing(TraceMask))
 									Trace.Dump(TraceMask, "Caught Exception trying to close: " + logicalName, e.Message);
-								throw new ABException("Caught Exception trying to close: " + logicalName + " Exception: " + e.Message);
+								if (failure == null)
+									failure = "Caught Exception trying to close: " + logicalName + " Exception: " + e.Message;
 							}
 							Delist(connectionType, logicalName);
 						}
@@ -162,6 +166,8 @@ namespace bravavia.gen.abrt.manager
 						throw new ABException("Do not know how to rollback connections of type: " + connectionType);
 				}
 			}
+			if (failure != null)
+				throw new ABException(failure);
 			if (Trace.IsTracing(TraceMask))
 				Trace.Record(TraceMask, "Rolledback all connections");
 		}
