@@ -145,7 +145,7 @@ namespace bravavia.gen.abrt.trace
 				traceData.GetStack().Push(new StackFrame(padview));
 			}
 			int result = ProcessBreak(rp1, rp2, globdata, padtext, padview);
-			if (globdata.GetStateData().GetLastStatementNumber() == "9999999999")
+			if (globdata.GetStateData().GetLastStatementNumber() == "9999999999" && traceData.GetStack().Count > 0)
 			{
 				traceData.GetStack().Pop();
 			}
@@ -287,7 +287,7 @@ namespace bravavia.gen.abrt.trace
 					case GetViewDataMsg_V2:  ProcessGetViewDataMsg_V2(rp1, rp2, globdata); 
 					break;
 					
-					case GetMultipleViewDataMsg_V2:  int numViewsToGetValuesFor = int.Parse(ReadString(traceData)); 
+					case GetMultipleViewDataMsg_V2:  int numViewsToGetValuesFor; int.TryParse(ReadString(traceData), out numViewsToGetValuesFor); 
 						  for (int i = 0; i < numViewsToGetValuesFor; i++)
 						  {
 							  ProcessGetViewDataMsg_V2(rp1, rp2, globdata);
@@ -308,9 +308,15 @@ namespace bravavia.gen.abrt.trace
 		private static void ProcessGetViewDataMsg_V2(Object rp1, IRuntimePStepContext rp2, GlobData globdata)
 		{
 			TraceData traceData = globdata.GetTraceData();
-			int frameIndex = int.Parse(ReadString(traceData));
-			int index = int.Parse(ReadString(traceData));
-			int groupIndex = int.Parse(ReadString(traceData));
+			int frameIndex, index, groupIndex;
+			bool parsed = int.TryParse(ReadString(traceData), out frameIndex);
+			parsed &= int.TryParse(ReadString(traceData), out index);
+			parsed &= int.TryParse(ReadString(traceData), out groupIndex);
+			if (!parsed)
+			{
+				WriteString("", traceData);
+				return;
+			}
 			StackFrame stackFrame = GetStackFrame(traceData, frameIndex);
 			if (stackFrame == null)
 			{
@@ -329,10 +335,13 @@ namespace bravavia.gen.abrt.trace
 		private static void ProcessSetViewDataMsg_V2(Object rp1, IRuntimePStepContext rp2, GlobData globdata)
 		{
 			TraceData traceData = globdata.GetTraceData();
-			int frameIndex = int.Parse(ReadString(traceData));
-			int index = int.Parse(ReadString(traceData));
-			int groupIndex = int.Parse(ReadString(traceData));
+			int frameIndex, index, groupIndex;
+			bool parsed = int.TryParse(ReadString(traceData), out frameIndex);
+			parsed &= int.TryParse(ReadString(traceData), out index);
+			parsed &= int.TryParse(ReadString(traceData), out groupIndex);
 			string payload = ReadString(traceData);
+			if (!parsed)
+				return;
 			StackFrame stackFrame = GetStackFrame(traceData, frameIndex);
 			if (stackFrame == null)
 			{
@@ -847,9 +856,9 @@ namespace bravavia.gen.abrt.trace
 		private static StackFrame GetStackFrame(TraceData traceData, int index)
 		{
 			System.Collections.Stack stack = traceData.GetStack();
-			if (stack == null || index < 0 || index > stack.Count)
+			if (stack == null || index < 0 || index >= stack.Count)
 			{
-				throw new Exception("Recieved an invalid stack frame index: " + index);
+				return null;
 			}
 			if (index == stack.Count - 1)
 			{
@@ -865,7 +874,7 @@ namespace bravavia.gen.abrt.trace
 				}
 				count--;
 			}
-			throw new Exception("Recieved an invalid stack frame index: " + index);
+			return null;
 		}
 	}
 
