@@ -49,6 +49,14 @@ namespace Tests
             leapDay.Set(20240229);
             TIRDAT2.IncrementDate(leapDay, TIRDAT2.DF_YYYYMMDD, 1, 0, 0);
             Assert.Equal(20250228, leapDay.Get());
+            TIRFTSC.Execute(null, null, globdata, "2024-12-31-13.45.10.5", timestamp);
+            Assert.Equal("20241231134510500000", timestamp.Get());
+            IntAttr time = IntAttr.GetInstance();
+            time.Set(134501250);
+            Assert.Equal(1, TIRDAT2.GetTimeSecondValue(time, TIRDAT2.TF_HHMMSSTH));
+            Assert.Equal(250, TIRDAT2.GetTimeThousandthValue(time, TIRDAT2.TF_HHMMSSTH));
+            Assert.Equal(0, TIRDAT2.ParseTime("1 : 30 PM", time, TIRDAT2.TF_HHMMSS));
+            Assert.Equal(133000, time.Get());
             AssertError(0, "");
 
             ShortAttr day = ShortAttr.GetInstance();
@@ -126,6 +134,8 @@ namespace Tests
         public void RegistryFunctionsKeepKeysAndValues()
         {
             RegCreateKey.Execute(null, null, globdata, "HKEY_CURRENT_USER", "Software\\Lorrevex", "", "", "");
+            RegSetValue.Execute(null, null, globdata, "Current_Key", "Shade", "Dark");
+            Assert.Equal("Dark", RegQueryValue.Execute(null, null, globdata, "Current_Key", "Shade"));
             RegSetValue.Execute(null, null, globdata, "HKEY_CURRENT_USER\\Software\\Lorrevex", "Colour", "Blue");
             Assert.Equal("Blue", RegQueryValue.Execute(null, null, globdata, "HKEY_CURRENT_USER\\Software\\Lorrevex", "Colour"));
             Assert.Equal("Lorrevex", RegEnumKey.Execute(null, null, globdata, "HKEY_CURRENT_USER\\Software", 1), ignoreCase: true);
@@ -153,6 +163,8 @@ namespace Tests
                 PutText.Execute(null, null, globdata, id, "line two");
                 Assert.Equal(1, CloseFile.Execute(null, null, globdata, id));
                 id = OpenTextFile.Execute(null, null, globdata, file, "Read", "");
+                Assert.Equal(-1, DeleteFile.Execute(null, null, globdata, file));
+                AssertError(305, "");
                 Assert.Equal("line one", GetText.Execute(null, null, globdata, id));
                 Assert.Equal("line two", GetText.Execute(null, null, globdata, id));
                 PositionFile.Execute(null, null, globdata, id, "BEGIN");
@@ -165,6 +177,8 @@ namespace Tests
 
                 Assert.Equal(-1, CreateTextFile.Execute(null, null, globdata, file, "Write", ""));
                 AssertError(302, "");
+                Assert.Equal(-1, CopyFile.Execute(null, null, globdata, "  ", file + ".copy"));
+                AssertError(301, "");
                 GetText.Execute(null, null, globdata, id);
                 AssertError(300, "The file number does not refer to an open file.");
             }
@@ -224,6 +238,8 @@ namespace Tests
             public int count = 3;
             public int[] cells = { 1, 2, 3 };
             public string Hello(string name) { return "Hello " + name; }
+            public int fails;
+            public void Fail() { fails++; throw new InvalidOperationException(); }
         }
 
         [Fact]
@@ -234,6 +250,15 @@ namespace Tests
             Invoker.SetProperty(target, "count", globdata, 5, null);
             Assert.Equal(5, target.count);
             Assert.Equal(2, Invoker.GetProperty(target, "cells", globdata, new[] { 1 }));
+            Assert.Same(target.cells, Invoker.GetProperty(target, "cells", globdata, (int[])null));
+            Invoker.SetProperty(target, "Count", globdata, 6, null);
+            Assert.Equal(6, Invoker.GetProperty(target, "Count", globdata, (int[])null));
+            ProcedureStepManager context = new ProcedureStepManager(new BusinessSystemManager(new WindowManager(null),
+                new StartupInfo("lorrevex", "MAIN_MENU", "", false, null, null, null)));
+            Invoker.SetProperty(target, "cells", globdata, 9, new object[] { 1 }, null, context);
+            Assert.Equal(9, target.cells[1]);
+            Invoker.InvokeMethod(target, "Fail", globdata, new Type[0], new object[0], typeof(object), false, null, context);
+            Assert.Equal(1, target.fails);
             AssertError(0, "");
 
             Assert.Null(Invoker.InvokeMethod(target, "Missing", globdata, new Type[0], new object[0]));

@@ -70,6 +70,12 @@ namespace Tests
             Assert.Equal(1, doc.SelectNodes("/configuration/Trancodes/add").Count);
             Assert.NotNull(doc.SelectSingleNode("/configuration/Trancodes/add[@key='OTHER']"));
             Assert.NotNull(doc.SelectSingleNode("/configuration/configSections/section[@name='Trancodes']"));
+
+            // the site's own settings stay when none of its Trancodes are left
+            File.WriteAllText(Path.Combine(dir, "web.config"), "<configuration><appSettings><add key='Tracing' value='kept' /></appSettings></configuration>");
+            Installer().Install(new Hashtable());
+            Installer().Uninstall(null);
+            Assert.Equal("kept", WebConfig().SelectSingleNode("/configuration/appSettings/add[@key='Tracing']/@value").Value);
         }
     }
 }

@@ -42,6 +42,12 @@ namespace Tests
             RuntimeException failure = Assert.Throws<RuntimeException>(() => step.Execute(bsm, psm, ""));
             Assert.StartsWith("TIRM030E: The application failed.\nTIRM031E: Diagnostic data follows.\n", failure.Message);
             Assert.Contains("TIRM157E: An unexpected exception occurred:\nThe action block lorrevex.EXAMPLE5 could not be run: ", failure.Message);
+
+            // an abort with the user's message, which ends its last line
+            GlobData aborted = new GlobData();
+            aborted.GetErrorData().SetStatus("AM");
+            aborted.GetErrorData().SetErrorMessage("stopped\n");
+            Assert.Contains("stopped", Assert.Throws<RuntimeException>(() => new ErrorMessage().DoErrorMessage(aborted)).Message);
         }
 
         [Fact]

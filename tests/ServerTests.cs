@@ -77,6 +77,15 @@ namespace Tests
             Assert.Equal('Y', error.GetErrorEncountered());
             Assert.Equal("SE", error.GetLastStatus());
             Assert.Contains("TIRM157E: An unexpected exception occurred:\nThe action block lorrevex.EXAMPLE5 could not be run", error.GetErrorMessage());
+
+            // no server at the port: the caller keeps its command and exit state
+            bsm = NewBsm();
+            StateData unreached = bsm.GlobData.GetStateData();
+            unreached.SetCommand("EXAMPLE3");
+            unreached.SetExitState(5);
+            ExternalLoader.GetInstance().Execute(bsm, new ProcedureStepManager(bsm), "Example3", "", bsm.GlobData, null, null, null);
+            Assert.Equal("EXAMPLE3", unreached.GetCommand());
+            Assert.Equal(5, unreached.GetExitState());
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace Tests
         {
             string output = Browse("");
             Assert.Contains("message: The field must match pattern: ZZZ,ZZ9.99\nposted: 0\n", output);
-            Assert.Contains("edited: 1,234.50\ntotal: 2,469.00\n", output);
+            Assert.Contains("edited: 1,234.50\nphone: 555-1234\ntotal: 2,469.00\n", output);
         }
 
         [Fact]
@@ -57,12 +57,15 @@ namespace Tests
         }
 
         [Fact]
-        public void LinkButtonInAToolBarPostsItsCommand()
+        public void LinkButtonAndButtonInAToolBarPostTheirCommands()
         {
             string page = program.Open("FIELDS");
             string target = Regex.Match(page, "id=\"LINK\"[^>]*__doPostBack\\(&#39;([^&]*)&#39;,&#39;Click&#39;\\)").Groups[1].Value;
             Assert.Equal("TOOLS$ctl00", target);
             Assert.Equal("LINK", Field(program.Click(page, Uri.EscapeDataString(target)), "RESULT"));
+            target = Regex.Match(page, "__doPostBack\\(&#39;([^&]*)&#39;,&#39;Click&#39;\\)[^>]*id=\"TOOL\"").Groups[1].Value;
+            Assert.Equal("TOOLS$ctl01", target);
+            Assert.Equal("TOOL", Field(program.Click(page, Uri.EscapeDataString(target)), "RESULT"));
         }
 
         [Fact]

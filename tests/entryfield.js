@@ -1,6 +1,7 @@
 // Types into the entry field AMOUNT of the test step FIELDS in Debian's Chromium, as a user of the
 // web program does, and prints what the page does: the message an invalid value gets, how many
-// requests the click after it posts, the value edited for input, and the doubled amount.
+// requests the click after it posts, the value edited for input, the number that the entry field
+// PHONE takes through its text edit pattern, and the doubled amount.
 // With "table" or "scroll" it has the rows shown (DOUBLE), then clicks a row of the varying size
 // table VARY, or scrolls the list box LIST to the bottom and back to the top, printing the step's
 // RESULT after each post.
@@ -30,6 +31,9 @@ const { chromium } = require('playwright-core');
   await page.fill('#AMOUNT', '1234.5');
   await page.press('#AMOUNT', 'Tab');
   console.log('edited: ' + await page.inputValue('#AMOUNT'));
+  await page.fill('#PHONE', '555-1234');
+  await page.press('#PHONE', 'Tab');
+  console.log('phone: ' + await page.inputValue('#PHONE'));
   await Promise.all([page.waitForNavigation(), page.click('#DOUBLE')]);
   console.log('total: ' + await page.inputValue('#TOTAL'));
   await browser.close();

@@ -10,7 +10,7 @@ namespace testapp
 	/// on the window's commands, doubles the amount (DOUBLE), names the row picked in the list box
 	/// (PICK) or clicked in the varying size table (VARY), asks a message box (ASK), reads and sets
 	/// a button's caption and reads a field's left by dot notation (DOT), or names the list box's
-	/// scroll event (TOP, BOTTOM) or the tool bar's link (LINK).
+	/// scroll event (TOP, BOTTOM) or the tool bar's link or button (LINK, TOOL).
 	/// </summary>
 	public class FIELDS : ABBase
 	{
@@ -37,7 +37,7 @@ namespace testapp
 					if (TIRGSEL.Execute(IefRuntimeParm1, IefRuntimeParm2, Globdata, (command == "PICK" ? import.ImpSel : import.VarySel)[i][0], TIRGSEL.CHECK_HIGHLIGHTED))
 						export.Result = Names[i];
 			}
-			else if (command == "TOP" || command == "BOTTOM" || command == "LINK")
+			else if (command == "TOP" || command == "BOTTOM" || command == "LINK" || command == "TOOL")
 			{
 				export.Result = command;
 			}
