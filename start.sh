@@ -26,10 +26,10 @@ done
 
 rm -rf "$APP" "$RUN/nginx"
 mkdir -p "$APP/bin" "$APP/log" "$RUN/nginx"
-for part in 0*_bravaviagen* odc.tcpip lorrevex lorrevex.interfaces lorrevex.resources; do
+for part in bravavia.gen.*/ odc.tcpip lorrevex lorrevex.interfaces lorrevex.resources; do
   cp "$part"/bin/Release/net48/*.dll "$APP/bin/"
 done
-cp -r 011_bravaviagenaspx/web/. "$APP/"
+cp -r bravavia.gen.aspx/web/. "$APP/"
 # the sample application's settings merged into the runtime's web.config, as installutil would
 mono stubs/WebconfigInstall/bin/Release/net48/WebconfigInstall.exe install "$APP" lorrevex.web/lorrevex.config
 sed "s/ TCP localhost [0-9]*/ TCP localhost $SERVER_PORT/" lorrevex.web/commcfg.txt > "$APP/commcfg.txt"

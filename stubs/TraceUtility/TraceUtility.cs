@@ -1,5 +1,5 @@
 // Stand-in for the trace utility: the developer's desktop program that the runtime's TIRTRCE
-// (019_bravaviagenabrt/src/trace) reports every statement of a running action block to, at the
+// (bravavia.gen.abrt/trace) reports every statement of a running action block to, at the
 // web.config settings TraceHost:TracePort when Tracing is true. This one listens on 127.0.0.1,
 // asks for each block's statements (its PAD text) and view descriptions, prints each statement it
 // is told of with the values of the block's attributes, and answers every break with "go on".
