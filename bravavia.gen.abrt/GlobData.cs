@@ -24,7 +24,7 @@ namespace bravavia.gen.abrt
         private StateData _StateData;
         private ErrorData _ErrorData;
         private TraceData _TraceData;
-        private DBMSData  _DmbsData;
+        private DBMSData  _DbmsData;
         
         public GlobData()
         {
@@ -77,8 +77,8 @@ namespace bravavia.gen.abrt
             _ErrorData = null;
             if (_TraceData != null) _TraceData.FreeInstance();
             _TraceData = null;
-            if (_DmbsData != null) _DmbsData.FreeInstance();
-            _DmbsData = null;
+            if (_DbmsData != null) _DbmsData.FreeInstance();
+            _DbmsData = null;
         }
         public static void Reset(GlobData obj)
         {
@@ -121,7 +121,7 @@ namespace bravavia.gen.abrt
                 "          StateData = " + (_StateData == null ? "null" : _StateData.ToString()) + ls +
                 "          ErrorData = " + (_ErrorData == null ? "null" : _ErrorData.ToString()) + ls +
                 "          TraceData = " + (_TraceData == null ? "null" : _TraceData.ToString()) + ls +
-                "          DbmsData = " + (_DmbsData == null ? "null" : _DmbsData.ToString()) + ls ;
+                "          DbmsData = " + (_DbmsData == null ? "null" : _DbmsData.ToString()) + ls ;
         }
         /// <summary>
         /// Lazily takes an instance from the StateData pool; the getter never returns null.
@@ -152,11 +152,11 @@ namespace bravavia.gen.abrt
         }
         public DBMSData GetDBMSData()
         {
-            if (_DmbsData == null)
+            if (_DbmsData == null)
             {
-                _DmbsData = DBMSData.GetInstance();
+                _DbmsData = DBMSData.GetInstance();
             }
-            return _DmbsData;
+            return _DbmsData;
         }
     }
 }

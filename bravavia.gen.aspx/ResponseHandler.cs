@@ -72,8 +72,8 @@ namespace bravavia.gen.aspx
         public override void OpenForm(Window window)
         {
             // Set window id in ASPXSession
-            string strinId = Convert.ToString(window.Id);
-            _Context.Session["WindowId"] = strinId;
+            string windowIdText = Convert.ToString(window.Id);
+            _Context.Session["WindowId"] = windowIdText;
             // Embeddable and dialog tracking are updated on every open, even for windows already
             // open.
             AddActiveEmbeddableWindowId(window);
@@ -82,7 +82,7 @@ namespace bravavia.gen.aspx
 
             // set window id in asp session
             Application aspSession = ((Application) _Context.Session["ASPXSession"]);
-            aspSession.WindowId = strinId;
+            aspSession.WindowId = windowIdText;
 
             // Only push an open event if the window is not open.
             if(!window.IsOpen)

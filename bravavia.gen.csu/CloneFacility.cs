@@ -16,89 +16,89 @@ namespace bravavia.gen.csu
 		/// </summary>
 		public static System.Object Clone(Object o)
 		{
-			Object oc = System.Activator.CreateInstance(o.GetType());
+			Object clone = System.Activator.CreateInstance(o.GetType());
 
-			FieldInfo[] target_FIA = oc.GetType().GetFields();
+			FieldInfo[] target_FIA = clone.GetType().GetFields();
 			FieldInfo[] source_FIA = o.GetType().GetFields();
 
 			int i = 0;
 			foreach (FieldInfo fi in source_FIA)
 			{
-				Type isCloneable = fi.FieldType.GetInterface("ICloneable", true);
+				Type cloneableInterface = fi.FieldType.GetInterface("ICloneable", true);
 
-				if (isCloneable != null)
+				if (cloneableInterface != null)
 				{
 					// A null value in a cloneable field is copied as null.
-					ICloneable coc = (ICloneable)fi.GetValue(o);
-					target_FIA[i].SetValue(oc, coc == null ? null : coc.Clone());
+					ICloneable cloneableValue = (ICloneable)fi.GetValue(o);
+					target_FIA[i].SetValue(clone, cloneableValue == null ? null : cloneableValue.Clone());
 				}
 				else
 				{
-					target_FIA[i].SetValue(oc, fi.GetValue(o));
+					target_FIA[i].SetValue(clone, fi.GetValue(o));
 				}
 
-				Type isEnumerable = fi.FieldType.GetInterface("IEnumerable", true);
+				Type enumerableInterface = fi.FieldType.GetInterface("IEnumerable", true);
 
-				if (isEnumerable != null && fi.GetValue(o) != null)
+				if (enumerableInterface != null && fi.GetValue(o) != null)
 				{
 					IEnumerable collection = (IEnumerable)fi.GetValue(o);
 
 			        // The target's list or dictionary is the same object as the source's unless
 			        // the field was cloned above; a shared one is first replaced by a copy.
 			        // Elements are then replaced in the target's collection.
-			        Type isIList = target_FIA[i].FieldType.GetInterface("IList", true);
-			        Type isIDictionary = target_FIA[i].FieldType.GetInterface("IDictionary", true);
+			        Type listInterface = target_FIA[i].FieldType.GetInterface("IList", true);
+			        Type dictionaryInterface = target_FIA[i].FieldType.GetInterface("IDictionary", true);
 					
 					int j = 0;
 
-					if (isIList != null)
+					if (listInterface != null)
 					{
-						IList nl = (IList)target_FIA[i].GetValue(oc);
+						IList nl = (IList)target_FIA[i].GetValue(clone);
 
 						// Elements are written back by index, so the target list needs at least as
 						// many slots as the source has items.
 						foreach (Object _o in collection)
 						{
-							isCloneable = _o.GetType().GetInterface("ICloneable", true);
+							cloneableInterface = _o.GetType().GetInterface("ICloneable", true);
 
-							if (isCloneable != null)
+							if (cloneableInterface != null)
 							{
 								if (Object.ReferenceEquals(nl, collection))
 								{
 									nl = (IList)System.Activator.CreateInstance(nl.GetType());
 									foreach (Object _e in collection)
 										nl.Add(_e);
-									target_FIA[i].SetValue(oc, nl);
+									target_FIA[i].SetValue(clone, nl);
 								}
-								ICloneable _oc = (ICloneable)_o;
-								nl[j] = _oc.Clone();
+								ICloneable cloneableItem = (ICloneable)_o;
+								nl[j] = cloneableItem.Clone();
 							}
 							j++;
 						}
 					}
 					else
 					{
-						if (isIDictionary != null)
+						if (dictionaryInterface != null)
 						{
-							IDictionary nl = (IDictionary)target_FIA[i].GetValue(oc);
+							IDictionary nl = (IDictionary)target_FIA[i].GetValue(clone);
 
 							j = 0;
 							foreach (Object _o in (IDictionary)collection)
 							{
 								DictionaryEntry _de = (DictionaryEntry)_o;
-								isCloneable = _de.Value.GetType().GetInterface("ICloneable", true);
+								cloneableInterface = _de.Value.GetType().GetInterface("ICloneable", true);
 
-								if (isCloneable != null)
+								if (cloneableInterface != null)
 								{
 									if (Object.ReferenceEquals(nl, collection))
 									{
 										nl = (IDictionary)System.Activator.CreateInstance(nl.GetType());
 										foreach (DictionaryEntry _e in (IDictionary)collection)
 											nl.Add(_e.Key, _e.Value);
-										target_FIA[i].SetValue(oc, nl);
+										target_FIA[i].SetValue(clone, nl);
 									}
-									ICloneable _oc = (ICloneable)_de.Value;
-									nl[_de.Key] = _oc.Clone();
+									ICloneable cloneableItem = (ICloneable)_de.Value;
+									nl[_de.Key] = cloneableItem.Clone();
 								}
 								j++;
 							}
@@ -109,7 +109,7 @@ namespace bravavia.gen.csu
 				i++;
 			}
 
-			return oc;
+			return clone;
 		}
 	}
 }

@@ -113,10 +113,10 @@ namespace bravavia.gen.csu
 			{
 				// CodeBase is a URI, so "#" in a path ends up in the fragment. Adding the fragment
 				// back restores a file name that contains "#".
-				Uri adu = new Uri(assembly.CodeBase);
-				string adbin = new FileInfo(adu.LocalPath + Uri.UnescapeDataString(adu.Fragment)).DirectoryName;
+				Uri codeBaseUri = new Uri(assembly.CodeBase);
+				string assemblyDir = new FileInfo(codeBaseUri.LocalPath + Uri.UnescapeDataString(codeBaseUri.Fragment)).DirectoryName;
 
-				fi = FindFileIn(adbin, filename);
+				fi = FindFileIn(assemblyDir, filename);
 				if (fi != null)
 					return fi;
 			}

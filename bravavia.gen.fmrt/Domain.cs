@@ -603,17 +603,17 @@ namespace bravavia.gen.fmrt
 		/// </summary>
 		protected int SetJulian(int i)
 		{
-			IntAttr intMassage = bravavia.gen.vwrt.types.IntAttr.GetInstance(new
+			IntAttr julianDate = bravavia.gen.vwrt.types.IntAttr.GetInstance(new
 				String (data, 0, 8));
-			int intTemp = intMassage.Get();
+			int originalDate = julianDate.Get();
 
-			TIRDAT2.ConvertDateFormat(intMassage, 48, 51);
+			TIRDAT2.ConvertDateFormat(julianDate, 48, 51);
 
 			char[] julTemp;
 
 			// An unchanged value means the conversion did not apply; the zeroes fill only the
 			// julian positions in the pattern.
-			if (intMassage.Get() == intTemp || intMassage.Get() > 9999999)
+			if (julianDate.Get() == originalDate || julianDate.Get() > 9999999)
 			{
 				output[i++] = '0';
 
@@ -629,15 +629,15 @@ namespace bravavia.gen.fmrt
 			}
 			else
 			{
-				if (intMassage.Get() > 999999)
+				if (julianDate.Get() > 999999)
 				{
-					julTemp = intMassage.ToString().ToCharArray();
+					julTemp = julianDate.ToString().ToCharArray();
 				}
 				else
 				{
 					String tempString = "0000000";
-					String conTemp = intMassage.ToString();
-					tempString = tempString.Substring(conTemp.Length) + conTemp;
+					String julianText = julianDate.ToString();
+					tempString = tempString.Substring(julianText.Length) + julianText;
 					julTemp = tempString.ToCharArray();
 				}
 
@@ -650,7 +650,7 @@ namespace bravavia.gen.fmrt
 					output[i++] = julTemp[6];
 			}
 
-			intMassage.FreeInstance();
+			julianDate.FreeInstance();
 
 			return i;
 		}

@@ -425,7 +425,7 @@ namespace bravavia.gen.fmrt
 			//
 			if (Trace.IsTracing(TRACE_PSTEP)) Trace.Record(TRACE_PSTEP, "Enter (pstep:" + eventHandler + ")");
 
-			bool loop_forever = true;              
+			bool retry = true;              
 			int return_code = ActionBlockLoader.SUCCESS; 
 			
 			// The retry count starts at 0 on every Execute, so the limits apply per execution, not
@@ -436,7 +436,7 @@ namespace bravavia.gen.fmrt
 			// command, location, exit state and trancode.
 			RetryState curr_state = new RetryState( bsm.GlobData );
 
-			while (loop_forever)
+			while (retry)
 			{
 				BeginTransaction(bsm.GlobData);
 				// Only an empty handler name resets the export view; a null handler leaves it
@@ -449,8 +449,8 @@ namespace bravavia.gen.fmrt
 				return_code = _Loader.Execute (bsm, irpsc, ActionBlockName, eventHandler, bsm.GlobData, ImportView, ExportView, null);
 				// The retry decision reads the error data, so it must come before RestoreState,
 				// which resets that data.
-				loop_forever = RetryTransaction(bsm.GlobData);
-				if (loop_forever == true)
+				retry = RetryTransaction(bsm.GlobData);
+				if (retry == true)
 				{
 					curr_state.RestoreState( bsm.GlobData );
 				}

@@ -22,7 +22,7 @@ namespace bravavia.gen.fmrt
 		private ArrayList _WindowNamespaceNames = new ArrayList(); 
 
 		private static int Id = 0;
-		private static Object Sentinal = new Object();
+		private static Object Sentinel = new Object();
 
 		public WindowList(XmlNode node) {
 			XmlAttribute windowNode;	
@@ -91,7 +91,7 @@ namespace bravavia.gen.fmrt
 				WindowData windowData = (WindowData) Factory.GetFactory().GetInstance(XmlBuilder.GetXmlBuilder(),windowName+".xml",new Object[] {"ALROREN.AllFusionGen.fmrt","bravavia.gen.fmrt","WindowData",alArgs},_LoadModuleName);
 				// Id is shared across all lists and threads, so the increment is locked to keep
 				// ids unique.
-				lock(Sentinal) {
+				lock(Sentinel) {
 					windowData.Id = Convert.ToString(Id++);
 				}
 				return windowData;
@@ -110,7 +110,7 @@ namespace bravavia.gen.fmrt
 
 				WindowData windowData = (WindowData) Factory.GetFactory().GetInstance(XmlBuilder.GetXmlBuilder(),WindowNamespaceNames[index]+".xml",new Object[] {"ALROREN.AllFusionGen.fmrt","bravavia.gen.fmrt","WindowData",alArgs},_LoadModuleName);
 
-				lock(Sentinal) {
+				lock(Sentinel) {
 					windowData.Id = Convert.ToString(Id++);
 				}
 				return windowData;

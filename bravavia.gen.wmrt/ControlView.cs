@@ -57,8 +57,8 @@ namespace bravavia.gen.wmrt
 			string specifiedContent = self.GetViewValue((IView)self.ParentExportView, ExportViewFieldName, ExportViewFieldType, ExportViewFieldLength, row);
 			IFormControl fc = self.FormControl;
 			// col is a zero-based index into the form control's children.
-			ControlData specifiedContolData = ((IFormControl)fc.ChildControls[col]).Ctrl.CtrlData;
-			return specifiedContolData.Domain.EditForOutput(specifiedContent, self.ParentWindow.UserExit);
+			ControlData specifiedControlData = ((IFormControl)fc.ChildControls[col]).Ctrl.CtrlData;
+			return specifiedControlData.Domain.EditForOutput(specifiedContent, self.ParentWindow.UserExit);
 		}
 	}
 }

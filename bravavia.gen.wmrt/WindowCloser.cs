@@ -10,7 +10,7 @@ namespace bravavia.gen.wmrt
     /// </summary>
     public class WindowCloser
     {
-        private IList _Cwl;
+        private IList _ClosingWindowList;
         private Window _LastActiveWindow;
         private IInputWindowManger _WindowManger;
 
@@ -23,13 +23,13 @@ namespace bravavia.gen.wmrt
         {
             get
             {
-                if (_Cwl == null)
-                    _Cwl = new ArrayList(3);
-                return _Cwl;
+                if (_ClosingWindowList == null)
+                    _ClosingWindowList = new ArrayList(3);
+                return _ClosingWindowList;
             }
             set
             {
-                _Cwl = value;
+                _ClosingWindowList = value;
             }
         }
 

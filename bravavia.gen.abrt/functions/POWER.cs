@@ -45,11 +45,11 @@ namespace bravavia.gen.abrt.functions
 			}
 			catch (System.ArithmeticException e) {
 				globdata.GetErrorData().SetErrorMessageNumber(504);
-				ErrorData base_Renamed = globdata.GetErrorData();
+				ErrorData errorData = globdata.GetErrorData();
 				string context = "abrt";
 				string key = "ArithmeticException";
 				string []args = new string[]{e.Message};
-				base_Renamed.SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage(context, key, args, globdata.GetStateData().Culture));
+				errorData.SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage(context, key, args, globdata.GetStateData().Culture));
 				return -2;
 			}
 		}

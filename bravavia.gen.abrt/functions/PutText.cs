@@ -63,11 +63,11 @@ namespace bravavia.gen.abrt.functions
 				}
 				catch (System.IO.IOException e) {
 					globdata.GetErrorData().SetErrorMessageNumber(310);
-					ErrorData base_Renamed = globdata.GetErrorData();
+					ErrorData errorData = globdata.GetErrorData();
 					string context = "abrt";
 					string key = "IOException";
 					string[] args = new string[]{e.Message};
-					base_Renamed.SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage(context, key, args, globdata.GetStateData().Culture));
+					errorData.SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage(context, key, args, globdata.GetStateData().Culture));
 					return -1;
 				}
 			}

@@ -28,10 +28,10 @@ namespace bravavia.gen.abrt.functions
 			} 
 			else 
 			{		
-				IntAttr iafin = bravavia.gen.vwrt.types.IntAttr.GetInstance(inDate);
-				TIRDAT2.ConvertDateFormat(iafin, 48, 51);
-				outDate.Set(iafin.Get());
-				iafin.FreeInstance();
+				IntAttr julianDate = bravavia.gen.vwrt.types.IntAttr.GetInstance(inDate);
+				TIRDAT2.ConvertDateFormat(julianDate, 48, 51);
+				outDate.Set(julianDate.Get());
+				julianDate.FreeInstance();
 			}
 		}
 	}

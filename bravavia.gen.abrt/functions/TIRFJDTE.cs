@@ -27,21 +27,21 @@ namespace bravavia.gen.abrt.functions
 			} 
 			else 
 			{
-				IntAttr iafin = bravavia.gen.vwrt.types.IntAttr.GetInstance(inDate);
-				if ( !TIRDAT2.ValidateDate( iafin, 51, null ) )
+				IntAttr julianDate = bravavia.gen.vwrt.types.IntAttr.GetInstance(inDate);
+				if ( !TIRDAT2.ValidateDate( julianDate, 51, null ) )
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
 					globdata.GetErrorData().SetErrorMessageNumber(139);
 					globdata.GetErrorData().SetErrorMessage( MessageBundle.GetMessage("abrt", "TIRM139E", null, globdata.GetStateData().Culture) );
 					outDate.Set(0);
-					iafin.FreeInstance();
+					julianDate.FreeInstance();
 			}
 				else
 			{
-					TIRDAT2.ConvertDateFormat(iafin, 51, 48);
-					outDate.Set(iafin.Get());
-					iafin.FreeInstance();
+					TIRDAT2.ConvertDateFormat(julianDate, 51, 48);
+					outDate.Set(julianDate.Get());
+					julianDate.FreeInstance();
 			}
 		}
 	}

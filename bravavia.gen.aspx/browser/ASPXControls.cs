@@ -937,35 +937,35 @@ namespace bravavia.gen.aspx.browser
 
     public class StringBuilderPropertyWriter: IPropertyWriter
     {
-        private StringBuilder b = null;
+        private StringBuilder builder = null;
 
         public StringBuilderPropertyWriter()
         {
-            b = new StringBuilder();
+            builder = new StringBuilder();
         }
 
         public void Append (String s)
         {
-            b.Append(s);
+            builder.Append(s);
         }
 
         public String GetString()
         {
-            return b.ToString();
+            return builder.ToString();
         }
     }
 
     public class MemoryStreamPropertyWriter: IPropertyWriter
     {
-        private MemoryStream str = null;
+        private MemoryStream stream = null;
         private StreamWriter sw = null;
         private int count = 0;
 
         public MemoryStreamPropertyWriter() 
         {
             count = 0;
-            str = new MemoryStream();
-            sw = new StreamWriter(str);
+            stream = new MemoryStream();
+            sw = new StreamWriter(stream);
         }
 
         /// <summary>
@@ -987,8 +987,8 @@ namespace bravavia.gen.aspx.browser
             sw.Flush();
 
             Char[] arr = new Char[count];
-            str.Seek(0, SeekOrigin.Begin);
-            StreamReader sr = new StreamReader(str);
+            stream.Seek(0, SeekOrigin.Begin);
+            StreamReader sr = new StreamReader(stream);
             sr.Read(arr, 0, count);
 
             String s = new String(arr);

@@ -146,8 +146,8 @@ namespace bravavia.gen.aspx.browser
 			int columnNumberIndex = 0;
 			// A separate flag per list puts the comma before every index except the first, even
 			// when one column carries both events.
-			bool addedEventComaHelper = false; // For managing commas when columns have multiple events.
-			bool dblClickAddedComaHelper = false;
+			bool addedEventCommaHelper = false; // For managing commas when columns have multiple events.
+			bool dblClickAddedCommaHelper = false;
 			foreach (Object ChildControl in bc.ChildControls)
 			{
 				ASPXListBoxColumn child = (ASPXListBoxColumn) ChildControl;
@@ -158,20 +158,20 @@ namespace bravavia.gen.aspx.browser
 						Event clickEvt = (Event) evtCtrl;
 						if (clickEvt.IsEventClick()) 
 						{
-							if(addedEventComaHelper)
+							if(addedEventCommaHelper)
 							{
 								EventColumnList.Append(",");
 							}
-							addedEventComaHelper = true;
+							addedEventCommaHelper = true;
 							EventColumnList.Append(Convert.ToString(columnNumberIndex));
 						}
 						if (clickEvt.IsEventDoubleClick()) 
 						{
-							if(dblClickAddedComaHelper)
+							if(dblClickAddedCommaHelper)
 							{
 								DoubleClickEventColumnList.Append(",");
 							}
-							dblClickAddedComaHelper = true;
+							dblClickAddedCommaHelper = true;
 							DoubleClickEventColumnList.Append(Convert.ToString(columnNumberIndex));
 						}
 					} //end foreach

@@ -155,12 +155,12 @@ namespace bravavia.gen.aspx.browser {
 			// neither ASPXMenu nor ASPXMenuItem leaves the last written item without its closing
 			// bracket.
 			int childCounter = ChildControls.Count;
-			int interationCounter = 1;
+			int iterationCounter = 1;
 			bool lastItem = false;
              
 			foreach (IFormControl objChildItem in ChildControls) {
 				// if we've added the last item, mark it as the last one
-				if (interationCounter == childCounter) 
+				if (iterationCounter == childCounter) 
 					lastItem = true;
  
 				// if the child is a menu, call this method recursively to get the sub menu
@@ -176,7 +176,7 @@ namespace bravavia.gen.aspx.browser {
 						tmpStringBuf.Append(tOfObjChildItem1.BuildMenuItemData(lastItem));
 					}
 				}
-				interationCounter++;
+				iterationCounter++;
 			}
 			return tmpStringBuf.ToString();
 		}

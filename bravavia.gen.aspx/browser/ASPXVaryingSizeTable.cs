@@ -75,7 +75,7 @@ namespace bravavia.gen.aspx.browser
         /// data table has grown. tblObject must be the name of a client variable holding the table
         /// element.
         /// </summary>
-        private String getContorlMovingScript(String tblObject)
+        private String getControlMovingScript(String tblObject)
         {
             ArrayList arlControl = findAffectedControl();
             StringBuilder retVal = new StringBuilder();
@@ -139,7 +139,7 @@ namespace bravavia.gen.aspx.browser
          function "
               + this.ClientID + @"_TABLEPANEL_MvCtrls(tableCtrlId) {
             var dataTable=genGetElementById(tableCtrlId+'DATATABLE');"
-                           + getContorlMovingScript("dataTable") +
+                           + getControlMovingScript("dataTable") +
            @"
          }
 </script>";

@@ -95,21 +95,21 @@ namespace bravavia.gen.aspx.browser
 		public static Boolean IsMozilla(HttpContext context)
 		{
 			// A missing user agent makes ToLower throw.
-			String uasTring = context.Request.UserAgent.ToLower();
-			return (uasTring.IndexOf("mozilla") != -1
-				&& ((uasTring.IndexOf("spoofer") == -1) &&
-				(uasTring.IndexOf("compatible") == -1) &&
-				(uasTring.IndexOf("opera") == -1) &&
-				(uasTring.IndexOf("webtv") == -1) &&
-				(uasTring.IndexOf("hotjava") == -1)));
+			String userAgent = context.Request.UserAgent.ToLower();
+			return (userAgent.IndexOf("mozilla") != -1
+				&& ((userAgent.IndexOf("spoofer") == -1) &&
+				(userAgent.IndexOf("compatible") == -1) &&
+				(userAgent.IndexOf("opera") == -1) &&
+				(userAgent.IndexOf("webtv") == -1) &&
+				(userAgent.IndexOf("hotjava") == -1)));
 		}
 
 		public static Boolean IsIE(HttpContext context)
 		{
-			String uasTring = context.Request.UserAgent.ToLower();
-			return (uasTring.IndexOf("msie") != -1 &&  
-				 (uasTring.IndexOf("opera") == -1)
-				&& (uasTring.IndexOf("msie 6.") != -1 || uasTring.IndexOf("msie 7.") != -1));
+			String userAgent = context.Request.UserAgent.ToLower();
+			return (userAgent.IndexOf("msie") != -1 &&  
+				 (userAgent.IndexOf("opera") == -1)
+				&& (userAgent.IndexOf("msie 6.") != -1 || userAgent.IndexOf("msie 7.") != -1));
 		}
 
 		public static Boolean IsBrowserControlled()

@@ -574,18 +574,18 @@ namespace bravavia.gen.aspx.browser
 			}
 			if (_Control.CtrlData.Attributes.EditAlign != null)
 			{
-				string cetext = null;
+				string textAlign = null;
 				// EditAlign must not be empty, since its first character is read; unknown codes
 				// leave text-align unchanged.
 				switch (_Control.CtrlData.Attributes.EditAlign[0])
 				{ 
-					case 'C':{cetext = "center";break;}
-					case 'L':{cetext = "left";break;}
-					case 'R':{cetext = "right";break;}
-					case 'J':{cetext = "justify";break;}
+					case 'C':{textAlign = "center";break;}
+					case 'L':{textAlign = "left";break;}
+					case 'R':{textAlign = "right";break;}
+					case 'J':{textAlign = "justify";break;}
 				}
-                if (cetext != null)
-                    _Control.FormControl.Style["text-align"] = cetext;
+                if (textAlign != null)
+                    _Control.FormControl.Style["text-align"] = textAlign;
 			}
 		} 
 

@@ -3035,12 +3035,12 @@ function formatMsg(pat, arg) {
 
 		private void UpdateFocusScript()
 		{
-			string jsSatement = "";
+			string jsStatement = "";
 			// The cursor id is written once and then cleared, so it applies only to the next
 			// render.
 			if ((ThisWindow.CursorUniqueId != null) && (ThisWindow.CursorUniqueId.Length > 0))	
 			{
-				jsSatement = "parent.lastFocus='" + ThisWindow.CursorUniqueId + "';";
+				jsStatement = "parent.lastFocus='" + ThisWindow.CursorUniqueId + "';";
 				ThisWindow.CursorUniqueId = null;
 			}
 			string initialFocusStatement = "";
@@ -3057,7 +3057,7 @@ function formatMsg(pat, arg) {
 			// this document. The initial focus is used only when no earlier focus is recorded.
 			// Hidden or disabled targets are skipped.
 			string SetFocus_script = @"
-<script language='javascript'>" + jsSatement + @"
+<script language='javascript'>" + jsStatement + @"
 function updateFocus()
 {  
    " + initialFocusStatement + @"  
