@@ -173,9 +173,9 @@ namespace bravavia.gen.abrt
                     mgrClass = typeof(bravavia.gen.abrt.manager.StandardDBMSManager); 
                     break;
                 default:
-                    if (Trace.IsTracing(256))
+                    if (Trace.IsTracing(Trace.PREP))
                     {
-                        Trace.Record(256, "Invalid database manager type passed in: " + type);
+                        Trace.Record(Trace.PREP, "Invalid database manager type passed in: " + type);
                     }
                     throw new ABException("Invalid database manager type passed in: " + type);
             }
@@ -187,9 +187,9 @@ namespace bravavia.gen.abrt
             }
             catch (GenException genEx)
             {
-                if (Trace.IsTracing(256))
+                if (Trace.IsTracing(Trace.PREP))
                 {
-                    Trace.Dump(256, "Caught GenException: ", genEx);
+                    Trace.Dump(Trace.PREP, "Caught GenException: ", genEx);
                 }
                 throw new ABException("Caught GenException: " + genEx);
             }
@@ -223,9 +223,9 @@ namespace bravavia.gen.abrt
                     mgrClass = typeof(bravavia.gen.abrt.manager.ComPlusTransactionManager); 
                     break;
                 default:
-                    if (Trace.IsTracing(256))
+                    if (Trace.IsTracing(Trace.PREP))
                     {
-                        Trace.Record(256, "Invalid transaction manager type passed in: " + type);
+                        Trace.Record(Trace.PREP, "Invalid transaction manager type passed in: " + type);
                     }
                     throw new ABException("Invalid transaction manager type passed in: " + type);
             }
@@ -235,9 +235,9 @@ namespace bravavia.gen.abrt
             }
             catch (GenException genEx)
             {
-                if (Trace.IsTracing(256))
+                if (Trace.IsTracing(Trace.PREP))
                 {
-                    Trace.Dump(256, "Caught GenException: ", genEx);
+                    Trace.Dump(Trace.PREP, "Caught GenException: ", genEx);
                 }
                 throw new ABException("Caught GenException: " + genEx);
             }

@@ -657,12 +657,12 @@ namespace bravavia.gen.amrt
             {
                 try
                 {
-                    GlobData.GetDBMSData().SetTransactionManager(1, new object[1]);
+                    GlobData.GetDBMSData().SetTransactionManager(DBMSData.TxmgrTypeStandard, new object[1]);
                 }
                 catch (ABException abex)
                 {
-                    if (Trace.IsTracing(128))
-                        Trace.Dump(128, "ABException setting transaction manager", abex);
+                    if (Trace.IsTracing(Trace.MaskPstepflow))
+                        Trace.Dump(Trace.MaskPstepflow, "ABException setting transaction manager", abex);
 
                     // Database setup failures are rethrown as runtime exceptions so callers see
                     // one exception type.
@@ -670,12 +670,12 @@ namespace bravavia.gen.amrt
                 }
                 try
                 {
-                    GlobData.GetDBMSData().SetDBMSManager(1);
+                    GlobData.GetDBMSData().SetDBMSManager(DBMSData.DbmgrTypeStandard);
                 }
                 catch (ABException abex)
                 {
-                    if (Trace.IsTracing(128))
-                        Trace.Dump(128, "ABException setting database manager", abex);
+                    if (Trace.IsTracing(Trace.MaskPstepflow))
+                        Trace.Dump(Trace.MaskPstepflow, "ABException setting database manager", abex);
                     throw new RuntimeException("ABException setting database manager: " + abex.ToString());
                 }
             }

@@ -607,7 +607,7 @@ namespace bravavia.gen.fmrt
 				String (data, 0, 8));
 			int originalDate = julianDate.Get();
 
-			TIRDAT2.ConvertDateFormat(julianDate, 48, 51);
+			TIRDAT2.ConvertDateFormat(julianDate, TIRDAT2.DF_YYYYMMDD, TIRDAT2.DF_YYYYNNN);
 
 			char[] julTemp;
 
@@ -981,7 +981,7 @@ namespace bravavia.gen.fmrt
 			}
 
 			iJul.Set(iJul.Get() * 1000 + Convert.ToInt32(julianTemp));
-			TIRDAT2.ConvertDateFormat(iJul, 51, 48);
+			TIRDAT2.ConvertDateFormat(iJul, TIRDAT2.DF_YYYYNNN, TIRDAT2.DF_YYYYMMDD);
 
 			char[] cs = iJul.ToString().ToCharArray();
 
@@ -2163,7 +2163,7 @@ namespace bravavia.gen.fmrt
 						{
 							IntAttr modTime = IntAttr.GetInstance(tsValue.Substring(8, 6));
 							iRtn = TIRDAT2.ValidateTime(modTime,
-								66, null);
+								TIRDAT2.TF_HHMMSS, null);
 							modTime.FreeInstance();
 						}
 					}
@@ -2177,7 +2177,7 @@ namespace bravavia.gen.fmrt
 					{
 						IntAttr iJul = bravavia.gen.vwrt.types.IntAttr.GetInstance();
 
-						TIRDAT2.GetSystemDate(iJul, 48);
+						TIRDAT2.GetSystemDate(iJul, TIRDAT2.DF_YYYYMMDD);
 
 						char[] cs = iJul.ToString().ToCharArray();
 
@@ -2242,7 +2242,7 @@ namespace bravavia.gen.fmrt
 					String dateValue = new String(data);
 
 					IntAttr modTime = IntAttr.GetInstance(dateValue);
-					iRtn = TIRDAT2.ValidateDate(modTime, 48, null);
+					iRtn = TIRDAT2.ValidateDate(modTime, TIRDAT2.DF_YYYYMMDD, null);
 					modTime.FreeInstance();
 				}
 				else
@@ -2250,7 +2250,7 @@ namespace bravavia.gen.fmrt
 					String timeValue = new String(data);
 					IntAttr modTime = IntAttr.GetInstance(timeValue);
 
-					iRtn = TIRDAT2.ValidateTime(modTime, 66, null);
+					iRtn = TIRDAT2.ValidateTime(modTime, TIRDAT2.TF_HHMMSS, null);
 					modTime.FreeInstance();
 				}
 

@@ -30,7 +30,7 @@ public class ExternalLoader : ActionBlockLoader {
     IImportWrapper iawrap ;
     ITranEntry te ;
 
-  if (Trace.IsTracing(256)) Trace.Record(256, "Enter");
+  if (Trace.IsTracing(Trace.PREP)) Trace.Record(Trace.PREP, "Enter");
 
      returnStatus = ActionBlockLoader.SUCCESS; // Success status.
      // The destination must be a key of the transaction data list; its namespace, procedure name
@@ -49,10 +49,10 @@ public class ExternalLoader : ActionBlockLoader {
      // the server sees the current command and exit state.
      Setup(oawrap, iawrap, globdata, ia, oa);
 
-     if (Trace.IsTracing(256))
+     if (Trace.IsTracing(Trace.PREP))
      {
-       Trace.Record(256, "CoopFlow BEGIN to " + tdata.ProcedureName ) ;
-       Trace.Record(256, "Host: " + tdata.Data[0] + " Port: " + tdata.Data[1]);
+       Trace.Record(Trace.PREP, "CoopFlow BEGIN to " + tdata.ProcedureName ) ;
+       Trace.Record(Trace.PREP, "Host: " + tdata.Data[0] + " Port: " + tdata.Data[1]);
      }
 
      try
@@ -69,10 +69,10 @@ public class ExternalLoader : ActionBlockLoader {
          Complete(oa, oawrap, globdata);
        returnStatus = ServerErrorExit(e, oawrap, globdata);
      }
-     if (Trace.IsTracing(256))
+     if (Trace.IsTracing(Trace.PREP))
      {
-       Trace.Record(256, "CoopFlow COMPLETE from " + tdata.ProcedureName);
-       Trace.Record(256, "Exit");
+       Trace.Record(Trace.PREP, "CoopFlow COMPLETE from " + tdata.ProcedureName);
+       Trace.Record(Trace.PREP, "Exit");
      }
 
      return returnStatus;
@@ -136,8 +136,8 @@ public class ExternalLoader : ActionBlockLoader {
     ErrorMessage errmsg;
     String errStatus;
 
-    if (Trace.IsTracing(256)) {
-      Trace.Record(256, "Enter - CoopFlow FAILED!");
+    if (Trace.IsTracing(Trace.PREP)) {
+      Trace.Record(Trace.PREP, "Enter - CoopFlow FAILED!");
     }
 
     status = ActionBlockLoader.SUCCESS;
@@ -157,10 +157,10 @@ public class ExternalLoader : ActionBlockLoader {
     // The more specific server exceptions are tested before the general one, since a later branch
     // would otherwise catch them first.
     if (e is OdcServerAbortException) {
-	if (Trace.IsTracing(256))
+	if (Trace.IsTracing(Trace.PREP))
 	{
-	  Trace.Record(256, "Server Error: got failType XFAIL");
-	  Trace.Dump(256, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Record(Trace.PREP, "Server Error: got failType XFAIL");
+	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
 	}
 
 	    // Abort gets a blank status and marks the error data with "AM" instead.
@@ -178,10 +178,10 @@ public class ExternalLoader : ActionBlockLoader {
 	    errmsg.Append(((Exception) ae).Message);
 
     } else if (e is OdcServerErrorException) {
-	if (Trace.IsTracing(256))
+	if (Trace.IsTracing(Trace.PREP))
 	{
-	  Trace.Record(256, "Server Error: got failType XFAIL");
-	  Trace.Dump(256, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Record(Trace.PREP, "Server Error: got failType XFAIL");
+	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
 	}
 
 	    errStatus = "SE";
@@ -200,9 +200,9 @@ public class ExternalLoader : ActionBlockLoader {
 
     } else if (e is OdcServerException ) {
 
-	if (Trace.IsTracing(256)) {
-	  Trace.Record(256, "Server Error: got failType XFAIL");
-	  Trace.Dump(256, "Returned error message ", ((Exception) e).Message.ToString());
+	if (Trace.IsTracing(Trace.PREP)) {
+	  Trace.Record(Trace.PREP, "Server Error: got failType XFAIL");
+	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
 	}
 
 	    errStatus = "SE";
@@ -210,20 +210,20 @@ public class ExternalLoader : ActionBlockLoader {
 
     } else if (e is OdcCommException) {
 
-    if (Trace.IsTracing(256))
+    if (Trace.IsTracing(Trace.PREP))
 	{
-	  Trace.Record(256, "Server Error: CommErr(XERR)");
-	  Trace.Dump(256, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Record(Trace.PREP, "Server Error: CommErr(XERR)");
+	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
 	}
 
 	    errStatus = "SC";
 	    errmsg.Append(((Exception) e).Message.ToString());
 
     } else {
-	if (Trace.IsTracing(256))
+	if (Trace.IsTracing(Trace.PREP))
 	{
-	  Trace.Record(256, "Server Error: General Error");
-	  Trace.Dump(256, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Record(Trace.PREP, "Server Error: General Error");
+	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
 	}
 
 	    errStatus = "UE";
@@ -242,9 +242,9 @@ public class ExternalLoader : ActionBlockLoader {
     globdata.GetErrorData().SetLastStatus(errStatus);
     globdata.GetErrorData().SetErrorMessage(errmsg.Message.ToString());
 
-    if (Trace.IsTracing(256)) {
-      Trace.Record(256, "returned from SrvrErrorExit::ServerError");
-      Trace.Record(256, "Exit");
+    if (Trace.IsTracing(Trace.PREP)) {
+      Trace.Record(Trace.PREP, "returned from SrvrErrorExit::ServerError");
+      Trace.Record(Trace.PREP, "Exit");
     } 
 
     return status;

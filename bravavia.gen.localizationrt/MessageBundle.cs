@@ -84,10 +84,10 @@ namespace bravavia.gen.localizationrt
          // normally.
          string details = GetMessage(family, key, arguments, dialect);
 
-         if (Trace.IsTracing(256))
+         if (Trace.IsTracing(Trace.PREP))
          {
             // if tracing at level 256.
-            Trace.Record(256, details);
+            Trace.Record(Trace.PREP, details);
          }
 
          throw new GenException(details);

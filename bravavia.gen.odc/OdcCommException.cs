@@ -49,8 +49,8 @@ namespace bravavia.gen.odc {
 		/// Add dump of exception to trace at level 1
 		/// </summary>
 		private void TraceDump() {
-			if (Trace.IsTracing(1)) {
-				Trace.Dump(1, "OdcCommException (message) created: ", "OdcCommException: Error: " + this.Message + Environment.NewLine + this.StackTrace);
+			if (Trace.IsTracing(Trace.COARSE)) {
+				Trace.Dump(Trace.COARSE, "OdcCommException (message) created: ", "OdcCommException: Error: " + this.Message + Environment.NewLine + this.StackTrace);
 			}
 		}
 		public override String ToString () {

@@ -84,8 +84,8 @@ namespace bravavia.gen.odc {
 		/// Add dump of exception to trace at level 1
 		/// </summary>
 		private void TraceDump() {
-			if (Trace.IsTracing(1)) {
-				Trace.Dump(1, "OdcServerErrorException (message) created: ", 
+			if (Trace.IsTracing(Trace.COARSE)) {
+				Trace.Dump(Trace.COARSE, "OdcServerErrorException (message) created: ", 
 					"OdcServerAbortException exitState:" + this.ExitState + " exitMsgType:" + this.ExitMsgType + this.abInfo.ToString() + " " + this.Message + Environment.NewLine + this.StackTrace);
 			}
 		}

@@ -47,8 +47,8 @@ namespace bravavia.gen.odc {
 		/// Add dump of exception to trace at level 1
 		/// </summary>
 		private void TraceDump() {
-			if (Trace.IsTracing(1)) {
-				Trace.Dump(1, "OdcServerException (message) created: ", "OdcServerException: Error: " + this.Message + Environment.NewLine + this.StackTrace);
+			if (Trace.IsTracing(Trace.COARSE)) {
+				Trace.Dump(Trace.COARSE, "OdcServerException (message) created: ", "OdcServerException: Error: " + this.Message + Environment.NewLine + this.StackTrace);
 			}
 		}
 		public override String ToString () {

@@ -1080,7 +1080,7 @@ namespace bravavia.gen.wmrt
             // 0 means valid, and any non-string value is passed as null.
             return (_ControlData.Domain == null) ?
                 !(_ControlData.Type.Equals("Button") || _ControlData.Type.Equals("BitmapButton")) || !Name.Equals(_ControlData.Name) :
-                _ControlData.Domain.ValidateInput(newValue as String) == 0;
+                _ControlData.Domain.ValidateInput(newValue as String) == bravavia.gen.fmrt.Domain.EDITINGOK;
         }
 
         /// <summary>	
@@ -1100,7 +1100,7 @@ namespace bravavia.gen.wmrt
                 // Only a string that passes the domain check, or any string when there is no
                 // domain, is stored. Anything else, including null or a non-string, leaves both
                 // _Value and the import view unchanged.
-                if (nv != null && (_ControlData.Domain == null || _ControlData.Domain.ValidateInput(nv) == 0))
+                if (nv != null && (_ControlData.Domain == null || _ControlData.Domain.ValidateInput(nv) == bravavia.gen.fmrt.Domain.EDITINGOK))
                 {
                     // _Value is updated before the view write. If SetViewValue rejects the edited
                     // value or throws, the control and the view can disagree.
@@ -1361,7 +1361,7 @@ namespace bravavia.gen.wmrt
                 // EditForInput may rewrite value through the ref parameter before conversion. A
                 // non-zero result skips the assignment entirely, without an exception, so the view
                 // keeps its old value.
-                if (_ControlData.Domain == null || 0 == _ControlData.Domain.EditForInput(ref value, ParentWindow.UserExit))
+                if (_ControlData.Domain == null || bravavia.gen.fmrt.Domain.EDITINGOK == _ControlData.Domain.EditForInput(ref value, ParentWindow.UserExit))
                 {
                     Object obj;
 
@@ -1483,12 +1483,12 @@ namespace bravavia.gen.wmrt
                 // Date and time are produced as IntAttr by TIRDAT2, and the timestamp as
                 // StringAttr.
                 attrValue = IntAttr.GetInstance();
-                TIRDAT2.GetSystemDate((IntAttr)attrValue, 48);
+                TIRDAT2.GetSystemDate((IntAttr)attrValue, TIRDAT2.DF_YYYYMMDD);
             }
             else if (attributeName.Equals("CURRENT_TIME"))
             {
                 attrValue = IntAttr.GetInstance();
-                TIRDAT2.GetSystemTime((IntAttr)attrValue, 66);
+                TIRDAT2.GetSystemTime((IntAttr)attrValue, TIRDAT2.TF_HHMMSS);
             }
             else if (attributeName.Equals("CURRENT_TIMESTAMP"))
             {

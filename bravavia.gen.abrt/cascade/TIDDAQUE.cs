@@ -16,17 +16,17 @@ namespace bravavia.gen.abrt.cascade
 		/// </summary>
 		public static void  Append(System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, DAQueue cmcb, DAQueueObject[] keys)
 		{
-			if (Trace.IsTracing(256))
+			if (Trace.IsTracing(Trace.PREP))
 			{
-				Trace.Record(256, "entered");
+				Trace.Record(Trace.PREP, "entered");
 			}
 			// With no cmcb there is nowhere to report a result, so the call only traces and
 			// returns.
 			if (cmcb == null)
 			{
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "cmcb is null, returning");
+					Trace.Record(Trace.PREP, "cmcb is null, returning");
 				}
 				return ;
 			}
@@ -36,9 +36,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("globdata missing for append operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -46,9 +46,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("Key list missing for append operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -58,9 +58,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("Relationship id missing for append operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -69,9 +69,9 @@ namespace bravavia.gen.abrt.cascade
 			// direct casts.
 			System.Object[] item = new System.Object[]{((DAQueue) cmcb).GetEntityID(), ((DAQueue) cmcb).GetRelmmID(), DAQueueObject.GetArrayInstance(keys)};
 			q.Enqueue(item);
-			if (Trace.IsTracing(256))
+			if (Trace.IsTracing(Trace.PREP))
 			{
-				Trace.Record(256, "appended item entityid: " + ((DAQueue) cmcb).GetEntityID() + " relmmid: " + ((DAQueue) cmcb).GetRelmmID());
+				Trace.Record(Trace.PREP, "appended item entityid: " + ((DAQueue) cmcb).GetEntityID() + " relmmid: " + ((DAQueue) cmcb).GetRelmmID());
 			}
 		}
 		
@@ -81,15 +81,15 @@ namespace bravavia.gen.abrt.cascade
 		/// </summary>
 		public static void  Remove(System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, DAQueue cmcb, DAQueueObject[] keys)
 		{
-			if (Trace.IsTracing(256))
+			if (Trace.IsTracing(Trace.PREP))
 			{
-				Trace.Record(256, "entered");
+				Trace.Record(Trace.PREP, "entered");
 			}
 			if (cmcb == null)
 			{
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "cmcb is null, returning");
+					Trace.Record(Trace.PREP, "cmcb is null, returning");
 				}
 				return ;
 			}
@@ -99,9 +99,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("globdata missing for remove operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -109,9 +109,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("Key list missing for remove operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -122,9 +122,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("No data found for remove operation.");
 				((DAQueue) cmcb).SetReturnCode("Q1");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -140,9 +140,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("Key list parameter not correct size for remove operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -160,15 +160,15 @@ namespace bravavia.gen.abrt.cascade
 		/// </summary>
 		public static void  Peek(System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, DAQueue cmcb)
 		{
-			if (Trace.IsTracing(256))
+			if (Trace.IsTracing(Trace.PREP))
 			{
-				Trace.Record(256, "entered");
+				Trace.Record(Trace.PREP, "entered");
 			}
 			if (cmcb == null)
 			{
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "cmcb is null, returning");
+					Trace.Record(Trace.PREP, "cmcb is null, returning");
 				}
 				return ;
 			}
@@ -178,9 +178,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("globdata missing for peek operation.");
 				((DAQueue) cmcb).SetReturnCode("Q4");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -191,9 +191,9 @@ namespace bravavia.gen.abrt.cascade
 			{
 				((DAQueue) cmcb).SetReturnMessage("No data found for peek operation.");
 				((DAQueue) cmcb).SetReturnCode("Q1");
-				if (Trace.IsTracing(256))
+				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(256, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
 				}
 				return ;
 			}

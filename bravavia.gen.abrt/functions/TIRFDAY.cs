@@ -35,7 +35,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{
 				IntAttr datein = IntAttr.GetInstance(inDate);
-				if (!TIRDAT2.ValidateDate(datein, 48, null)) 
+				if (!TIRDAT2.ValidateDate(datein, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -48,7 +48,7 @@ namespace bravavia.gen.abrt.functions
 				{
 					// datein is freed straight after the read, so the range check below works only
 					// on the local copy.
-					short day = TIRDAT2.GetDateDayValue(datein, 48);
+					short day = TIRDAT2.GetDateDayValue(datein, TIRDAT2.DF_YYYYMMDD);
 					datein.FreeInstance();
 					if (day < 1 || day > 31) 
 					{

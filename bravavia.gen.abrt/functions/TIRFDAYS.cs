@@ -29,7 +29,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{
 				IntAttr datein = IntAttr.GetInstance(inDate);
-				if (!TIRDAT2.ValidateDate(datein, 48, null)) 
+				if (!TIRDAT2.ValidateDate(datein, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");

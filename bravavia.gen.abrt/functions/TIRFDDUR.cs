@@ -53,7 +53,7 @@ namespace bravavia.gen.abrt.functions
 				IntAttr datein = IntAttr.GetInstance(inDate);
 				// With skipValidation set, neither the input nor the result is checked, and
 				// whatever IncrementDate produces is stored.
-				if (!skipValidation && !TIRDAT2.ValidateDate(datein, 48, null)) 
+				if (!skipValidation && !TIRDAT2.ValidateDate(datein, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -63,10 +63,10 @@ namespace bravavia.gen.abrt.functions
 				} 
 				else 
 				{
-					TIRDAT2.IncrementDate(datein, 48, years, months, days);
+					TIRDAT2.IncrementDate(datein, TIRDAT2.DF_YYYYMMDD, years, months, days);
 					// The result is validated again, because an increment can move a valid date
 					// out of range.
-					if( !skipValidation && !TIRDAT2.ValidateDate(datein, 48, null)) 
+					if( !skipValidation && !TIRDAT2.ValidateDate(datein, TIRDAT2.DF_YYYYMMDD, null)) 
 					{
 						globdata.GetErrorData().SetErrorEncountered('Y');
 						globdata.GetErrorData().SetLastStatus("IE");

@@ -29,7 +29,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{
 				IntAttr datein = IntAttr.GetInstance(inDate);
-				if (!TIRDAT2.ValidateDate(datein, 48, null)) 
+				if (!TIRDAT2.ValidateDate(datein, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -40,7 +40,7 @@ namespace bravavia.gen.abrt.functions
 				} 
 				else 
 				{
-					String theDate = TIRDAT2.GetDateDayOfWeekValue(datein, 48);
+					String theDate = TIRDAT2.GetDateDayOfWeekValue(datein, TIRDAT2.DF_YYYYMMDD);
 					datein.FreeInstance();
 					// An empty result is treated as a failure even when the date passed
 					// validation.

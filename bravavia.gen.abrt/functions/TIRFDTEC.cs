@@ -33,7 +33,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{
 				IntAttr myDate = bravavia.gen.vwrt.types.IntAttr.GetInstance();
-				short status = TIRDAT2.ParseDate(inStr, myDate, 48);
+				short status = TIRDAT2.ParseDate(inStr, myDate, TIRDAT2.DF_YYYYMMDD);
 				if (status != 0) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');

@@ -29,7 +29,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{		
 				IntAttr julianDate = bravavia.gen.vwrt.types.IntAttr.GetInstance(inDate);
-				TIRDAT2.ConvertDateFormat(julianDate, 48, 51);
+				TIRDAT2.ConvertDateFormat(julianDate, TIRDAT2.DF_YYYYMMDD, TIRDAT2.DF_YYYYNNN);
 				outDate.Set(julianDate.Get());
 				julianDate.FreeInstance();
 			}

@@ -47,11 +47,11 @@ namespace bravavia.gen.abrt.functions
 				// 10101 is 0001-01-01, which is day 1. Adding inDays - 1 therefore maps day 1 back
 				// to that date.
 				IntAttr myDate = bravavia.gen.vwrt.types.IntAttr.GetInstance(10101);
-				TIRDAT2.IncrementDate(myDate, 48, inDays - 1);
+				TIRDAT2.IncrementDate(myDate, TIRDAT2.DF_YYYYMMDD, inDays - 1);
 				
 				// The result is still validated, in case the increment gives a date the validator
 				// rejects even within the accepted range.
-				if (!TIRDAT2.ValidateDate(myDate, 48, null)) 
+				if (!TIRDAT2.ValidateDate(myDate, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");

@@ -34,9 +34,9 @@ namespace bravavia.gen.abrt.functions
 			{
 				IntAttr date = bravavia.gen.vwrt.types.IntAttr.GetInstance();
 				StringAttr tstr = bravavia.gen.vwrt.types.StringAttr.GetInstance(inTS);
-				TIRDAT2.GetTimestampDateValue(tstr, date, 48);
+				TIRDAT2.GetTimestampDateValue(tstr, date, TIRDAT2.DF_YYYYMMDD);
 				tstr.FreeInstance();
-				if (!TIRDAT2.ValidateDate(date, 48, null)) 
+				if (!TIRDAT2.ValidateDate(date, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");

@@ -36,9 +36,9 @@ namespace bravavia.gen.abrt.functions
 				StringAttr tstr = bravavia.gen.vwrt.types.StringAttr.GetInstance(inTS);
 				// The date is taken out first so that it can be validated on its own, before the
 				// day is read.
-				TIRDAT2.GetTimestampDateValue(tstr, datein, 48);
+				TIRDAT2.GetTimestampDateValue(tstr, datein, TIRDAT2.DF_YYYYMMDD);
 				tstr.FreeInstance();
-				if (!TIRDAT2.ValidateDate(datein, 48, null)) 
+				if (!TIRDAT2.ValidateDate(datein, TIRDAT2.DF_YYYYMMDD, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -49,7 +49,7 @@ namespace bravavia.gen.abrt.functions
 				} 
 				else 
 				{
-					outDay.Set(TIRDAT2.GetDateDayValue(datein, 48));
+					outDay.Set(TIRDAT2.GetDateDayValue(datein, TIRDAT2.DF_YYYYMMDD));
 					datein.FreeInstance();
 				}
 			}

@@ -29,7 +29,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{
 				IntAttr timein = IntAttr.GetInstance(inTime);
-				if (!TIRDAT2.ValidateTime(timein, 66, null)) 
+				if (!TIRDAT2.ValidateTime(timein, TIRDAT2.TF_HHMMSS, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -40,7 +40,7 @@ namespace bravavia.gen.abrt.functions
 				} 
 				else 
 				{
-					short hour = TIRDAT2.GetTimeHourValue(timein, 66);
+					short hour = TIRDAT2.GetTimeHourValue(timein, TIRDAT2.TF_HHMMSS);
 					timein.FreeInstance();
 					// The upper bound is inclusive, so 24 passes through to outHour.
 					if (hour < 0 || hour > 24) 

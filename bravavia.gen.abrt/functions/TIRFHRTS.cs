@@ -34,9 +34,9 @@ namespace bravavia.gen.abrt.functions
 			{
 				IntAttr timein = bravavia.gen.vwrt.types.IntAttr.GetInstance();
 				StringAttr tstr = bravavia.gen.vwrt.types.StringAttr.GetInstance(inTS);
-				TIRDAT2.GetTimestampTimeValue(tstr, timein, 66);
+				TIRDAT2.GetTimestampTimeValue(tstr, timein, TIRDAT2.TF_HHMMSS);
 				tstr.FreeInstance();
-				if (!TIRDAT2.ValidateTime(timein, 66, null)) 
+				if (!TIRDAT2.ValidateTime(timein, TIRDAT2.TF_HHMMSS, null)) 
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -47,7 +47,7 @@ namespace bravavia.gen.abrt.functions
 				} 
 				else 
 				{
-					outHour.Set(TIRDAT2.GetTimeHourValue(timein, 66));
+					outHour.Set(TIRDAT2.GetTimeHourValue(timein, TIRDAT2.TF_HHMMSS));
 					timein.FreeInstance();
 				}
 			}

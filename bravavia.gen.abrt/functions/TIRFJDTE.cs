@@ -28,7 +28,7 @@ namespace bravavia.gen.abrt.functions
 			else 
 			{
 				IntAttr julianDate = bravavia.gen.vwrt.types.IntAttr.GetInstance(inDate);
-				if ( !TIRDAT2.ValidateDate( julianDate, 51, null ) )
+				if ( !TIRDAT2.ValidateDate( julianDate, TIRDAT2.DF_YYYYNNN, null ) )
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -39,7 +39,7 @@ namespace bravavia.gen.abrt.functions
 			}
 				else
 			{
-					TIRDAT2.ConvertDateFormat(julianDate, 51, 48);
+					TIRDAT2.ConvertDateFormat(julianDate, TIRDAT2.DF_YYYYNNN, TIRDAT2.DF_YYYYMMDD);
 					outDate.Set(julianDate.Get());
 					julianDate.FreeInstance();
 			}

@@ -36,8 +36,8 @@ namespace bravavia.gen.abrt.functions
 				StringAttr tempTS = StringAttr.GetInstance(inTS);
 				// Extracts the time part into tempTime; 66 selects the time format used by
 				// validation here as well.
-				TIRDAT2.GetTimestampTimeValue(tempTS, tempTime, 66);
-				if (!TIRDAT2.ValidateTime(tempTime, 66, null)) {
+				TIRDAT2.GetTimestampTimeValue(tempTS, tempTime, TIRDAT2.TF_HHMMSS);
+				if (!TIRDAT2.ValidateTime(tempTime, TIRDAT2.TF_HHMMSS, null)) {
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
 					globdata.GetErrorData().SetErrorMessageNumber(141);

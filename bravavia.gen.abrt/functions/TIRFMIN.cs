@@ -30,7 +30,7 @@ namespace bravavia.gen.abrt.functions
 			{
 				// verify inTime
 				IntAttr tempInTime = IntAttr.GetInstance(inTime);
-                if (!TIRDAT2.ValidateTime(tempInTime, 66, null))
+                if (!TIRDAT2.ValidateTime(tempInTime, TIRDAT2.TF_HHMMSS, null))
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -44,7 +44,7 @@ namespace bravavia.gen.abrt.functions
 
                 // tempInTime is freed right after this read, so it must not be used after this
                 // point.
-                short tempVal = TIRDAT2.GetTimeMinuteValue(tempInTime, 66);
+                short tempVal = TIRDAT2.GetTimeMinuteValue(tempInTime, TIRDAT2.TF_HHMMSS);
                 // Free up the temporary instance of an IntAttr
                 tempInTime.FreeInstance();
                 if (tempVal < 0 || tempVal > 59)

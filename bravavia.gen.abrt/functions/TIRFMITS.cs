@@ -33,11 +33,11 @@ namespace bravavia.gen.abrt.functions
 				// verify the time portion of inTS
 				IntAttr tempTime = IntAttr.GetInstance();
                 StringAttr tempTS = StringAttr.GetInstance(inTS);
-                TIRDAT2.GetTimestampTimeValue(tempTS, tempTime, 66);
+                TIRDAT2.GetTimestampTimeValue(tempTS, tempTime, TIRDAT2.TF_HHMMSS);
                 // tempTS can be freed here because the time part has already been copied into
                 // tempTime.
                 tempTS.FreeInstance();
-                if (!TIRDAT2.ValidateTime(tempTime, 66, null))
+                if (!TIRDAT2.ValidateTime(tempTime, TIRDAT2.TF_HHMMSS, null))
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -48,7 +48,7 @@ namespace bravavia.gen.abrt.functions
                     tempTime.FreeInstance();
                     return;
                 } else {
-                    outMinute.Set(TIRDAT2.GetTimeMinuteValue(tempTime, 66));
+                    outMinute.Set(TIRDAT2.GetTimeMinuteValue(tempTime, TIRDAT2.TF_HHMMSS));
                     // Free up the temporary instance of an IntAttr
                     tempTime.FreeInstance();
                 }

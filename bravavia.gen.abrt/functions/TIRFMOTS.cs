@@ -35,9 +35,9 @@ namespace bravavia.gen.abrt.functions
                 StringAttr tempTS = StringAttr.GetInstance(inTS);
                 // Only the date part is checked, in format 48; the time part of the timestamp is
                 // not validated.
-                TIRDAT2.GetTimestampDateValue(tempTS, tempDate, 48);
+                TIRDAT2.GetTimestampDateValue(tempTS, tempDate, TIRDAT2.DF_YYYYMMDD);
                 tempTS.FreeInstance();
-                if (!TIRDAT2.ValidateDate(tempDate, 48, null))
+                if (!TIRDAT2.ValidateDate(tempDate, TIRDAT2.DF_YYYYMMDD, null))
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -48,7 +48,7 @@ namespace bravavia.gen.abrt.functions
                     tempDate.FreeInstance();
                     return;
                 } else {
-                    outMonth.Set(TIRDAT2.GetDateMonthValue(tempDate, 48));
+                    outMonth.Set(TIRDAT2.GetDateMonthValue(tempDate, TIRDAT2.DF_YYYYMMDD));
                     // Free up the temporary instance of an IntAttr
                     tempDate.FreeInstance();
                 }

@@ -34,7 +34,7 @@ namespace bravavia.gen.abrt.functions
 			{
 				// verify inDate
 				IntAttr tempDate = IntAttr.GetInstance(inDate);
-                if (!TIRDAT2.ValidateDate(tempDate, 48, null))
+                if (!TIRDAT2.ValidateDate(tempDate, TIRDAT2.DF_YYYYMMDD, null))
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -48,7 +48,7 @@ namespace bravavia.gen.abrt.functions
 
                 // tempDate is freed right after this read, so it must not be used after this
                 // point.
-                short tempVal = TIRDAT2.GetDateMonthValue(tempDate, 48);
+                short tempVal = TIRDAT2.GetDateMonthValue(tempDate, TIRDAT2.DF_YYYYMMDD);
                 // Free up the temporary instance of an IntAttr
                 tempDate.FreeInstance();
                 if (tempVal < 1 || tempVal > 12)

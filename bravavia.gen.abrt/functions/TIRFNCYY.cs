@@ -33,7 +33,7 @@ namespace bravavia.gen.abrt.functions
 				// The value is copied into outDate first because validation and conversion both
 				// work on an attribute.
 				outDate.Set(inDate);
-				if (!TIRDAT2.ValidateDate(outDate, 49, null))
+				if (!TIRDAT2.ValidateDate(outDate, TIRDAT2.DF_CYYMMDD, null))
 				{
 					globdata.GetErrorData().SetErrorEncountered('Y');
 					globdata.GetErrorData().SetLastStatus("IE");
@@ -42,7 +42,7 @@ namespace bravavia.gen.abrt.functions
 					outDate.Set(0);
 				}
 				else
-					TIRDAT2.ConvertDateFormat(outDate, 49, 48);
+					TIRDAT2.ConvertDateFormat(outDate, TIRDAT2.DF_CYYMMDD, TIRDAT2.DF_YYYYMMDD);
 			}
 		}
 	}

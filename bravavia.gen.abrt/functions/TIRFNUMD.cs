@@ -29,7 +29,7 @@ namespace bravavia.gen.abrt.functions
         IntAttr theDate = IntAttr.GetInstance(inDate);
         // A date that fails validation writes 0 to the output and leaves the error data set; only
         // a valid date is copied through unchanged.
-        if (!TIRDAT2.ValidateDate(theDate, 48, null))
+        if (!TIRDAT2.ValidateDate(theDate, TIRDAT2.DF_YYYYMMDD, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");

@@ -27,7 +27,7 @@ namespace bravavia.gen.abrt.functions
       {
         IntAttr theTime = IntAttr.GetInstance(inTime);
         // An invalid time sets error 141 and writes 0; a valid time is copied through unchanged.
-        if (!TIRDAT2.ValidateTime(theTime, 66, null))
+        if (!TIRDAT2.ValidateTime(theTime, TIRDAT2.TF_HHMMSS, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");

@@ -32,9 +32,9 @@ namespace bravavia.gen.abrt.functions
         StringAttr theTimestamp = StringAttr.GetInstance(inTS);
         // Only the time portion is taken from the timestamp, so the date portion is never
         // validated here.
-        TIRDAT2.GetTimestampTimeValue(theTimestamp, theTime, 66);
+        TIRDAT2.GetTimestampTimeValue(theTimestamp, theTime, TIRDAT2.TF_HHMMSS);
         theTimestamp.FreeInstance();
-        if (!TIRDAT2.ValidateTime(theTime, 66, null))
+        if (!TIRDAT2.ValidateTime(theTime, TIRDAT2.TF_HHMMSS, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");
@@ -45,7 +45,7 @@ namespace bravavia.gen.abrt.functions
         }
         else
         {
-          outSecond.Set(TIRDAT2.GetTimeSecondValue(theTime, 66));
+          outSecond.Set(TIRDAT2.GetTimeSecondValue(theTime, TIRDAT2.TF_HHMMSS));
           theTime.FreeInstance();
         }
       }

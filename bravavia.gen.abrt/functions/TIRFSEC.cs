@@ -26,7 +26,7 @@ namespace bravavia.gen.abrt.functions
       else
       {
         IntAttr theTime = IntAttr.GetInstance(inTime);
-        if (!TIRDAT2.ValidateTime(theTime, 66, null))
+        if (!TIRDAT2.ValidateTime(theTime, TIRDAT2.TF_HHMMSS, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");
@@ -37,7 +37,7 @@ namespace bravavia.gen.abrt.functions
         }
         else
         {
-          short s = TIRDAT2.GetTimeSecondValue(theTime, 66);
+          short s = TIRDAT2.GetTimeSecondValue(theTime, TIRDAT2.TF_HHMMSS);
           theTime.FreeInstance();
           // A further range check of 0 to 59 on the extracted seconds, applied even after the time
           // has passed validation.

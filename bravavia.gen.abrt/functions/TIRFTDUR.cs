@@ -48,7 +48,7 @@ namespace bravavia.gen.abrt.functions
         IntAttr theTime = IntAttr.GetInstance(inTime);
         // The time is checked before and after the increment unless skipValidation is set, and on
         // failure the output keeps its prior value.
-        if (!skipValidation && !TIRDAT2.ValidateTime(theTime, 66, null))
+        if (!skipValidation && !TIRDAT2.ValidateTime(theTime, TIRDAT2.TF_HHMMSS, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");
@@ -58,8 +58,8 @@ namespace bravavia.gen.abrt.functions
         }
         else
         {
-          TIRDAT2.IncrementTime(theTime, 66, hours, minutes, seconds);
-          if (!skipValidation && !TIRDAT2.ValidateTime(theTime, 66, null))
+          TIRDAT2.IncrementTime(theTime, TIRDAT2.TF_HHMMSS, hours, minutes, seconds);
+          if (!skipValidation && !TIRDAT2.ValidateTime(theTime, TIRDAT2.TF_HHMMSS, null))
           {
             globdata.GetErrorData().SetErrorEncountered('Y');
             globdata.GetErrorData().SetLastStatus("IE");

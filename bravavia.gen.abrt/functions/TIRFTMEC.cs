@@ -27,7 +27,7 @@ namespace bravavia.gen.abrt.functions
       else
       {
         IntAttr theTime = IntAttr.GetInstance();
-        short returnStatus = TIRDAT2.ParseTime(inStr, theTime, 66);
+        short returnStatus = TIRDAT2.ParseTime(inStr, theTime, TIRDAT2.TF_HHMMSS);
         // A nonzero parser status is used both as the error number and to build the message key,
         // so every status the parser returns needs a matching message.
         if (returnStatus != 0)

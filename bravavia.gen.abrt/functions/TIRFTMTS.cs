@@ -28,10 +28,10 @@ namespace bravavia.gen.abrt.functions
       {
         IntAttr theTime = IntAttr.GetInstance();
         StringAttr theTimestamp = StringAttr.GetInstance(inTS);
-        TIRDAT2.GetTimestampTimeValue(theTimestamp, theTime, 66);
+        TIRDAT2.GetTimestampTimeValue(theTimestamp, theTime, TIRDAT2.TF_HHMMSS);
         theTimestamp.FreeInstance();
         // Only the extracted time is validated, and it is zeroed on failure.
-        if (!TIRDAT2.ValidateTime(theTime, 66, null))
+        if (!TIRDAT2.ValidateTime(theTime, TIRDAT2.TF_HHMMSS, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");

@@ -26,7 +26,7 @@ namespace bravavia.gen.abrt.functions
       else
       {
         IntAttr theDate = IntAttr.GetInstance(inDate);
-        if (!TIRDAT2.ValidateDate(theDate, 48, null))
+        if (!TIRDAT2.ValidateDate(theDate, TIRDAT2.DF_YYYYMMDD, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");
@@ -37,7 +37,7 @@ namespace bravavia.gen.abrt.functions
         }
         else
         {
-          short year = TIRDAT2.GetDateYearValue(theDate, 48);
+          short year = TIRDAT2.GetDateYearValue(theDate, TIRDAT2.DF_YYYYMMDD);
           theDate.FreeInstance();
           // Even a valid date is held to years 0 to 9999 before the year is returned.
           if ((year < 0) || (year > 9999))

@@ -28,11 +28,11 @@ namespace bravavia.gen.abrt.functions
       {
         IntAttr theDate = IntAttr.GetInstance();
         StringAttr theTS = StringAttr.GetInstance(inTS);
-        TIRDAT2.GetTimestampDateValue(theTS, theDate, 48);
+        TIRDAT2.GetTimestampDateValue(theTS, theDate, TIRDAT2.DF_YYYYMMDD);
         theTS.FreeInstance();
         // Only the extracted date is validated; unlike TIRFYEAR, no separate 0 to 9999 check is
         // made.
-        if (!TIRDAT2.ValidateDate(theDate, 48, null))
+        if (!TIRDAT2.ValidateDate(theDate, TIRDAT2.DF_YYYYMMDD, null))
         {
           globdata.GetErrorData().SetErrorEncountered('Y');
           globdata.GetErrorData().SetLastStatus("IE");
@@ -43,7 +43,7 @@ namespace bravavia.gen.abrt.functions
         }
         else
         {
-          outYear.Set(TIRDAT2.GetDateYearValue(theDate, 48));
+          outYear.Set(TIRDAT2.GetDateYearValue(theDate, TIRDAT2.DF_YYYYMMDD));
           theDate.FreeInstance();
         }
       }

@@ -313,8 +313,8 @@ namespace bravavia.gen.aspx.browser
 
         void trace(String s)
         {
-            if (csu.trace.Trace.IsTracing(256)) 
-                csu.trace.Trace.Record(256,s) ; 
+            if (csu.trace.Trace.IsTracing(csu.trace.Trace.PREP)) 
+                csu.trace.Trace.Record(csu.trace.Trace.PREP,s) ; 
         }
 
         /// <summary>

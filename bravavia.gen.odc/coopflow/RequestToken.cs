@@ -271,8 +271,8 @@ namespace bravavia.gen.odc.coopflow {
 		/// </summary>
 		public void StartProcessing() {
 			try {
-				if (Trace.IsTracing(16))
-					Trace.Record(16, "entered request token id: " + Id);
+				if (Trace.IsTracing(Trace.MaskCoopflow))
+					Trace.Record(Trace.MaskCoopflow, "entered request token id: " + Id);
 
 				// The mutex is created owned by the thread that ran Reset, so only that thread can
 				// release it here; any other thread gets an ApplicationException, which is
@@ -281,8 +281,8 @@ namespace bravavia.gen.odc.coopflow {
 
 			}
 			catch (System.ApplicationException ex) {
-				if (Trace.IsTracing(16))
-					Trace.Record(16, "Received an ApplicationException (error: " + ex.ToString() + ")");
+				if (Trace.IsTracing(Trace.MaskCoopflow))
+					Trace.Record(Trace.MaskCoopflow, "Received an ApplicationException (error: " + ex.ToString() + ")");
 
 				throw new GenException("Received an ApplicationException (" + ex.ToString() + ")");
 			}
@@ -293,8 +293,8 @@ namespace bravavia.gen.odc.coopflow {
 		/// </summary>
 		public void FinishProcessing() {
 			try {
-				if (Trace.IsTracing(16))
-					Trace.Record(16, "entered request token id: " + Id);
+				if (Trace.IsTracing(Trace.MaskCoopflow))
+					Trace.Record(Trace.MaskCoopflow, "entered request token id: " + Id);
 
 				_InProcess.ReleaseMutex();
 				// The flag is set after the release, so a waiter that acquires the mutex in
@@ -302,8 +302,8 @@ namespace bravavia.gen.odc.coopflow {
 				_ReplyAvailFlag = true;
 			}
 			catch (System.ApplicationException ex) {
-				if (Trace.IsTracing(16))
-					Trace.Record(16, "Received an ApplicationException (error: " + ex.ToString() + ")");
+				if (Trace.IsTracing(Trace.MaskCoopflow))
+					Trace.Record(Trace.MaskCoopflow, "Received an ApplicationException (error: " + ex.ToString() + ")");
 
 				throw new GenException("Received an ApplicationException (" + ex.ToString() + ")");
 			}
@@ -335,8 +335,8 @@ namespace bravavia.gen.odc.coopflow {
 		/// </summary>
 		public void WaitForFinish() {
 
-			if (Trace.IsTracing(16))
-				Trace.Record(16, "entered request token id: " + Id);
+			if (Trace.IsTracing(Trace.MaskCoopflow))
+				Trace.Record(Trace.MaskCoopflow, "entered request token id: " + Id);
 			try {
 				// Slot 3 of the hook table is expected to hold the connection thread; it is
 				// removed here, so a second wait sees null.
@@ -358,11 +358,11 @@ namespace bravavia.gen.odc.coopflow {
 					Thread.Sleep(100);
 					// With 100 ms sleeps, a trace line is written about every 20 seconds.
 					if (waitTime == 200) {
-						if (Trace.IsTracing(16)) {
+						if (Trace.IsTracing(Trace.MaskCoopflow)) {
 							String connectState = "Unavailable";
 							if (connectThread != null)
 								connectState = connectThread.ThreadState.ToString();
-							Trace.Record(16, "Waiting for Async connection thread to complete. Thread status: " + connectState);
+							Trace.Record(Trace.MaskCoopflow, "Waiting for Async connection thread to complete. Thread status: " + connectState);
 						}
 						waitTime = 0;
 					}
@@ -375,14 +375,14 @@ namespace bravavia.gen.odc.coopflow {
 				}
 			}
 			catch (System.ApplicationException ex) {
-				if (Trace.IsTracing(16))
-					Trace.Record(16, "Received an ApplicationException (error: " + ex.ToString() + ")");
+				if (Trace.IsTracing(Trace.MaskCoopflow))
+					Trace.Record(Trace.MaskCoopflow, "Received an ApplicationException (error: " + ex.ToString() + ")");
 
 				throw new GenException("Received an ApplicationException (" + ex.ToString() + ")");
 			}
 
-			if (Trace.IsTracing(16))
-				Trace.Record(16, "exiting request token id: " + Id);
+			if (Trace.IsTracing(Trace.MaskCoopflow))
+				Trace.Record(Trace.MaskCoopflow, "exiting request token id: " + Id);
 		}
 
 		/// <summary>
@@ -390,20 +390,20 @@ namespace bravavia.gen.odc.coopflow {
 		/// </summary>
 		public void WaitForStart() {
 
-			if (Trace.IsTracing(16))
-				Trace.Record(16, "entered request token id: " + Id);
+			if (Trace.IsTracing(Trace.MaskCoopflow))
+				Trace.Record(Trace.MaskCoopflow, "entered request token id: " + Id);
 			try {
 				_InProcess.WaitOne();
 			}
 			catch (System.ApplicationException ex) {
-				if (Trace.IsTracing(16))
-					Trace.Record(16, "Received an ApplicationException (error: " + ex.ToString() + ")");
+				if (Trace.IsTracing(Trace.MaskCoopflow))
+					Trace.Record(Trace.MaskCoopflow, "Received an ApplicationException (error: " + ex.ToString() + ")");
 
 				throw new GenException("Received an ApplicationException (" + ex.ToString() + ")");
 			}
 
-			if (Trace.IsTracing(16))
-				Trace.Record(16, "exiting request token id: " + Id);
+			if (Trace.IsTracing(Trace.MaskCoopflow))
+				Trace.Record(Trace.MaskCoopflow, "exiting request token id: " + Id);
 		}
 
 		//	!------ Instance Methods end.

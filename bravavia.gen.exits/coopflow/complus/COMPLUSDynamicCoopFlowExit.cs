@@ -36,10 +36,10 @@ namespace bravavia.gen.exits.coopflow.complus
                 return false;
             }
 
-            if (Trace.IsTracing(16))
+            if (Trace.IsTracing(Trace.MaskCoopflow))
             {
                 string detailMessage = e.ToString();
-                Trace.Record(16, "COMPLUS retry exit message: " + detailMessage);
+                Trace.Record(Trace.MaskCoopflow, "COMPLUS retry exit message: " + detailMessage);
             }
 
             return false;

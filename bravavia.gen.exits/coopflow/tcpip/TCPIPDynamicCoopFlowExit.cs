@@ -137,9 +137,9 @@ namespace bravavia.gen.exits.coopflow.tcpip
             }
 
             string detailMessage = e.ToString();
-            if (Trace.IsTracing(16))
+            if (Trace.IsTracing(Trace.MaskCoopflow))
             {
-                Trace.Record(16, "TCPIP retry exit message: " + detailMessage);
+                Trace.Record(Trace.MaskCoopflow, "TCPIP retry exit message: " + detailMessage);
             }
 
             // Only these two connection-drop texts, found anywhere in the exception's string form,
