@@ -312,7 +312,7 @@ namespace bravavia.gen.amrt
                 }
                 catch (Exception e)
                 {
-                    string msg = e.Message.ToString();
+                    string msg = e.Message;
                     try
                     {
                         // The retry looks up the method by the runtime types of the converted

@@ -262,7 +262,7 @@ namespace bravavia.gen.aspx
             // Get the active window in case the expected window is closed
             if (window == null)
             {
-                window = ((WindowManager) ((IInputWindowManger) theWindowManger)).ActiveWindow;
+                window = ((WindowManager) theWindowManger).ActiveWindow;
             }
 
             if(window != null)

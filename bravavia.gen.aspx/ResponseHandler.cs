@@ -88,13 +88,13 @@ namespace bravavia.gen.aspx
             if(!window.IsOpen)
             {
                 if(window.WindowData.HasEvent("Open"))
-                   ((IInputWindowManger) base.WindowManager).QueueEvent(window.WindowData, "Open");
+                   base.WindowManager.QueueEvent(window.WindowData, "Open");
                 else
                    if(window.WindowData.HasEvent("Activated"))
-                        ((IInputWindowManger) base.WindowManager).QueueEvent(window.WindowData, "Activated");
+                        base.WindowManager.QueueEvent(window.WindowData, "Activated");
 
                if(window.Parent != null && window.Parent.WindowData.HasEvent("Deactivated"))
-                    ((IInputWindowManger) base.WindowManager).QueueEvent(window.Parent.WindowData, "Deactivated");
+                    base.WindowManager.QueueEvent(window.Parent.WindowData, "Deactivated");
             }
         }
 
@@ -341,13 +341,13 @@ namespace bravavia.gen.aspx
             if("Open" == e.Type)
             {
                 if(e.WindowData.HasEvent("Activated"))
-                    ((IInputWindowManger) base.WindowManager).QueueEvent(e.WindowData, "Activated"); 
+                    base.WindowManager.QueueEvent(e.WindowData, "Activated"); 
             }
             else if("Close" == e.Type)
             {
                 // After a close, the window that becomes active gets Activated if it handles it.
                 if(base.WindowManager.ActiveWindow.WindowData.HasEvent("Activated"))
-                    ((IInputWindowManger) base.WindowManager).QueueEvent(base.WindowManager.ActiveWindow.WindowData, "Activated"); 
+                    base.WindowManager.QueueEvent(base.WindowManager.ActiveWindow.WindowData, "Activated"); 
             }
         }
 

@@ -180,7 +180,7 @@ namespace bravavia.gen.fmrt
 				handler.Invoke(ab,oArgs);
 			} 
 			catch(Exception e) {
-				string message = e.Message.ToString();
+				string message = e.Message;
 				if(Trace.IsTracing(TRACE_STEPF)){
 					StringBuilder traceMsg = new StringBuilder(
 						"Failed to load "+abName+"."+handlerName+"(");

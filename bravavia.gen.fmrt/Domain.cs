@@ -1833,9 +1833,7 @@ namespace bravavia.gen.fmrt
 
 				String sValue = (new String(answer)).Trim();
 
-				int iRtn = ValidateInput(sValue);
-
-				return iRtn;
+				return ValidateInput(sValue);
 			}
 			else if (_Text)
 			{
@@ -1942,9 +1940,7 @@ namespace bravavia.gen.fmrt
 
 				// The required check uses the text before upper-casing, and the result is the same
 				// either way.
-				int iRtn = ValidateInput(ret);
-
-				return iRtn;
+				return ValidateInput(ret);
 			}
 			else if (_Time)
 			{ // Edit a Date/Time - edit occurs in
@@ -2135,7 +2131,7 @@ namespace bravavia.gen.fmrt
 						}
 						else
 						{
-							((BaseAttr) iJul).SetString(new String (data, 0, 4));
+							iJul.SetString(new String (data, 0, 4));
 						}
 
 						int iRtnJulian = CompleteJulianInput(iJul);

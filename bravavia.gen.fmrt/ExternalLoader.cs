@@ -160,7 +160,7 @@ public class ExternalLoader : ActionBlockLoader {
 	if (Trace.IsTracing(Trace.PREP))
 	{
 	  Trace.Record(Trace.PREP, "Server Error: got failType XFAIL");
-	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Dump(Trace.PREP, "Returned error message ", e.Message);
 	}
 
 	    // Abort gets a blank status and marks the error data with "AM" instead.
@@ -175,13 +175,13 @@ public class ExternalLoader : ActionBlockLoader {
 	    globdata.GetStateData().SetLastStatementNumber(ae.LastStatementNumber); 
 	    globdata.GetErrorData().SetStatus("AM");
 	    // Add messages.
-	    errmsg.Append(((Exception) ae).Message);
+	    errmsg.Append(ae.Message);
 
     } else if (e is OdcServerErrorException) {
 	if (Trace.IsTracing(Trace.PREP))
 	{
 	  Trace.Record(Trace.PREP, "Server Error: got failType XFAIL");
-	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Dump(Trace.PREP, "Returned error message ", e.Message);
 	}
 
 	    errStatus = "SE";
@@ -196,38 +196,38 @@ public class ExternalLoader : ActionBlockLoader {
 	    // Add messages.
       String s2  = (see.ErrorMessageNumber == 0) 
             ? string.Empty : " ErrorMessageNumber:" + see.ErrorMessageNumber;
-	    errmsg.Append(s2 + ( (Exception) see).Message);
+	    errmsg.Append(s2 + see.Message);
 
     } else if (e is OdcServerException ) {
 
 	if (Trace.IsTracing(Trace.PREP)) {
 	  Trace.Record(Trace.PREP, "Server Error: got failType XFAIL");
-	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Dump(Trace.PREP, "Returned error message ", e.Message);
 	}
 
 	    errStatus = "SE";
-	    errmsg.Append(((Exception) e).Message.ToString());
+	    errmsg.Append(e.Message);
 
     } else if (e is OdcCommException) {
 
     if (Trace.IsTracing(Trace.PREP))
 	{
 	  Trace.Record(Trace.PREP, "Server Error: CommErr(XERR)");
-	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Dump(Trace.PREP, "Returned error message ", e.Message);
 	}
 
 	    errStatus = "SC";
-	    errmsg.Append(((Exception) e).Message.ToString());
+	    errmsg.Append(e.Message);
 
     } else {
 	if (Trace.IsTracing(Trace.PREP))
 	{
 	  Trace.Record(Trace.PREP, "Server Error: General Error");
-	  Trace.Dump(Trace.PREP, "Returned error message ", ((Exception) e).Message.ToString());
+	  Trace.Dump(Trace.PREP, "Returned error message ", e.Message);
 	}
 
 	    errStatus = "UE";
-	    errmsg.Append(((Exception) e).Message.ToString());
+	    errmsg.Append(e.Message);
     }
 
     // An explicit exit message is kept; any other message is cleared, because the error takes its

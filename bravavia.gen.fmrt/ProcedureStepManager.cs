@@ -318,7 +318,7 @@ namespace bravavia.gen.fmrt
 		 */
 		public void UsePStepSync(String pstepName, String eventName, IImportView importView, IExportView exportView)
 		{
-			((IBusinessSystemManager)Bsm).UsePStepSync(pstepName, eventName, importView, exportView);
+			Bsm.UsePStepSync(pstepName, eventName, importView, exportView);
 		}
 
 		/// <summary>

@@ -721,7 +721,7 @@ namespace bravavia.gen.odc {
 
         public override string ToString()
         {
-            string foo = "TranData:" + Environment.NewLine +
+            return "TranData:" + Environment.NewLine +
                 "ProgramID: " + ProgramID + Environment.NewLine +
                 "ProgramIDAlt: " + ProgramIDAlt + Environment.NewLine +
                 "TranCode: " + TranCode + Environment.NewLine +
@@ -739,8 +739,6 @@ namespace bravavia.gen.odc {
                 "JavaPackage: " + JavaPackage + Environment.NewLine +
                 "TranEntryClass: " + TranEntryClass + Environment.NewLine +
                 "Data: " + Data;
-
-            return foo;
         }
 
     }

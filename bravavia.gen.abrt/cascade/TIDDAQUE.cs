@@ -30,48 +30,48 @@ namespace bravavia.gen.abrt.cascade
 				}
 				return ;
 			}
-			((DAQueue) cmcb).SetReturnMessage("");
-			((DAQueue) cmcb).SetReturnCode("OK");
+			cmcb.SetReturnMessage("");
+			cmcb.SetReturnCode("OK");
 			if (globdata == null)
 			{
-				((DAQueue) cmcb).SetReturnMessage("globdata missing for append operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("globdata missing for append operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
 			if (keys == null || keys.Length == 0)
 			{
-				((DAQueue) cmcb).SetReturnMessage("Key list missing for append operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("Key list missing for append operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
 			// A relationship id of zero counts as missing, so zero can never be queued as a valid
 			// id.
-			if (((DAQueue) cmcb).GetRelmmID() == 0)
+			if (cmcb.GetRelmmID() == 0)
 			{
-				((DAQueue) cmcb).SetReturnMessage("Relationship id missing for append operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("Relationship id missing for append operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
 			Queue q = globdata.GetDBMSData().GetDisassociateQueue();
 			// Index 0 and 1 must stay boxed Int32 values, because Remove and Peek unbox them with
 			// direct casts.
-			System.Object[] item = new System.Object[]{((DAQueue) cmcb).GetEntityID(), ((DAQueue) cmcb).GetRelmmID(), DAQueueObject.GetArrayInstance(keys)};
+			System.Object[] item = new System.Object[]{cmcb.GetEntityID(), cmcb.GetRelmmID(), DAQueueObject.GetArrayInstance(keys)};
 			q.Enqueue(item);
 			if (Trace.IsTracing(Trace.PREP))
 			{
-				Trace.Record(Trace.PREP, "appended item entityid: " + ((DAQueue) cmcb).GetEntityID() + " relmmid: " + ((DAQueue) cmcb).GetRelmmID());
+				Trace.Record(Trace.PREP, "appended item entityid: " + cmcb.GetEntityID() + " relmmid: " + cmcb.GetRelmmID());
 			}
 		}
 		
@@ -93,25 +93,25 @@ namespace bravavia.gen.abrt.cascade
 				}
 				return ;
 			}
-			((DAQueue) cmcb).SetReturnMessage("");
-			((DAQueue) cmcb).SetReturnCode("OK");
+			cmcb.SetReturnMessage("");
+			cmcb.SetReturnCode("OK");
 			if (globdata == null)
 			{
-				((DAQueue) cmcb).SetReturnMessage("globdata missing for remove operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("globdata missing for remove operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
 			if (keys == null || keys.Length == 0)
 			{
-				((DAQueue) cmcb).SetReturnMessage("Key list missing for remove operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("Key list missing for remove operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -120,11 +120,11 @@ namespace bravavia.gen.abrt.cascade
 			Queue q = globdata.GetDBMSData().GetDisassociateQueue();
 			if (q.Count == 0)
 			{
-				((DAQueue) cmcb).SetReturnMessage("No data found for remove operation.");
-				((DAQueue) cmcb).SetReturnCode("Q1");
+				cmcb.SetReturnMessage("No data found for remove operation.");
+				cmcb.SetReturnCode("Q1");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -132,17 +132,17 @@ namespace bravavia.gen.abrt.cascade
 			// The entry is dequeued before the key count is checked, so a size mismatch still
 			// drops it from the queue.
 			System.Object[] item = (System.Object[]) q.Dequeue();
-			((DAQueue) cmcb).SetEntityID((int) ((System.Int32) item[0]));
-			((DAQueue) cmcb).SetRelmmID((int) ((System.Int32) item[1]));
+			cmcb.SetEntityID((int) item[0]);
+			cmcb.SetRelmmID((int) item[1]);
 			DAQueueObject[] qitems = (DAQueueObject[]) item[2];
 			// verify the key list has the correct number of keys
 			if (keys.Length != qitems.Length)
 			{
-				((DAQueue) cmcb).SetReturnMessage("Key list parameter not correct size for remove operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("Key list parameter not correct size for remove operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -172,15 +172,15 @@ namespace bravavia.gen.abrt.cascade
 				}
 				return ;
 			}
-			((DAQueue) cmcb).SetReturnMessage("");
-			((DAQueue) cmcb).SetReturnCode("OK");
+			cmcb.SetReturnMessage("");
+			cmcb.SetReturnCode("OK");
 			if (globdata == null)
 			{
-				((DAQueue) cmcb).SetReturnMessage("globdata missing for peek operation.");
-				((DAQueue) cmcb).SetReturnCode("Q4");
+				cmcb.SetReturnMessage("globdata missing for peek operation.");
+				cmcb.SetReturnCode("Q4");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
@@ -189,20 +189,20 @@ namespace bravavia.gen.abrt.cascade
 			Queue q = globdata.GetDBMSData().GetDisassociateQueue();
 			if (q.Count == 0)
 			{
-				((DAQueue) cmcb).SetReturnMessage("No data found for peek operation.");
-				((DAQueue) cmcb).SetReturnCode("Q1");
+				cmcb.SetReturnMessage("No data found for peek operation.");
+				cmcb.SetReturnCode("Q1");
 				if (Trace.IsTracing(Trace.PREP))
 				{
-					Trace.Record(Trace.PREP, "returning: " + ((DAQueue) cmcb).GetReturnCode() + " (" + ((DAQueue) cmcb).GetReturnMessage() + ")");
+					Trace.Record(Trace.PREP, "returning: " + cmcb.GetReturnCode() + " (" + cmcb.GetReturnMessage() + ")");
 				}
 				return ;
 			}
 
 
 			System.Object[] item = (System.Object[]) q.Peek();
-			((DAQueue) cmcb).SetEntityID((int) ((System.Int32) item[0]));
-			((DAQueue) cmcb).SetRelmmID((int) ((System.Int32) item[1]));
-			((DAQueue) cmcb).SetReturnMessage("");
+			cmcb.SetEntityID((int) item[0]);
+			cmcb.SetRelmmID((int) item[1]);
+			cmcb.SetReturnMessage("");
 		}
 	}
 }

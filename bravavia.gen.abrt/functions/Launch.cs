@@ -42,7 +42,7 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetErrorMessageNumber(0);
           // Null and empty are both treated as a missing mandatory parameter (number 1000) and
           // nothing is started.
-          if ((Object)commandLine == null || commandLine.Length == 0)
+          if (commandLine == null || commandLine.Length == 0)
           {
              globdata.GetErrorData().SetErrorMessageNumber(1000);
              globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));

@@ -40,7 +40,7 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetErrorMessageNumber(0);
           // Null or empty source is reported as a missing parameter (1000) and gives an empty
           // result.
-          if ((Object)source == null || source.Length == 0)
+          if (source == null || source.Length == 0)
           {
              globdata.GetErrorData().SetErrorMessageNumber(1000);
              globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));

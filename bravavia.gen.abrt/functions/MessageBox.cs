@@ -46,7 +46,7 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetErrorMessageNumber(0);
           // Only the message is mandatory; null or empty message returns an empty string with
           // number 1000.
-          if ((Object)message == null || message.Length == 0)
+          if (message == null || message.Length == 0)
           {
              globdata.GetErrorData().SetErrorMessageNumber(1000);
              globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
@@ -54,7 +54,7 @@ namespace bravavia.gen.abrt.functions
           }
           // A null title is allowed and replaced by an empty one; the other style strings are
           // passed on as given.
-          if ((Object)title == null)
+          if (title == null)
              title = "";
           // Without a step context no box can be shown, and this is reported with the same
           // missing-parameter number 1000 as an empty message.

@@ -45,14 +45,14 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetErrorMessageNumber(0);
           // Only the message is mandatory; null or empty message returns an empty string with
           // number 1000.
-          if ((Object)message == null || message.Length == 0)
+          if (message == null || message.Length == 0)
           {
              globdata.GetErrorData().SetErrorMessageNumber(1000);
              globdata.GetErrorData().SetErrorMessage(bravavia.gen.localizationrt.MessageBundle.GetMessage("abrt", "MissingMandatoryParm", null, globdata.GetStateData().Culture));
              return "";
           }
           // A null title is replaced by an empty one; the style strings are passed on unchecked.
-          if ((Object)title == null)
+          if (title == null)
              title = "";
           // Without a step context nothing is shown, and this is reported as number 1000, like a
           // missing message.

@@ -41,7 +41,7 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetFunctionName("OpenTextFile");
           globdata.GetErrorData().SetErrorMessage("");
           globdata.GetErrorData().SetErrorMessageNumber(0);
-          if ((Object)filename == null || filename.Trim().Length == 0)
+          if (filename == null || filename.Trim().Length == 0)
           {
              // An empty file name uses number 301 here, not the 1000 that the other functions use
              // for a missing parameter.
@@ -99,11 +99,11 @@ namespace bravavia.gen.abrt.functions
           }
           // Modes are trimmed and compared case-sensitively; any unrecognized or missing access
           // mode opens the file for reading.
-          if ((Object)accessMode == null)
+          if (accessMode == null)
              accessMode = "";
           else
              accessMode = accessMode.Trim();
-          if ((Object)shareMode == null)
+          if (shareMode == null)
              shareMode = "";
           else
              shareMode = shareMode.Trim();

@@ -41,7 +41,7 @@ namespace bravavia.gen.abrt.functions
           globdata.GetErrorData().SetErrorMessage("");
           globdata.GetErrorData().SetErrorMessageNumber(0);
           FileHandle fileHandle = null;
-          if ((Object)position == null)
+          if (position == null)
              position = "";
           lock (FileHandle.handleList)
           {

@@ -141,14 +141,12 @@ namespace bravavia.gen.abrt.functions
 			if (keyString.CompareTo("Parent_Key") == 0) {
 				string key = (string)hashtable[System.Threading.Thread.CurrentThread.Name+"Current"];
 				string parent = key.Substring(0, key.LastIndexOf('\\'));
-				RegistryKey parentKey = (RegistryKey)hashtable[parent];
-				return parentKey;
+				return (RegistryKey)hashtable[parent];
 			}
 			// "Current_Key" resolves to the key this thread last created or reopened.
 			if (keyString.CompareTo("Current_Key") == 0) {
 				string key = (string)hashtable[System.Threading.Thread.CurrentThread.Name+"Current"];
-				RegistryKey currentKey = (RegistryKey)hashtable[key];
-				return currentKey;
+				return (RegistryKey)hashtable[key];
 			}
 			if (keyString.CompareTo("HKEY_CLASSES_ROOT") == 0) return Microsoft.Win32.Registry.ClassesRoot;
 			if (keyString.CompareTo("HKEY_CURRENT_USER") == 0) return Microsoft.Win32.Registry.CurrentUser;

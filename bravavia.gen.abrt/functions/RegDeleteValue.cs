@@ -77,7 +77,7 @@ namespace bravavia.gen.abrt.functions
 
 			parentKey.DeleteValue(valueName);
 			// The key is closed after use, unless it came from the table.
-			if ((object)parentKey != RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+parentKey.Name]) parentKey.Close();
+			if (parentKey != RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+parentKey.Name]) parentKey.Close();
 
 			return valueName;
 		}

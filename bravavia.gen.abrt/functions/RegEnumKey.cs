@@ -76,7 +76,7 @@ namespace bravavia.gen.abrt.functions
 
 			string[] subKeys = parentKey.GetSubKeyNames();
 			// The key is closed after listing, unless it came from the table.
-			if ((object)RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+parentKey.Name] != parentKey) parentKey.Close();
+			if (RegCreateKey.hashtable[System.Threading.Thread.CurrentThread.Name+parentKey.Name] != parentKey) parentKey.Close();
 			if (index > 0 && index <= subKeys.Length) return subKeys[index - 1];
 			return "";
 		}

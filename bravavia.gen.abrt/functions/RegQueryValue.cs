@@ -72,7 +72,7 @@ namespace bravavia.gen.abrt.functions
 
 			// A key taken from the shared table is left open so that entry stays usable; any other
 			// key is closed here.
-			if ((object)RegCreateKey.hashtable[Thread.CurrentThread.Name + key.Name] != key)
+			if (RegCreateKey.hashtable[Thread.CurrentThread.Name + key.Name] != key)
 				key.Close();
 			return lpData;
 		}

@@ -70,7 +70,7 @@ namespace bravavia.gen.abrt.functions
 			// SetValue creates the value if it is absent and otherwise overwrites it.
 			key.SetValue(valueName, data);
 			// A handle taken from the shared table stays open for later functions.
-			if ((object)RegCreateKey.hashtable[Thread.CurrentThread.Name + key.Name] != key)
+			if (RegCreateKey.hashtable[Thread.CurrentThread.Name + key.Name] != key)
 				key.Close();
 			return data;
 		}

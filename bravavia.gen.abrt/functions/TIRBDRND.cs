@@ -125,9 +125,7 @@ namespace bravavia.gen.abrt.functions {
         	decimal multFactor = TIRBDEXP.Exp(10, precision);
         	// A large operand times a large power of ten can exceed the decimal range and throw
         	// OverflowException.
-        	decimal returnValue = decimal.Divide(decimal.Truncate(decimal.Multiply(operand, multFactor) + fiveToAdd), multFactor);		
-			
-        	return returnValue;
+        	return decimal.Divide(decimal.Truncate(decimal.Multiply(operand, multFactor) + fiveToAdd), multFactor);
     	}
 		
 		///<summary>

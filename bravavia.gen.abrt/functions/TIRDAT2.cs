@@ -608,7 +608,7 @@ namespace bravavia.gen.abrt.functions
 					// one lands on the right date, e.g. 2024060 gives 2024-02-29.
 					dateForDayOfYear = dateForDayOfYear.AddYears((inDate / 1000) -1);
 					dateForDayOfYear = dateForDayOfYear.AddDays(((inDate - (inDate / 1000 * 1000)) - 1));
-					transitionData = (Int32)Convert.ToInt32(dateForDayOfYear.ToString(dateFormatString, DateTimeFormatInfo.InvariantInfo));
+					transitionData = Convert.ToInt32(dateForDayOfYear.ToString(dateFormatString, DateTimeFormatInfo.InvariantInfo));
 					break;
 				case TIRDAT2.DF_YYYYMMDD:	/* YYYYMMDD */
 				default: // Unknown Format 

@@ -111,7 +111,7 @@ namespace bravavia.gen.abrt.functions
 					}
 				}
 
-                ((BaseAttr) outNum).SetNativeLong(orgNum);
+                outNum.SetNativeLong(orgNum);
 			}
 		}
 	}

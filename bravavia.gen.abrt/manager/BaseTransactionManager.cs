@@ -43,8 +43,7 @@ namespace bravavia.gen.abrt.manager {
 				logicalName = "";
 			}
 			
-			Object connection = GetConnectionList(connectionType)[logicalName];
-			return connection;
+			return GetConnectionList(connectionType)[logicalName];
 		}
 		
 		public void Enlist(ConnectionType connectionType, string logicalName, Object connection)

@@ -754,8 +754,7 @@ namespace bravavia.gen.abrt.trace
 			{
 				return 0;
 			}
-			byte result = bdata[0];
-			return result;
+			return bdata[0];
 		}
 		private static short ReadShort(TraceData traceData)
 		{
@@ -764,8 +763,7 @@ namespace bravavia.gen.abrt.trace
 			{
 				return 0;
 			}
-			short result = System.BitConverter.ToInt16(bdata, 0);
-			return result;
+			return System.BitConverter.ToInt16(bdata, 0);
 		}
 		private static int ReadInteger(TraceData traceData)
 		{
@@ -774,8 +772,7 @@ namespace bravavia.gen.abrt.trace
 			{
 				return 0;
 			}
-			int result = System.BitConverter.ToInt32(bdata, 0);
-			return result;
+			return System.BitConverter.ToInt32(bdata, 0);
 		}
 		private static String ReadString(TraceData traceData)
 		{
@@ -830,8 +827,7 @@ namespace bravavia.gen.abrt.trace
 				bdata = received.ToArray();
 			}
 
-            String result = System.Text.Encoding.UTF8.GetString(bdata);
-			return result;
+            return System.Text.Encoding.UTF8.GetString(bdata);
 		}
 		private static byte[] GetStringBytes(String data, int length)
 		{

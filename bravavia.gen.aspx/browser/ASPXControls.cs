@@ -417,7 +417,7 @@ namespace bravavia.gen.aspx.browser
             ctrl.AssemblyPath = xmlReader.ReadElementString("Path");
             ctrl.Namespace = xmlReader.ReadElementString("Namespace");
 
-            WebControl = LoadControl((ASPXThirdPartyControl) ctrl, xmlReader);
+            WebControl = LoadControl(ctrl, xmlReader);
             return WebControl as WebControl;
         }
 
@@ -991,9 +991,7 @@ namespace bravavia.gen.aspx.browser
             StreamReader sr = new StreamReader(stream);
             sr.Read(arr, 0, count);
 
-            String s = new String(arr);
-
-            return s;            
+            return new String(arr);            
         }
     }
 

@@ -24,8 +24,7 @@ namespace bravavia.gen.aspx.browser
 
 		public override bravavia.gen.wmrt.Window CreateWindow(WindowData windowData)
 		{
-		    bravavia.gen.wmrt.Window w = base.CreateWindow(windowData);
-            return w;
+		    return base.CreateWindow(windowData);
 		}
 
 		/// <summary>

@@ -93,8 +93,7 @@ namespace bravavia.gen.aspx.tpsupport
 		/// Returns null when no service of the given type has been registered.
 		/// </summary>
 		public object GetService(Type serviceType) {
-			object obj = serviceContainer.GetService(serviceType);
-			return obj;
+			return serviceContainer.GetService(serviceType);
 		}
 		#endregion
 	}

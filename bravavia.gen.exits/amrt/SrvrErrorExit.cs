@@ -19,8 +19,7 @@ namespace bravavia.gen.exits.amrt
 		/// </summary>
 		public static int ServerError(int failureType, StringBuilder errorList)
 		{
-			int action = FAILEDDISPLAY;
-			return action;
+			return FAILEDDISPLAY;
 		}
 
 		/// <summary>

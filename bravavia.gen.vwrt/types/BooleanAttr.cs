@@ -166,7 +166,7 @@ namespace bravavia.gen.vwrt.types
         /// <returns>Returns true if two instances have equivalent values, false if otherwise.</returns>
         public  bool Equals(BooleanAttr obj) {
             if (obj != null) {
-                if (CompareTo((BooleanAttr)obj) == 0) {
+                if (CompareTo(obj) == 0) {
                     return true;
                 }
             }
@@ -463,7 +463,7 @@ namespace bravavia.gen.vwrt.types
         /// <returns>Class instance.</returns>
         public static BooleanAttr GetInstance(String initialValue) {
             BooleanAttr rvar = GetInstance();
-            rvar.SetString((string) initialValue);
+            rvar.SetString(initialValue);
             return rvar;
         }
         

@@ -663,7 +663,7 @@ namespace bravavia.gen.vwrt.types {
         /// </returns>
         public static int ToInt(int value)
         {
-            return (int)value;
+            return value;
         }
         
         /// <summary> Converts a int into a string.</summary>
@@ -685,7 +685,7 @@ namespace bravavia.gen.vwrt.types {
         /// </returns>
         public static int ValueOf(int newValue)
         {
-            return (int)newValue;
+            return newValue;
         }
         
         /// <summary> Converts a string to a IntAttr type.</summary>

@@ -75,8 +75,7 @@ namespace bravavia.gen.vwrt.vdf
                 newEntries[i] = (VDFEntry)this._Entries[i].Clone();
             }
 
-            VDF newVDF = new VDF(newEntries);            
-            return newVDF;
+            return new VDF(newEntries);
         }
         #endregion // ICloneable Members
 
