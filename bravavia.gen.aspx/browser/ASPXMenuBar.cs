@@ -309,7 +309,7 @@ function MkElm(menuid) {
 	    if(menuid == 'Menu1')
             width = (CG_NS6 ? CGrp.MuWdth + 5 : CGrp.MuWdth) + 'px';
           else
-            width = 0 + 'px';   //13931717
+            width = 0 + 'px';
 	   }
 	}
 	_document.body.appendChild(MenuObj);
@@ -517,7 +517,7 @@ function findWidth(dispStr)
 
 
 function ItmSty(lnStr) {
-      var siblingHeightAdjust = 10; //for non-IE browser only - 13931717
+      var siblingHeightAdjust = 10; //for non-IE browser only
 	with(this.style){
 		backgroundColor =  CGrp.BGColor;
 		color = (CG_NS6&&this.disableItem)?this.disableColor:CGrp.FontColor;
@@ -558,7 +558,7 @@ function ItmSty(lnStr) {
                           if(CG_IE)
                             top = -(this.index)*(this.previousSibling.offsetHeight) + 'px';   
                           else
-                            top = -(this.index)*(this.previousSibling.offsetHeight+siblingHeightAdjust) + 'px';//13931717                                
+                            top = -(this.index)*(this.previousSibling.offsetHeight+siblingHeightAdjust) + 'px';
                           left = (parseInt(this.previousSibling.style.left) -parseInt(this.previousSibling.style.width))+ 'px'; 
                           left_number = -(parseInt(left));     
                        }           
@@ -687,18 +687,18 @@ function showSub(){
 		this.tree.TrPrt = this.menu;
 		this.tree.startChild = this.menu;
 	}
-   if (parseInt(this.child.style.width) == 0)                     //13931717
-      this.child.style.width = this.child.ItmEle_subWidth+'px';   //13931717
+   if (parseInt(this.child.style.width) == 0)
+      this.child.style.width = this.child.ItmEle_subWidth+'px';
 	if (this.tree.PosUnd && (this.menu == this.tree.TrPrt)) {
         if (this.tree.RToL){
-           this.child.yPos = parseInt(this.style.height);             //13931717
-           var imgWidth = CG_IE ? 10 : 7;                             //13931717
-           var thisItemWidth = parseInt(this.style.width);            //13931717
-           this.child.xPos = WinWidth+parseInt(this.style.left)-thisItemWidth; //13931717                                        
-           // if xPos is too far right to display the sub-menu, move xPos to the left. 13931717
-           var thisMenuWidth = parseInt(this.child.style.width);      //13931717 
-           if ((WinWidth-this.child.xPos) < thisMenuWidth)            //13931717
-              this.child.xPos = WinWidth - thisMenuWidth;             //13931717   
+           this.child.yPos = parseInt(this.style.height);
+           var imgWidth = CG_IE ? 10 : 7;
+           var thisItemWidth = parseInt(this.style.width);
+           this.child.xPos = WinWidth+parseInt(this.style.left)-thisItemWidth;
+           // if xPos is too far right to display the sub-menu, move xPos to the left.
+           var thisMenuWidth = parseInt(this.child.style.width);
+           if ((WinWidth-this.child.xPos) < thisMenuWidth)
+              this.child.xPos = WinWidth - thisMenuWidth;
 	     }
         else {
 		    yBase = parseInt(this.menu.style.top) + this.menu.offsetHeight;
@@ -860,8 +860,8 @@ function InWin() {
 	var MuLE = this.xPos+4;
 	var MuRE = MuLE + parseInt(this.ItmEle.subWidth);
 	var MuBE = this.yPos + this.offsetHeight;
-      var PrtLE = 0;         //13931717
-	if (this.hasParent)    //13931717
+      var PrtLE = 0;
+	if (this.hasParent)
 	   PrtLE = this.prtItm.oL+7;
 	
 	if (MuRE > WinRE) {
@@ -879,7 +879,7 @@ function InWin() {
 		dif = MuBE - WinBE;
 		this.yPos -= dif;
 	}	
-      if ((MuLE < WinLE) && (!this.tree.RToL)) {  //13931717
+      if ((MuLE < WinLE) && (!this.tree.RToL)) {
 		if (this.hasParent) {
 			this.xPos = PrtLE + parseInt(this.prtMn.ItmEle.subWidth);
 			MuRE = this.xPos + parseInt(this.ItmEle.subWidth);

@@ -933,7 +933,7 @@ function validate_EP(control, fName, iValue, domain, PV) {
         var zargs = new Array(1);
         var orgmsg  = null;
         var UserEp = getUserEPattern(domain);
-        var epforMsg = null; //10738573
+        var epforMsg = null;
         switch(e) {
         // general editpattern error
         case 'MISMATCHED_PATTERN':
@@ -1410,8 +1410,8 @@ function editToNumeric(domain, strData) {
             return false;
         }
     }
-    // strip leading 0s - 12136569 JSample 09/10/02
-    if(in_Value != null && in_Value.length > 1) {  //13468303 Added handling of negative numeric input
+    // strip leading 0s
+    if(in_Value != null && in_Value.length > 1) {  // Added handling of negative numeric input
         var in_ValueLength;
         if(in_Value.charAt(0) != '-') {
             in_ValueLength = in_Value.length;
@@ -1426,7 +1426,7 @@ function editToNumeric(domain, strData) {
             }
         in_Value = '-' + in_Value;
         }
-    } //13468303 
+    }
     // check the  digits
     countDigits(userInput, dec_pt,  len);
     digit_len = len[0];
@@ -1992,7 +1992,7 @@ function editToDate(domain, strData) {
             if(indata.length<4) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,4), 4)) {  //mq 13297459
+                if(!isNum(indata.substring(0,4), 4)) {
                    return false;
                 }
                 year=parseInt(indata.substring(0,4),10);
@@ -2006,7 +2006,7 @@ function editToDate(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {                
-                if(!isNum(indata.substring(0,2), 2)) {  //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                    return false;
                 }
                 year=parseInt(indata.substring(0,2),10);
@@ -2024,7 +2024,7 @@ function editToDate(domain, strData) {
                 return false;
             } else {
                 year=parseInt(indata.substring(0,1),10);
-                if(isNaN(year)) return false;  //13113186
+                if(isNaN(year)) return false;
                 // get the first three digit of the year
                 d_yy=Math.floor(d_yyyy/10);
                 year=d_yy*10+year;
@@ -2036,7 +2036,7 @@ function editToDate(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 } 
                 month=parseInt(indata.substring(0,2),10);
@@ -2090,7 +2090,7 @@ function editToDate(domain, strData) {
                 return false;
             } else {
                 c=parseInt(indata.substring(0,1),10);
-                if(isNaN(c)) return false;  //mq 13113186
+                if(isNaN(c)) return false;
                 if(c<=6 && c>=0) {
                     year= c+19;
                 } else if (c>6 && c<10) {
@@ -2198,7 +2198,7 @@ function format_in_value(domain, strData) {
     var in_value_integerdigits = 0;
     var in_value_decimaldigits = 0;
     var j ;
-    var blank_if_zero = domain.epat.blank_if_zero;  //13877648
+    var blank_if_zero = domain.epat.blank_if_zero;
     for(j=0;j<in_value.length;j++) {
         if(in_value.charAt(j) == dec_pt) {
             decimal_found = true;
@@ -2216,7 +2216,7 @@ function format_in_value(domain, strData) {
         }
     }
     var fillinteger = '0';
-    if(Min_Int_digits > 0) { //13468303 begin
+    if(Min_Int_digits > 0) {
        if(in_value_integer.charAt(0)!='-') {
             if(in_value_integerdigits < Min_Int_digits ) {
                 for(;in_value_integerdigits<Min_Int_digits;in_value_integerdigits++) {
@@ -2241,19 +2241,19 @@ function format_in_value(domain, strData) {
                 in_value_integer = in_value_integer.substring(0,Max_Int_allow_EP);
             }
         }
-    } //13468303 end
+    }
     var filldecimal = '0';
     if(Min_Dec_digits > 0) {
         for(;in_value_decimaldigits<Min_Dec_digits;in_value_decimaldigits++) {
             in_value_decimal=in_value_decimal + filldecimal.charAt(0);
         }
     }
-    //13877648 - fill in all positions right of the decimal on output
+    // fill in all positions right of the decimal on output
     if (Max_Dec_allow_EP > 0) {
         for (;in_value_decimaldigits<Max_Dec_allow_EP;in_value_decimaldigits++) {
             in_value_decimal=in_value_decimal + filldecimal.charAt(0);
         }
-    } //13877648 end
+    }
     if(in_value_decimaldigits > Max_Dec_allow_EP ) {
         in_value_decimal = in_value_decimal.substring(0,Max_Dec_allow_EP);
     }
@@ -2262,7 +2262,7 @@ function format_in_value(domain, strData) {
         for(j=in_value_integerdigits-1;j>=0;j--) {
             out_value = in_value_integer.charAt(j) + out_value;
             i++;
-            if((i==3) && (in_value_integer.charAt(j-1))) { //13468303 begin
+            if((i==3) && (in_value_integer.charAt(j-1))) {
                 if(j!=1) {
                     out_value = sep + out_value;
                 } else { 
@@ -2270,7 +2270,7 @@ function format_in_value(domain, strData) {
                         out_value = sep + out_value;
                 }
                 i = 0;
-            } //13468303 end
+            }
         }
     } else {
         for(j=in_value_integerdigits-1;j>=0;j--) {
@@ -2284,7 +2284,7 @@ function format_in_value(domain, strData) {
 	    out_value = out_value + dec_pt + in_value_decimal;
         }
     }
-    //13877648 - blank the display if all zeroes
+    // blank the display if all zeroes
     if(out_value != '') {
         var all_zeroes_found = true;
         for(j=0;j<out_value.length;j++) {
@@ -2296,12 +2296,12 @@ function format_in_value(domain, strData) {
             }
         }
         if(all_zeroes_found) {
-            if(out_value.charAt(0) == '-') { //13878162 remove the '-' sign if all zeroes
+            if(out_value.charAt(0) == '-') { // remove the '-' sign if all zeroes
                 out_value = out_value.substr(1);
             }
             if(blank_if_zero == 'Y') {
                 out_value = '';
-            } else  //13936228
+            } else
             {
               var user_ep = domain.epattern;
               var epZP = 'Z' + dec_pt;  
@@ -2310,7 +2310,7 @@ function format_in_value(domain, strData) {
                  out_value = out_value.substr(1); //suppress the 0 before decimal point
             }
         }
-    } //13877648 end
+    }
     strData[2]=out_value;
 }
 function encode_datetime_epat(domain, editpat) {
@@ -2501,7 +2501,7 @@ function editToTime(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 }
                 temp=parseInt(indata.substring(0,2),10);
@@ -2516,7 +2516,7 @@ function editToTime(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 }
                 temp=parseInt(indata.substring(0,2),10);
@@ -2532,7 +2532,7 @@ function editToTime(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 }
                 temp=parseInt(indata.substring(0,2),10);
@@ -2612,7 +2612,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<4) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,4), 4)) { //mq 13297459
+                if(!isNum(indata.substring(0,4), 4)) {
                   return false;
                 }
                 year=parseInt(indata.substring(0,4),10);
@@ -2626,7 +2626,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 } 
                 year=parseInt(indata.substring(0,2),10);
@@ -2644,7 +2644,7 @@ function editToTimestamp(domain, strData) {
                 return false;
             } else {
                 year=parseInt(indata.substring(0,1),10);
-                if(isNaN(year)) return false;  //13257711
+                if(isNaN(year)) return false;
                 // get the first three digit of the year
                 d_yy=Math.floor(d_yyyy/10);
                 year=d_yy*10+year;
@@ -2656,7 +2656,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 } 
                 month=parseInt(indata.substring(0,2),10);
@@ -2674,7 +2674,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<2) {
                 return false;
             }
-            if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+            if(!isNum(indata.substring(0,2), 2)) {
                 return false;
             }
             day=parseInt(indata.substring(0,2),10);
@@ -2687,7 +2687,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<3) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,3), 3)) { //mq 13297459
+                if(!isNum(indata.substring(0,3), 3)) {
                   return false;
                 }
                 jday=parseInt(indata.substring(0,3),10);
@@ -2708,7 +2708,7 @@ function editToTimestamp(domain, strData) {
                 return false;
             } else {
                 c=parseInt(indata.substring(0,1),10);
-                if(isNaN(c)) return false;  //13257711
+                if(isNaN(c)) return false;
                 if(c<=6 && c>=0) {
                     year= c+19;
                 } else if (c>6 && c<10) {
@@ -2725,7 +2725,7 @@ function editToTimestamp(domain, strData) {
 	    if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 }
                 temp=parseInt(indata.substring(0,2),10);
@@ -2740,7 +2740,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 }
                 temp=parseInt(indata.substring(0,2),10);
@@ -2755,7 +2755,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<2) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,2), 2)) { //mq 13297459
+                if(!isNum(indata.substring(0,2), 2)) {
                   return false;
                 }
                 temp=parseInt(indata.substring(0,2),10);
@@ -2776,7 +2776,7 @@ function editToTimestamp(domain, strData) {
             if(indata.length<microseconds_len) {
                 return false;
             } else {
-                if(!isNum(indata.substring(0,microseconds_len), microseconds_len)) { //mq 13297459
+                if(!isNum(indata.substring(0,microseconds_len), microseconds_len)) {
                   return false;
                 }
                 microseconds = parseInt(indata.substring(0,microseconds_len),10);
