@@ -484,9 +484,7 @@ namespace bravavia.gen.fmrt
 
 		private bool validPermittedValue(String value)
 		{
-			bool eSuccefulInput = true;
-
-			return eSuccefulInput;
+			return true;
 		}
 
 		/// <summary>

@@ -27,7 +27,6 @@ namespace bravavia.gen.abrt.functions
       }
       else
       {
-        String str1Winded = str1;
         int realStart = 0;
         // A missing start means position 1; a start below 1 is clamped to the first character.
         if (startMissing == 'Y') realStart = start - 1;
@@ -35,22 +34,22 @@ namespace bravavia.gen.abrt.functions
         int realLength = 0;
         // A missing length takes the rest of the string. Example: "ABCDE" with start 2 and no
         // length gives "BCDE"; start 4, length 10 clamps to "DE".
-        if (lengthMissing == 'Y') realLength = length; else realLength = str1Winded.Length - realStart;
+        if (lengthMissing == 'Y') realLength = length; else realLength = str1.Length - realStart;
         if (realLength < 0) realLength = 0;
 
         // A zero length or a start past the end yields an empty string with no error.
-        if (realLength == 0 || realStart >= str1Winded.Length) //nothing to copy
+        if (realLength == 0 || realStart >= str1.Length) //nothing to copy
         {
           outStr.Set("");
           return;
         }
 
-        if (realStart + realLength > str1Winded.Length)
-          realLength = str1Winded.Length - realStart;
+        if (realStart + realLength > str1.Length)
+          realLength = str1.Length - realStart;
 
         try
         {
-          outStr.Set(str1Winded.Substring(realStart, realLength));
+          outStr.Set(str1.Substring(realStart, realLength));
         }
         catch (System.ArgumentOutOfRangeException)
         {

@@ -26,18 +26,17 @@ namespace bravavia.gen.abrt.functions
       }
       else
       {
-        String inStrWinded = inStr;
-        int length = inStrWinded.Length;
+        int length = inStr.Length;
         // Scans back from the end; an all-whitespace or empty input leaves length 0 and gives an
         // empty string.
         for ( ; length > 0; length--)
         {
-          if (!Char.IsWhiteSpace(inStrWinded[length-1]))
+          if (!Char.IsWhiteSpace(inStr[length-1]))
           {
             break;
           }
         }
-        outStr.Set(inStrWinded.Substring(0, length));
+        outStr.Set(inStr.Substring(0, length));
       }
     }
   }
