@@ -353,11 +353,11 @@ namespace bravavia.gen.abrt
         {
             lock (_FreeArray)
             {
-                // When the pool is full the instance is not reset, so its socket and stream remain
-                // open until the caller or the garbage collector releases them.
+                // The instance is reset even when the pool is full, so its socket and stream are
+                // closed whether or not it is kept.
+                this.Reset();
                 if (_CountFree < _FreeArray.Length)
                 {
-                    this.Reset();
                     _FreeArray[_CountFree++] = this;
                 }
             }

@@ -278,9 +278,9 @@ namespace bravavia.gen.amrt
                 
                 if (codebase.Length > 0)
                 {
-                    // An assembly with no file location yields an empty name here, so it can only
-                    // match by full name.
-                    String[] assemblyParts = assem.Location.Split('\\');
+                    // An assembly with no file location, or one emitted in memory, yields an empty
+                    // name here, so it can only match by full name.
+                    String[] assemblyParts = (assem.IsDynamic ? "" : assem.Location).Split('\\');
                     assemblyName= assemblyParts[assemblyParts.Length-1].ToLower();
                 }
 

@@ -174,10 +174,16 @@ namespace bravavia.gen.aspx
 
             if (languages != null && languages.Length > 0)
             {
-                // Only the first browser language is used. An unknown culture name makes
-                // CreateSpecificCulture throw.
-                Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(languages[0]);
-                Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
+                // Only the first browser language is used, without its quality value. A name that
+                // is no culture, such as "*", leaves the culture as it is.
+                try
+                {
+                    Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(languages[0].Split(';')[0]);
+                    Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
+                }
+                catch (ArgumentException)
+                {
+                }
             }
 
         }

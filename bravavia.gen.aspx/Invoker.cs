@@ -23,9 +23,10 @@ namespace bravavia.gen.aspx
 
 		public string BuildOCXcommand()
 		{
-			// The buffer is never cleared, so the control prefix is inserted again on each call
-			// and builds up.
-			return _ocxCommand.Insert(0, ocxControl).ToString();
+			// The buffer is emptied once the command is built, so each call starts afresh.
+			string command = _ocxCommand.Insert(0, ocxControl).ToString();
+			_ocxCommand.Length = 0;
+			return command;
 		}
 
 		public void Append(string result)

@@ -49,12 +49,11 @@ namespace bravavia.gen.csu
             
             ArrayList list;
             if (args != null)
-               list = args;
+               list = new ArrayList(args);
             else
                 list = new ArrayList();
 
-            // This changes the caller's list in place, so reusing the same list adds another
-            // element at the front on every call.
+            // The element goes in front of a copy, so the caller's list stays as it was given.
             list.Insert(0, doc.DocumentElement);
 
             // The target type needs a public constructor matching the element followed by the
@@ -85,8 +84,9 @@ namespace bravavia.gen.csu
                 }
 
                 // Exceptions thrown during the build, including constructor failures, are caught
-                // below and become null.
-                return Build(type, (Stream) docFile.OpenRead(), args);
+                // below and become null. The file is closed either way.
+                using (Stream stream = docFile.OpenRead())
+                    return Build(type, stream, args);
             }
             catch(Exception ex)
             {

@@ -447,16 +447,16 @@ namespace bravavia.gen.fmrt
 					ExportView.Reset();
 				}
 				return_code = _Loader.Execute (bsm, irpsc, ActionBlockName, eventHandler, bsm.GlobData, ImportView, ExportView, null);
-				// The retry decision reads the error data, so it must come before RestoreState,
-				// which resets that data.
+				// The retry decision and the choice between commit and rollback read the error
+				// data, so both must come before RestoreState, which resets that data.
 				retry = RetryTransaction(bsm.GlobData);
+				// Each pass ends its transaction, commit or rollback, before the next pass begins
+				// a new one.
+				EndTransaction(bsm.GlobData);
 				if (retry == true)
 				{
 					curr_state.RestoreState( bsm.GlobData );
 				}
-				// Each pass ends its transaction, commit or rollback, before the next pass begins
-				// a new one.
-				EndTransaction(bsm.GlobData);
 			}
 
 			// Runs once, after the last attempt, with that attempt's return code.
@@ -652,7 +652,7 @@ namespace bravavia.gen.fmrt
 							Trace.Record(TRACE_PSTEP, "caught ABException: " + ab.Message);
 						}
 						// A failed rollback returns at once, skipping the exit trace; a failed
-						// commit is only traced.
+						// commit is recorded in the error data and reported by DoErrorMessage.
 						return;
 					}
 				}
@@ -673,6 +673,10 @@ namespace bravavia.gen.fmrt
 						{
 							Trace.Record(TRACE_PSTEP, "caught ABException: " + ab.Message);
 						}
+						globData.GetErrorData().SetStatus(ErrorData.StatusFatalError);
+						globData.GetErrorData().SetLastStatus(ErrorData.LastStatusUnexpectedExceptionError);
+						globData.GetErrorData().SetErrorEncountered(ErrorData.ErrorEncounteredErrorFound);
+						globData.GetErrorData().SetErrorMessage(ab);
 					}
 				}
 				if (Trace.IsTracing(TRACE_PSTEP)) Trace.Record(TRACE_PSTEP, "Exit");

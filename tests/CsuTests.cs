@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
 using bravavia.gen.csu;
 using bravavia.gen.csu.trace;
+using bravavia.gen.fmrt;
 using Xunit;
 
 namespace Tests
@@ -54,6 +56,19 @@ namespace Tests
             object again = Factory.GetFactory().GetInstance(Builder.GetBuilder(), "Tests.CsuTests+Pooled", new object[] { "two" }, assembly);
             Assert.Same(first, again);
             Assert.Null(Builder.GetBuilder().Build("Tests.NoSuchType", null, assembly));
+        }
+
+        [Fact]
+        public void XmlBuilderClosesItsFileAndLeavesTheArgumentsAsGiven()
+        {
+            // found beside the assembly of the type built, as datasourceinfo.xml is
+            string file = Path.Combine(Path.GetDirectoryName(typeof(ProcedureStep).Assembly.Location), "BUILT_STEP.xml");
+            File.WriteAllText(file, "<ProcedureStep Id='9' Name='STEP'><Type>0</Type><ActionBlockName>P1</ActionBlockName></ProcedureStep>");
+            ArrayList args = new ArrayList { "lorrevex", "lorrevex" };
+            Assert.IsType<ProcedureStep>(XmlBuilder.Build(typeof(ProcedureStep), "BUILT_STEP.xml", args));
+            Assert.IsType<ProcedureStep>(XmlBuilder.Build(typeof(ProcedureStep), "BUILT_STEP.xml", args));
+            new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+            File.Delete(file);
         }
     }
 }

@@ -4,6 +4,7 @@ using bravavia.gen.abrt.manager;
 using bravavia.gen.amrt;
 using bravavia.gen.fmrt;
 using bravavia.gen.wmrt;
+using testapp;
 using Xunit;
 
 namespace Tests
@@ -25,6 +26,7 @@ namespace Tests
             globdata.GetDBMSData().SetDBMSManager(DBMSData.DbmgrTypeStandard);
             Begin();
             Execute("CREATE TABLE IF NOT EXISTS sample_rows (id integer PRIMARY KEY, name varchar(20))");
+            Execute("CREATE TABLE IF NOT EXISTS deferred_rows (id integer UNIQUE DEFERRABLE INITIALLY DEFERRED)");
             Commit();
             Begin();
         }
@@ -102,6 +104,35 @@ namespace Tests
             globdata.GetDBMSData().GetTransactionManager().Rollback();
             Begin();
             Assert.Null(SelectName(id));
+            Commit();
+        }
+
+        /// <summary>
+        /// Runs the test step FIELDS on the command, with the amount as the row's number, as the
+        /// web program runs a step.
+        /// </summary>
+        void RunFields(string command)
+        {
+            BusinessSystemManager bsm = new BusinessSystemManager(new WindowManager(null),
+                new StartupInfo("testapp", "FIELDS", "", false, null, null, null));
+            ProcedureStepManager steps = new ProcedureStepManager(bsm);
+            ProcedureStep step = bsm.LoadModule.PstepList["FIELDS", bsm.LoadModule.ExtensionTable.NameSpace];
+            steps.Add(step);
+            bsm.GlobData.GetDBMSData().SetTransactionManager(DBMSData.TxmgrTypeStandard, new object[1]);
+            bsm.GlobData.GetDBMSData().SetDBMSManager(DBMSData.DbmgrTypeStandard);
+            bsm.GlobData.GetStateData().Command = command;
+            ((FIELDS_IA)step.ImportView).Amount = id;
+            step.Execute(bsm, steps, "");
+        }
+
+        [Fact]
+        public void AStepRollsBackThePassItRetriesAndReportsAFailedCommit()
+        {
+            // the first pass's row is rolled back, so the second pass inserts it again
+            RunFields("RETRY");
+            Assert.Equal(1, Execute("DELETE FROM sample_rows WHERE id = ?", id));
+            RuntimeException failure = Assert.Throws<RuntimeException>(() => RunFields("DEFER"));
+            Assert.Contains("Caught Exception trying to commit: lorrevex", failure.Message);
             Commit();
         }
 

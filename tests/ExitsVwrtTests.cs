@@ -30,5 +30,12 @@ namespace Tests
             Assert.Equal(DateTime.MinValue, DateAttr.ToDateTime(20241332));
             Assert.Throws<ApplicationException>(() => DateAttr.ValueOf("2024x231"));
         }
+
+        [Fact]
+        public void FixedStringAttrFromThePoolTakesTheLengthAskedFor()
+        {
+            FixedStringAttr.GetInstance(5).FreeInstance();
+            Assert.Equal("   ", FixedStringAttr.GetInstance(3).ToString());
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using bravavia.gen.abrt;
 using bravavia.gen.abrt.functions;
 using bravavia.gen.amrt;
@@ -82,6 +83,7 @@ namespace Tests
             Assert.Equal(4, position.Get());
             Assert.Equal("R163", Soundex.Execute(null, null, globdata, "Rupert"));
             Assert.Equal("a", StringToken.Execute(null, null, globdata, "a,b;c", ",;"));
+            Assert.Equal("\u00e9", SpecialCharacter.Execute(null, null, globdata, 233));
             AssertError(0, "");
 
             Assert.Equal("", Soundex.Execute(null, null, globdata, "R2"));
@@ -95,6 +97,7 @@ namespace Tests
             Assert.Equal(2.35, Round.Execute(null, null, globdata, 2.345, 2));
             Assert.Equal(1.0, Sine.Execute(null, null, globdata, Math.PI / 2), 9);
             Assert.Equal(88.85, AnnuityPayment.Execute(null, null, globdata, 1000.0, 1.0, 12), 2);
+            Assert.Equal(6227020800.0, Factorial.Execute(null, null, globdata, 13));
             AssertError(0, "");
 
             Round.Execute(null, null, globdata, 2.345, 20);
@@ -259,6 +262,12 @@ namespace Tests
             Assert.Equal(9, target.cells[1]);
             Invoker.InvokeMethod(target, "Fail", globdata, new Type[0], new object[0], typeof(object), false, null, context);
             Assert.Equal(1, target.fails);
+            // the application creates an object of an assembly emitted in memory by its full name
+            System.Reflection.Emit.AssemblyBuilder emitted = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Emitted"), System.Reflection.Emit.AssemblyBuilderAccess.Run);
+            emitted.DefineDynamicModule("Emitted").DefineType("Made", TypeAttributes.Public).CreateType();
+            object made = Invoker.InvokeMethod(context.GetApplicationObject(), "CreateNetObject", globdata,
+                new[] { typeof(string), typeof(string), typeof(string), typeof(object) }, new object[] { "C:\\lib\\emitted.dll", emitted.FullName, "Made", null });
+            Assert.Equal("Made", made.GetType().Name);
             AssertError(0, "");
 
             Assert.Null(Invoker.InvokeMethod(target, "Missing", globdata, new Type[0], new object[0]));

@@ -54,5 +54,19 @@ namespace Tests
             Assert.Contains("EXAMPLE_1  statement 8.0\n  !  EXIT STATE IS processing_ok", printed.Replace("\r", ""));
             Assert.EndsWith("EXAMPLE_1  ends\n", printed.Replace("\r", ""));
         }
+
+        [Fact]
+        public void FreedTraceDataLetsGoOfItsConnectionWhenThePoolIsFull()
+        {
+            TraceData trace = TraceData.GetInstance();
+            TraceData[] full = new TraceData[20];
+            for (int i = 0; i < full.Length; i++)
+                full[i] = TraceData.GetInstance();
+            foreach (TraceData freed in full)
+                freed.FreeInstance();
+            trace.SetTraceConnection(new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp));
+            trace.FreeInstance();
+            Assert.Null(trace.GetTraceConnection());
+        }
     }
 }

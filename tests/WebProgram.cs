@@ -19,6 +19,7 @@ namespace Tests
         readonly string run = Path.Combine(Path.GetTempPath(), "lorrevex-" + Guid.NewGuid().ToString("N"));
         public readonly string Url;
         CookieContainer cookies = new CookieContainer();
+        string language;
 
         public WebProgram()
         {
@@ -72,11 +73,13 @@ namespace Tests
         }
 
         /// <summary>
-        /// Starts the application at its trancode's address, as a new browser session does.
+        /// Starts the application at its trancode's address, as a new browser session does, with
+        /// the browser's language list when one is given.
         /// </summary>
-        public string Open(string trancode)
+        public string Open(string trancode, string language = null)
         {
             cookies = new CookieContainer();
+            this.language = language;
             return Request(Url.Replace("MAIN_MENU", trancode), null);
         }
 
@@ -112,6 +115,8 @@ namespace Tests
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.UserAgent = "Mozilla/4.0 (compatible; MSIE 7.0; Windows NT 5.1)";
             request.CookieContainer = cookies;
+            if (language != null)
+                request.Headers["Accept-Language"] = language;
             request.Timeout = 120000;
             if (form != null)
             {
@@ -149,6 +154,9 @@ namespace Tests
             for (int n = 1; n <= 6; n++)
                 Assert.Contains("<input type=\"submit\" name=\"EXAMPLE_" + n + "\" value=\"Example " + n + "\"", page);
             Assert.Contains("id=\"MESSAGE\"", page);
+            // a first language with a quality value, or none named
+            Assert.Contains("parent.document.title ='Main Menu'", program.Open("MAIN_MENU", "en;q=0.8"));
+            Assert.Contains("parent.document.title ='Main Menu'", program.Open("MAIN_MENU", "*"));
         }
 
         [Fact]

@@ -24,8 +24,8 @@ namespace bravavia.gen.abrt.functions
 				return "";
 			}
 			byte[] encodedBytes = new Byte[] { BitConverter.GetBytes(number)[0] };
-		    // ASCIIEncoding turns bytes above 127 into '?', so only 0 to 127 come back unchanged.
-		    String result = new ASCIIEncoding().GetString(encodedBytes);
+		    // Latin-1 gives each code from 0 to 255 the character of the same number.
+		    String result = Encoding.GetEncoding("iso-8859-1").GetString(encodedBytes);
 			return result;
 		}
 

@@ -185,7 +185,7 @@ namespace bravavia.gen.abrt.functions {
     /// <param name="rp1">Unused</param>
     /// <param name="number">number</param>
     /// <returns> factorial value </returns>
-    public static int Execute (System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, int number)
+    public static double Execute (System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, int number)
     {
 	  globdata.GetErrorData().SetFunctionName("Factorial");
 	  globdata.GetErrorData().SetErrorMessage("");
@@ -202,7 +202,7 @@ namespace bravavia.gen.abrt.functions {
 	  {
 		return 0;
 	   }
-       int answer = 1;
+       double answer = 1;
        for ( int i = 2; i <= number; i++)
        {
           answer = answer * i;
@@ -210,7 +210,7 @@ namespace bravavia.gen.abrt.functions {
        return answer;
     }
 
-    public static int Execute (System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, double number)
+    public static double Execute (System.Object rp1, IRuntimePStepContext rp2, GlobData globdata, double number)
     {
       // The double is truncated toward zero before the range check, so 5.7 is computed as 5.
       return Execute(rp1, rp2, globdata, (int)number);

@@ -446,12 +446,12 @@ namespace bravavia.gen.vwrt.types {
         if (countFree == 0) {
           return new FixedStringAttr(newLength);
         }
-        // Pop the top entry and clear its slot. The stored value is reset before the new length is
-        // recorded.
+        // Pop the top entry and clear its slot. The new length is recorded before Reset, which pads
+        // to it.
         result = freeArray[--countFree];
         freeArray[countFree] = null;
-        result.Reset();
         result.length = newLength;
+        result.Reset();
       }
       return result;
     }

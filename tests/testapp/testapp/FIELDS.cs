@@ -2,6 +2,7 @@ using System;
 using bravavia.gen.vwrt;
 using bravavia.gen.abrt;
 using bravavia.gen.abrt.functions;
+using bravavia.gen.abrt.manager;
 
 namespace testapp
 {
@@ -10,7 +11,9 @@ namespace testapp
 	/// on the window's commands, doubles the amount (DOUBLE), names the row picked in the list box
 	/// (PICK) or clicked in the varying size table (VARY), asks a message box (ASK), reads and sets
 	/// a button's caption and reads a field's left by dot notation (DOT), or names the list box's
-	/// scroll event (TOP, BOTTOM) or the tool bar's link or button (LINK, TOOL).
+	/// scroll event (TOP, BOTTOM) or the tool bar's link or button (LINK, TOOL). RETRY inserts the
+	/// row numbered by the amount and asks for a retry on its first pass; DEFER inserts that row
+	/// twice where the table checks its uniqueness only at commit.
 	/// </summary>
 	public class FIELDS : ABBase
 	{
@@ -55,6 +58,21 @@ namespace testapp
 				int left = (int)Invoker.InvokeMethod(IefRuntimeParm2.GetApplicationObject(), "GetLeft", Globdata,
 					new Type[] { typeof(string) }, new object[] { "FIELDS_WINDOW.RESULT()" }, typeof(int), false, IefRuntimeParm1, IefRuntimeParm2);
 				export.Result = caption + " at " + left;
+			}
+			else if (command == "RETRY" || command == "DEFER")
+			{
+				IDBMSManager dbms = Globdata.GetDBMSData().GetDBMSManager();
+				for (int i = command == "RETRY" ? 1 : 0; i < 2; i++)
+				{
+					IAbstractCommand insert = dbms.GetCommand(Globdata, IefRuntimeParm2, "lorrevex",
+						command == "RETRY" ? "INSERT INTO sample_rows (id) VALUES (?)" : "INSERT INTO deferred_rows (id) VALUES (?)");
+					insert.InsertParameter();
+					insert.BindParameter(1, (int)import.Amount);
+					insert.ExecuteNonQuery();
+					insert.Close();
+				}
+				if (command == "RETRY" && Globdata.GetStateData().GetTransactionRetryCount() == 0)
+					Globdata.GetErrorData().SetStatus(ErrorData.StatusRetryTranRequested);
 			}
 		}
 	}
